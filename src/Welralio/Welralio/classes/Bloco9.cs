@@ -1,0 +1,9 @@
+namespace Welralio.classes
+{
+    public class Bloco9
+    {
+        public Bloco9()
+        {
+        }
+    }
+}

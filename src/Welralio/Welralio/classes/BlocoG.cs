@@ -1,0 +1,9 @@
+namespace Welralio.classes
+{
+    public class BlocoG
+    {
+        public BlocoG()
+        {
+        }
+    }
+}
