@@ -300,6 +300,7 @@ namespace Welralio
                 pic_txt_email_cobranca.Enabled = TipoUsuario == 2;
 
                 Parallel.Invoke(() => CarregaParametros_usuario(), () => CarregaEmailCobranca());
+                txtEmailCobranca.Text = dt_EmailCobranca.Rows.Count > 0 ? dt_EmailCobranca.Rows[0]["descricao"].ToString() : "";
                 panel_config.Visible = true;
                 panel_config.Location = new Point(this.Width - panel_config.Width - 50, panel_topo.Location.Y + panel_topo.Size.Height + 7);
                 fechapainel();
@@ -794,6 +795,62 @@ namespace Welralio
                     frm.verifica_dll();
                 }
             }
+        }
+
+        private void btn_resumo_Click(object sender, EventArgs e)
+        {
+            // Resumo da empresa logada (somente gerente)
+            MessageBox.Show("Empresa: " + nome_empresa + "\nCNPJ: " + Settings.Default.SettingCnpj + "\nUsuário: " + Settings.Default.SettingUsuario +
+                "\nMenus liberados: " + dt_menus_welralio.Rows.Count + "\nProgramas liberados: " + dt_menus_itens.Rows.Count + "\n" + btn_versao.Text, "Resumo da Empresa", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private void btnLocLogotipo_Click(object sender, EventArgs e)
+        {
+            openFileDialog1.Filter = "Imagens|*.jpg;*.jpeg;*.png;*.bmp;*.gif";
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
+            picLogotipo.Image = Image.FromFile(openFileDialog1.FileName);
+            SalvaLogotipo(ImagemParaArrayByte(picLogotipo.Image));
+        }
+
+        private void btnExcluiLogotipo_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("Deseja excluir o logotipo?", "Atenção...", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+            picLogotipo.Image = null;
+            SalvaLogotipo(null);
+        }
+
+        // Grava o logotipo da empresa no parâmetro 48
+        private void SalvaLogotipo(byte[] logo)
+        {
+            Welralio.classes.comandos_sql comm = new Welralio.classes.comandos_sql();
+            var campos = new System.Collections.Generic.Dictionary<string, object> { { "logo", (object)logo ?? DBNull.Value } };
+            if (comm.RetornaDataSet("SELECT item FROM empresa_parametro WHERE empresa_id = " + Empresa.ToString() + " AND item = 48").Tables[0].Rows.Count == 0)
+                comm.RetornaUpdate("INSERT INTO empresa_parametro (empresa_id, item, campo_byte) VALUES (" + Empresa.ToString() + ", 48, @logo)", campos);
+            else
+                comm.RetornaUpdate("UPDATE empresa_parametro SET campo_byte = @logo WHERE empresa_id = " + Empresa.ToString() + " AND item = 48", campos);
+        }
+
+        private void btnSalvaEmailCobranca_Click(object sender, EventArgs e)
+        {
+            if (!padrao.utilitarios.ValidaEmail(txtEmailCobranca.Text.Trim()))
+            {
+                MessageBox.Show("E-mail incorreto!", "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            Welralio.classes.comandos_sql comm = new Welralio.classes.comandos_sql();
+            string email = txtEmailCobranca.Text.Trim().Replace("'", "''");
+            long ret = dt_EmailCobranca.Rows.Count == 0
+                ? comm.RetornaUpdate("INSERT INTO diversos_contatos(complemento, tipo, descricao, empresa_id, local) VALUES('', 7, '" + email + "', " + Empresa.ToString() + ", 1)")
+                : comm.RetornaUpdate("UPDATE diversos_contatos SET descricao = '" + email + "' WHERE record_id = " + dt_EmailCobranca.Rows[0]["record_id"]);
+            CarregaEmailCobranca();
+            if (ret > 0)
+                MessageBox.Show("E-Mail de cobrança salvo com sucesso!", "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private void timer2_Tick(object sender, EventArgs e)
+        {
+            // Pisca o botão da versão enquanto houver atualização pendente
+            btn_versao.BackColor = btn_versao.BackColor == Color.Gainsboro ? Color.Orange : Color.Gainsboro;
         }
     }
 }

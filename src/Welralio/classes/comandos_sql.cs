@@ -220,7 +220,7 @@ namespace Welralio.classes
                 }
                 catch (NpgsqlException rb)
                 {
-                    if ((rb.BaseMessage.ToString().Contains("Failed to establish a connection to")))
+                    if ((rb.Message.ToString().Contains("Failed to establish a connection to")))
                         throw new Exception("Ocorreu um erro de conexão!\n\nComo resolver?\n\n-Tente Novamente!\n-Verifique se o cabo de rede está conectado.\n-Verifique com seu técnico responsável se a rede de sua empresa está normal.\n-Verifique se a Internet está funcionando normalmente com seu provedor.");
                     throw new Exception("ERRO BANCO DE DADOS: " + rb.Message.ToString());
                 }

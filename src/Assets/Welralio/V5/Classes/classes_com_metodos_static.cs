@@ -9,7 +9,6 @@ using System.Collections;
 using System.Runtime;
 using System.Net;
 using System.Net.Http;
-using financeiro.classes;
 using Newtonsoft.Json;
 using Ionic.Zip;
 using System.IO.Compression;

@@ -1,0 +1,45 @@
+using System.Windows.Forms;
+
+namespace padrao
+{
+    // Vendas: estado da venda em andamento (pedido com cupom fiscal aberto)
+    public class Ge_14_00 : Form
+    {
+        public static class Vendas
+        {
+            public static bool PedidoComCupom = false;
+        }
+    }
+
+    // Senhas e liberação de menus por usuário
+    public class Pa_14_00 : Meus_Controles.Form_pai3
+    {
+        public ComboBox cbUsuario = new ComboBox();
+        public Label label2 = new Label(), label3 = new Label(), label4 = new Label();
+
+        public Pa_14_00()
+        {
+            label_Controles.Text = "SENHAS E LIBERAÇÃO DE MENUS";
+            cbUsuario.SetBounds(20, 70, 200, 21);
+            label2.SetBounds(20, 110, 200, 18);
+            label3.SetBounds(20, 130, 200, 18);
+            label4.SetBounds(20, 150, 200, 18);
+            Controls.AddRange(new Control[] { cbUsuario, label2, label3, label4 });
+        }
+    }
+
+    // Confirmação de saída do sistema (gerente)
+    public class Ge_95_00 : Form
+    {
+        public Ge_95_00()
+        {
+            Text = "Saindo do sistema";
+            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+            ok.SetBounds(100, 40, 80, 28);
+            Controls.Add(ok);
+            AcceptButton = ok;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new System.Drawing.Size(280, 90);
+        }
+    }
+}
