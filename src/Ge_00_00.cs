@@ -222,7 +222,7 @@ namespace Welralio
         private void verifica_startup_config()
         {
             XmlDocument xml = new XmlDocument();
-            xml.Load(AppDomain.CurrentDomain.BaseDirectory + "Welralio.exe.config");
+            xml.Load(AppDomain.CurrentDomain.BaseDirectory + "/Welralio.exe.config");
             XmlNode root = xml.SelectSingleNode("configuration/startup");
             root.RemoveAll();
 

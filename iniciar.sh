@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Compila e abre o programa (janela real; sob xvfb-run quando não há tela) contra o banco welralio criado de db/.
+# Na primeira vez (ou com --novo-banco) cria o banco. Precisa de Mono e PostgreSQL (testar.sh os instala).
+set -euo pipefail
+cd "$(dirname "$0")"
+versao=$(ls /etc/postgresql | sort -n | tail -1)
+pg_ctlcluster "$versao" main start 2>/dev/null || true
+for i in $(seq 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
+if [ "${1:-}" = "--novo-banco" ] || ! su postgres -c "psql -lqt" | cut -d'|' -f1 | grep -qw welralio; then
+    db/cria_banco.sh welralio
+fi
+dotnet build Welralio/Welralio.csproj -v q -nologo
+cd bin/Debug
+if [ -n "${DISPLAY:-}" ]; then exec mono Welralio.exe; else exec xvfb-run -a -s "-screen 0 1280x900x24" mono Welralio.exe; fi

@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Compila e roda os testes num checkout limpo: instala o que falta (Mono, Xvfb, PostgreSQL),
+# sobe o PostgreSQL, cria o banco welralio_teste a partir de db/ e roda os testes sob xvfb-run.
+set -uo pipefail
+cd "$(dirname "$0")"
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v pg_ctlcluster >/dev/null; then
+    apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb xauth postgresql >/dev/null
+fi
+versao=$(ls /etc/postgresql | sort -n | tail -1)
+pg_ctlcluster "$versao" main start 2>/dev/null || true
+for i in $(seq 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
+db/cria_banco.sh welralio_teste >/dev/null 2>&1 || { echo "falha ao criar o banco"; echo "0 passed, 1 failed"; exit 1; }
+saida=$(mktemp)
+xvfb-run -a dotnet test tests/Welralio.Tests 2>&1 | tee "$saida"
+status=${PIPESTATUS[0]}
+linha=$(grep -E "(Passed|Failed)!" "$saida" | tail -1)
+passou=$(sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' <<<"$linha")
+falhou=$(sed -n 's/.*Failed: *\([0-9]*\),.*/\1/p' <<<"$linha")
+echo "${passou:-0} passed, ${falhou:-1} failed"
+[ "$status" -eq 0 ] && [ -n "$linha" ]
