@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Compila e abre o programa (janela real; sob xvfb-run quando não há tela) contra o banco welralio criado de db/.
+# Sobe os substitutos de stubs/ (CEP, SMTP), compila e abre o programa (janela real; sob xvfb-run quando não há tela) contra o banco welralio criado de db/.
 # Na primeira vez (ou com --novo-banco) cria o banco. Precisa de Mono e PostgreSQL (testar.sh os instala).
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -9,6 +9,8 @@ for i in $(seq 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
 if [ "${1:-}" = "--novo-banco" ] || ! su postgres -c "psql -lqt" | cut -d'|' -f1 | grep -qw welralio; then
     db/cria_banco.sh welralio
 fi
+python3 stubs/cep_servidor.py 8781 2>/dev/null &
+python3 stubs/smtp_servidor.py 8725 /tmp/welralio_emails 2>/dev/null &
 dotnet build Welralio/Welralio.csproj -v q -nologo
 cd bin/Debug
 if [ -n "${DISPLAY:-}" ]; then exec mono Welralio.exe; else exec xvfb-run -a -s "-screen 0 1280x900x24" mono Welralio.exe; fi

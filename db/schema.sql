@@ -46,7 +46,7 @@ CREATE TABLE empresa_senhas (
 CREATE TABLE empresa_parametro (
     record_id serial PRIMARY KEY,
     empresa_id int4, item int4, campo_string text, campo_valor numeric, campo_byte bytea, status boolean,
-    usuario varchar(30), grupo varchar(60), tabela varchar(60)
+    usuario int4, grupo int4, tabela int4
 );
 
 CREATE TABLE menu_welralio (
@@ -60,7 +60,7 @@ CREATE TABLE empresa_menu_welralio (
 
 CREATE TABLE menu_item (
     record_id int4 PRIMARY KEY, welralio_id int4 NOT NULL, descricao varchar(80), programa varchar(30),
-    tipo int4, sistema int4, menu_pnet boolean, modulo varchar(30)
+    tipo int4, sistema int4, menu_pnet boolean, modulo int4
 );
 
 CREATE TABLE empresa_menu_item (
@@ -88,3 +88,26 @@ CREATE TABLE logs (
 CREATE TABLE pais (record_id int4 PRIMARY KEY, nome varchar(60));
 CREATE TABLE estados (record_id int4 PRIMARY KEY, uf varchar(2), nome_estado varchar(60), pais_id int4);
 CREATE TABLE cidades (record_id serial PRIMARY KEY, nome_cidade varchar(60), estado_id int4);
+
+-- Empresa modelo copiada pelo cadastro de teste (Me_03_00)
+CREATE TABLE empresa_grade_itens (
+    record_id serial PRIMARY KEY,
+    empresa_id int4, numero int4, tipo int4, ativo boolean, read_write boolean, disponivel boolean, campo varchar(60)
+);
+CREATE TABLE plano (
+    record_id serial PRIMARY KEY,
+    empresa_id int4, descricao varchar(60), filho int4, sequencia int4, grupo int4
+);
+CREATE TABLE contas (
+    record_id serial PRIMARY KEY,
+    empresa_id int4, descricao varchar(60), auxiliar int4, filho int4, sub_conta int4, tipo int4, titulos int4,
+    situacao boolean, grupo int4, contabil boolean, financeiro boolean, padrao boolean
+);
+CREATE TABLE contatitulos (
+    record_id serial PRIMARY KEY,
+    empresa int4, conta int4, titulos int4, tipo int4
+);
+CREATE TABLE empresa_pagamentos (
+    record_id serial PRIMARY KEY,
+    empresa_id int4, item int4, status boolean, opcao int4
+);

@@ -104,7 +104,7 @@ namespace padrao
             email.IsBodyHtml = html;
             email.Body = strMensagem.Trim();
             var smtp = new SmtpClient(ConfigurationManager.AppSettings["smtp_servidor"] ?? "smtp.gmail.com", int.Parse(ConfigurationManager.AppSettings["smtp_porta"] ?? "587"));
-            smtp.EnableSsl = smtp.Port == 587;
+            smtp.EnableSsl = ConfigurationManager.AppSettings["smtp_ssl"] != "false";
             smtp.Credentials = new NetworkCredential(login, "<SMTP_PASSWORD>");
             smtp.Send(email);
             return true;

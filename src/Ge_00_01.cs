@@ -1510,9 +1510,9 @@ namespace Welralio
                 email.IsBodyHtml = true;
 
                 email.Body = strMensagem.Trim();
-                SmtpClient smtp = new SmtpClient("smtp.gmail.com");
-                smtp.EnableSsl = true;
-                smtp.Port = 587;
+                SmtpClient smtp = new SmtpClient(ConfigurationManager.AppSettings["smtp_servidor"] ?? "smtp.gmail.com");
+                smtp.EnableSsl = ConfigurationManager.AppSettings["smtp_ssl"] != "false";
+                smtp.Port = int.Parse(ConfigurationManager.AppSettings["smtp_porta"] ?? "587");
                 smtp.Credentials = new NetworkCredential(login, "<SMTP_PASSWORD>");
 
                 smtp.Send(email);

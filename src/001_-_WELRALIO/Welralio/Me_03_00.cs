@@ -522,9 +522,9 @@ namespace Welralio
                 emailEnviar.Subject = assunto;
                 emailEnviar.IsBodyHtml = true;
                 emailEnviar.Body = strMensagem.Trim();
-                System.Net.Mail.SmtpClient smtpC = new System.Net.Mail.SmtpClient("smtp.gmail.com");
-                smtpC.EnableSsl = true;
-                smtpC.Port = 587;
+                System.Net.Mail.SmtpClient smtpC = new System.Net.Mail.SmtpClient(System.Configuration.ConfigurationManager.AppSettings["smtp_servidor"] ?? "smtp.gmail.com");
+                smtpC.EnableSsl = System.Configuration.ConfigurationManager.AppSettings["smtp_ssl"] != "false";
+                smtpC.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["smtp_porta"] ?? "587");
                 smtpC.Credentials = new System.Net.NetworkCredential("remetente@correio.example", "<SMTP_SENHA>");
                 smtpC.Send(emailEnviar);
                 return true;
@@ -1539,8 +1539,8 @@ namespace Welralio
             // 
             // cbPais
             // 
-            this.cbPais.DataSource = this.ds;
-            this.cbPais.DisplayMember = "dtPais.nome";
+            this.cbPais.DataSource = this.dtPais;
+            this.cbPais.DisplayMember = "nome";
             this.cbPais.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbPais.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.cbPais.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -1550,7 +1550,7 @@ namespace Welralio
             this.cbPais.Name = "cbPais";
             this.cbPais.Size = new System.Drawing.Size(231, 21);
             this.cbPais.TabIndex = 72;
-            this.cbPais.ValueMember = "dtPais.record_id";
+            this.cbPais.ValueMember = "record_id";
             this.cbPais.SelectedIndexChanged += new System.EventHandler(this.cbPais_SelectedIndexChanged);
             // 
             // ds
