@@ -171,6 +171,7 @@ namespace Welralio.classes
             List<string> comandos = new List<string>();
             for (int i =0; i < datasetCentroCusto.Rows.Count; i++)
             {
+                if(datasetCentroCusto.Rows[i].RowState == DataRowState.Unchanged) continue;
                 if(datasetCentroCusto.Rows[i].RowState != DataRowState.Deleted)
                 {
 

@@ -89,6 +89,9 @@ namespace Welralio.classes
                             ", titulo = " + (string.IsNullOrEmpty(datasetCorrente.Rows[i]["titulo"].ToString()) ? "0" : datasetCorrente.Rows[i]["titulo"].ToString()) +
                             ", baixa = " + (string.IsNullOrEmpty(datasetCorrente.Rows[i]["baixa"].ToString()) ? "0" : datasetCorrente.Rows[i]["baixa"].ToString()) +
                             ", nrocomum = " + (string.IsNullOrEmpty(datasetCorrente.Rows[i]["nrocomum"].ToString()) ? "0" : datasetCorrente.Rows[i]["nrocomum"].ToString()) +
+                            ", nota = " + (string.IsNullOrEmpty(datasetCorrente.Rows[i]["nota"].ToString()) ? "0" : datasetCorrente.Rows[i]["nota"].ToString()) +
+                            ", uso = " + (string.IsNullOrEmpty(datasetCorrente.Rows[i]["uso"].ToString()) ? "0" : datasetCorrente.Rows[i]["uso"].ToString()) +
+                            ", modelo_nota = " + (string.IsNullOrEmpty(datasetCorrente.Rows[i]["modelo_nota"].ToString()) ? "0" : datasetCorrente.Rows[i]["modelo_nota"].ToString()) +
                             " WHERE record_id =" + datasetCorrente.Rows[i]["record_id"].ToString();
                             sqlUpdateCorrente.Add(strUpdate);
                         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace Welralio.classes {
-    public class sql_padrao1 {
+    public partial class sql_padrao1 {
         public List<string> UpdatePedido(dataset.dts4.pedidoDataTable datasetPedido) {
             List<string> ret = new List<string>();
             for (int i = 0; i < datasetPedido.Rows.Count; i++) {
@@ -80,7 +80,7 @@ namespace Welralio.classes {
 + ", hora = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["hora"].ToString()) ? "'" + DateTime.Now.ToString("HH:mm:ss") + "'" : "'" + datasetPedido.Rows[i]["hora"].ToString() + "'") // hora
 + ", total_pedido = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["total_pedido"].ToString()) ? "0" :   datasetPedido.Rows[i]["total_pedido"].ToString().Replace(".", "").Replace(",", ".")) // total_pedido
 + ", comissao_vendedor = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["comissao_vendedor"].ToString()) ? "0" :   datasetPedido.Rows[i]["comissao_vendedor"].ToString().Replace(".", "").Replace(",", ".")) // comissao_vendedor
-+ ", ordem_producao = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["ordem_producao"].ToString()) ? "''" : "'" +   datasetPedido.Rows[i]["ordem_producao"].ToString().Replace("'", "''")+"'")+ " WHERE record_id = " + datasetPedido.Rows[i]["record_id"].ToString();
++ ", ordem_producao = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["ordem_producao"].ToString()) ? "''" : "'" +   datasetPedido.Rows[i]["ordem_producao"].ToString().Replace("'", "''")+"'") + ", frete_por_conta = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["frete_por_conta"].ToString()) ? "9" : datasetPedido.Rows[i]["frete_por_conta"].ToString()) + " WHERE record_id = " + datasetPedido.Rows[i]["record_id"].ToString();
                             ret.Add(sql);
                         }
                     }
