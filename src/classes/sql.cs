@@ -64,7 +64,7 @@ namespace Welralio.classes
                              string.Join(",", new string[]{
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["caixa_id"].ToString()) ? "0":datasetCaixaMov.Rows[i]["caixa_id"].ToString(),
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["tipo"].ToString()) ? "0":datasetCaixaMov.Rows[i]["tipo"].ToString(),
-                                        string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["vencimento"].ToString()) ? "''":"'"+datasetCaixaMov.Rows[i]["vencimento"].ToString()+"'",
+                                        string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["vencimento"].ToString()) ? "NULL":"'"+datasetCaixaMov.Rows[i]["vencimento"].ToString()+"'",
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["pedido"].ToString()) ? "0":datasetCaixaMov.Rows[i]["pedido"].ToString(),
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["uso"].ToString()) ? "0":datasetCaixaMov.Rows[i]["uso"].ToString(),
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["banco"].ToString()) ? "'0'":"'"+datasetCaixaMov.Rows[i]["banco"].ToString().Replace("'","''")+"'",
@@ -84,7 +84,7 @@ namespace Welralio.classes
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["auxiliar"].ToString())? "0":datasetCaixaMov.Rows[i]["auxiliar"].ToString(),
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["diversos_id"].ToString())? "0":datasetCaixaMov.Rows[i]["diversos_id"].ToString(),
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["nome_conta"].ToString())? "''":"'"+datasetCaixaMov.Rows[i]["nome_conta"].ToString().Replace("'","''")+"'",
-                                        string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["hora"].ToString())? "''":"'"+datasetCaixaMov.Rows[i]["hora"].ToString()+"'",
+                                        string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["hora"].ToString())? "NULL":"'"+datasetCaixaMov.Rows[i]["hora"].ToString()+"'",
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["nota"].ToString()) ? "0" :datasetCaixaMov.Rows[i]["nota"].ToString(),
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["cupom"].ToString()) ? "0" : datasetCaixaMov.Rows[i]["cupom"].ToString(),
                                         string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["data"].ToString()) ? "Now()" : "'"+datasetCaixaMov.Rows[i]["data"].ToString()+"'",
@@ -108,7 +108,7 @@ namespace Welralio.classes
                             string sql1 = "UPDATE caixa_movimento SET " +
                              " caixa_id = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["caixa_id"].ToString())) ? "0" : datasetCaixaMov.Rows[i]["caixa_id"].ToString()) + ", " +
                              " tipo = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["tipo"].ToString())) ? "0" : datasetCaixaMov.Rows[i]["tipo"].ToString()) + ", " +
-                             " vencimento = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["vencimento"].ToString())) ? "''" : "'" + datasetCaixaMov.Rows[i]["vencimento"].ToString() + "'") + ", " +
+                             " vencimento = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["vencimento"].ToString())) ? "NULL" : "'" + datasetCaixaMov.Rows[i]["vencimento"].ToString() + "'") + ", " +
                              " pedido = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["pedido"].ToString())) ? "0" : datasetCaixaMov.Rows[i]["pedido"].ToString()) + ", " +
                              " uso = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["uso"].ToString())) ? "0" : datasetCaixaMov.Rows[i]["uso"].ToString()) + ", " +
                              " banco = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["banco"].ToString())) ? "'0'" : "'" + datasetCaixaMov.Rows[i]["banco"].ToString().Replace("'", "''") + "'") + ", " +
@@ -128,7 +128,7 @@ namespace Welralio.classes
                              " auxiliar = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["auxiliar"].ToString())) ? "0" : datasetCaixaMov.Rows[i]["auxiliar"].ToString()) + ", " +
                              " diversos_id = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["diversos_id"].ToString())) ? "0" : datasetCaixaMov.Rows[i]["diversos_id"].ToString()) + ", " +
                              " nome_conta = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["nome_conta"].ToString())) ? "''" : "'" + datasetCaixaMov.Rows[i]["nome_conta"].ToString().Replace("'", "''") + "'") + ", " +
-                             " hora = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["hora"].ToString())) ? "''" : "'" + datasetCaixaMov.Rows[i]["hora"].ToString() + "'") + ", " +
+                             " hora = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["hora"].ToString())) ? "NULL" : "'" + datasetCaixaMov.Rows[i]["hora"].ToString() + "'") + ", " +
                              " nota = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["nota"].ToString())) ? "0" : datasetCaixaMov.Rows[i]["nota"].ToString()) + ", " +
                              " cupom = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["cupom"].ToString())) ? "0" : datasetCaixaMov.Rows[i]["cupom"].ToString()) + ", " +
                              " data = " + ((string.IsNullOrEmpty(datasetCaixaMov.Rows[i]["data"].ToString())) ? "Now()" : "'" + datasetCaixaMov.Rows[i]["data"].ToString() + "'") + ", " +

@@ -140,7 +140,7 @@ namespace Welralio.classes
                 }
                 else
                 {
-                    if ((int)datasetEmpresaParametro.Rows[i]["record_id"] < 0)
+                    if ((int)datasetEmpresaParametro.Rows[i]["record_id"] <= 0)
                     {
                         string sqlString = "INSERT INTO empresa_parametro " +
                             " (empresa_id, item, campo_valor, campo_string, status, usuario, grupo, tabela)" +

@@ -16,14 +16,15 @@ namespace Welralio.Tests
     {
         const int Marca = 990;   // empresa_id das linhas de teste
 
-        [Theory]
-        [InlineData("UpdateEmpresaGradeItens")] [InlineData("UpdateEmpresaGrupo")] [InlineData("UpdateEmpresaParametro")]
-        [InlineData("UpdateCaixaMovimento")] [InlineData("UpdateCentroCusto")] [InlineData("UpdateNota_item")]
-        [InlineData("UpdateCorrente")] [InlineData("UpdateEmpresaBancos")] [InlineData("UpdateCentroCusto_m")]
-        [InlineData("UpdateComissao")] [InlineData("UpdateContrapartida")] [InlineData("UpdateEstoque")]
-        [InlineData("UpdateEmpresaClientes")] [InlineData("UpdatePedido")] [InlineData("UpdateProdutos_receita")]
-        [InlineData("UpdateSispag")] [InlineData("UpdatePedido_item")] [InlineData("UpdateEstoque_Venda")]
-        [InlineData("UpdateMensagens")] [InlineData("UpdateTitulos")] [InlineData("UpdateEmpresaServicos")]
+        public static IEnumerable<object[]> Metodos => new[] {
+            "UpdateEmpresaGradeItens", "UpdateEmpresaGrupo", "UpdateEmpresaParametro", "UpdateCaixaMovimento",
+            "UpdateCentroCusto", "UpdateNota_item", "UpdateCorrente", "UpdateEmpresaBancos",
+            "UpdateCentroCusto_m", "UpdateComissao", "UpdateContrapartida", "UpdateEstoque",
+            "UpdateEmpresaClientes", "UpdatePedido", "UpdateProdutos_receita", "UpdateSispag",
+            "UpdatePedido_item", "UpdateEstoque_Venda", "UpdateMensagens", "UpdateTitulos",
+            "UpdateEmpresaServicos" }.Select(m => new object[] { m });
+
+        [Theory, MemberData(nameof(Metodos))]
         public void Grava_linhas_incluidas_alteradas_e_excluidas(string metodo)
         {
             Ambiente.Preparar();
@@ -58,6 +59,29 @@ namespace Welralio.Tests
             Assert.StartsWith("DELETE", comandos().Single().Trim(), StringComparison.OrdinalIgnoreCase);
             cs.RetornaUpdate(comandos());
             Assert.Equal(0, cs.RetornaScalar("SELECT count(*) FROM " + t + " WHERE empresa_id = " + Marca));
+        }
+
+        // linha nova com record_id 0 e células vazias: o INSERT e o UPDATE rodam no banco
+        [Theory, MemberData(nameof(Metodos))]
+        public void Grava_linha_nova_com_record_id_0_e_celulas_vazias(string metodo)
+        {
+            Ambiente.Preparar();
+            var cs = new comandos_sql();
+            var gerar = typeof(sql_padrao1).GetMethod(metodo);
+            var tabela = (DataTable)Activator.CreateInstance(gerar.GetParameters()[0].ParameterType);
+            Func<List<string>> comandos = () => (List<string>)gerar.Invoke(new sql_padrao1(), new object[] { tabela });
+            string t = tabela.TableName;
+            cs.RetornaUpdate("DELETE FROM " + t + " WHERE empresa_id = " + Marca);
+            DataRow linha = tabela.NewRow();
+            linha["record_id"] = Convert.ChangeType(0, tabela.Columns["record_id"].DataType);
+            linha["empresa_id"] = Marca;
+            tabela.Rows.Add(linha);
+            cs.RetornaUpdate(comandos());
+            linha["record_id"] = Convert.ChangeType(cs.RetornaScalar("SELECT record_id FROM " + t + " WHERE empresa_id = " + Marca), tabela.Columns["record_id"].DataType);
+            tabela.AcceptChanges();
+            linha.SetModified();
+            cs.RetornaUpdate(comandos());
+            Assert.Equal(1, cs.RetornaScalar("SELECT count(*) FROM " + t + " WHERE empresa_id = " + Marca));
         }
 
         [Fact]

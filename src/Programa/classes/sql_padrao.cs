@@ -167,7 +167,7 @@ namespace Welralio.classes
                             ", propriedade_estoque = " + (string.IsNullOrEmpty(datasetEstoque.Rows[i]["propriedade_estoque"].ToString()) ? "0" : datasetEstoque.Rows[i]["propriedade_estoque"].ToString()) +
                             ", cest = " + (string.IsNullOrEmpty(datasetEstoque.Rows[i]["cest"].ToString()) ? "''" : "'" + datasetEstoque.Rows[i]["cest"].ToString().Replace("\'", "\'\'") + "\'") +
                             ", cenq = " + (string.IsNullOrEmpty(datasetEstoque.Rows[i]["cenq"].ToString()) ? "'999'" : "'" + datasetEstoque.Rows[i]["cenq"].ToString().Replace("\'", "\'\'") + "\'") +
-                            ", pauta = " + (string.IsNullOrEmpty(datasetEstoque.Rows[i]["pauta"].ToString()) ? "''" : "'" + datasetEstoque.Rows[i]["pauta"].ToString().Replace(".", "").Replace(",", ".") + "'") +
+                            ", pauta = " + (string.IsNullOrEmpty(datasetEstoque.Rows[i]["pauta"].ToString()) ? "0" : "'" + datasetEstoque.Rows[i]["pauta"].ToString().Replace(".", "").Replace(",", ".") + "'") +
                             ", modalidade_st = " + (string.IsNullOrEmpty(datasetEstoque.Rows[i]["modalidade_st"].ToString()) ? "4" : datasetEstoque.Rows[i]["modalidade_st"].ToString()) +
                             ", codigo_anp = " + (string.IsNullOrEmpty(datasetEstoque.Rows[i]["codigo_anp"].ToString()) ? "''" : "'" + datasetEstoque.Rows[i]["codigo_anp"].ToString().Replace("\'", "\'\'") + "\'") +
                             ", dados_tecnicos = " + (string.IsNullOrEmpty(datasetEstoque.Rows[i]["dados_tecnicos"].ToString()) ? "''" : "'" + datasetEstoque.Rows[i]["dados_tecnicos"].ToString().Replace("'", "''") + "'") +

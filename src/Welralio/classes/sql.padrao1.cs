@@ -43,7 +43,7 @@ namespace Welralio.classes
                 {
                     continue;
                 }
-                if ((int)datasetEstoque_venda.Rows[i]["record_id"] < 0)
+                if ((int)datasetEstoque_venda.Rows[i]["record_id"] <= 0)
                 {
                     // Insere
                     string queryString =
