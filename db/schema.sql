@@ -113,6 +113,8 @@ CREATE TABLE contatitulos (
 CREATE TABLE empresa_pagamentos (
     record_id serial PRIMARY KEY,
     empresa_id int4, item int4, status boolean, opcao int4
+);
+
 -- Tabelas gravadas por sql_padrao1 (UpdateX)
 CREATE TABLE centro_custo_m (
     record_id serial PRIMARY KEY,
