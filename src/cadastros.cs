@@ -110,7 +110,7 @@ namespace Welralio.classes {
 					Welralio.classes.ComunicacaoSATDimep32 sat_dimep_32 = new ComunicacaoSATDimep32();
 					return sat_dimep_32.EnviarDados(this.sat_codigo_ativacao, xml_venda);
 				case 8:
-					Welralio.classes.ComunicacaoSATSweda64 sat_dimep_64 = new ComunicacaoSATSweda64();
+					Welralio.classes.ComunicacaoSATDimep64 sat_dimep_64 = new ComunicacaoSATDimep64();
 					return sat_dimep_64.EnviarDados(this.sat_codigo_ativacao, xml_venda);
 				case 9:
 					Welralio.classes.ComunicacaoSATElgin2 sat_elgin_2 = new ComunicacaoSATElgin2();
@@ -182,7 +182,7 @@ namespace Welralio.classes {
 					Welralio.classes.ComunicacaoSATDimep32 sat_dimep_32 = new ComunicacaoSATDimep32();
 					return sat_dimep_32.TesteFimAFimHomologacao(this.sat_codigo_ativacao, xml_venda);
 				case 8:
-					Welralio.classes.ComunicacaoSATSweda64 sat_dimep_64 = new ComunicacaoSATSweda64();
+					Welralio.classes.ComunicacaoSATDimep64 sat_dimep_64 = new ComunicacaoSATDimep64();
 					return sat_dimep_64.TesteFimAFimHomologacao(this.sat_codigo_ativacao, xml_venda);
 				case 9:
 					Welralio.classes.ComunicacaoSATElgin2 sat_elgin_2 = new ComunicacaoSATElgin2();
@@ -253,7 +253,7 @@ namespace Welralio.classes {
 					Welralio.classes.ComunicacaoSATDimep32 sat_dimep_32 = new ComunicacaoSATDimep32();
 					return sat_dimep_32.CancelarCupom(this.sat_codigo_ativacao, chave_acesso, xml_canc);
 				case 8:
-					Welralio.classes.ComunicacaoSATSweda64 sat_dimep_64 = new ComunicacaoSATSweda64();
+					Welralio.classes.ComunicacaoSATDimep64 sat_dimep_64 = new ComunicacaoSATDimep64();
 					return sat_dimep_64.CancelarCupom(this.sat_codigo_ativacao, chave_acesso, xml_canc);
 				case 9:
 					Welralio.classes.ComunicacaoSATElgin2 sat_elgin_2 = new ComunicacaoSATElgin2();
@@ -309,7 +309,7 @@ namespace Welralio.classes {
 				case 2:
 					return "";
 				case 3:
-					return "";
+					return new ComunicacaoSATElgin().ConsultaSessao(this.sat_codigo_ativacao.ToString(), nroSessao);
 				case 4:
 					return "";
 				case 5:
@@ -376,7 +376,7 @@ namespace Welralio.classes {
 				case 2:
 					return "";
 				case 3:
-					return "";
+					return new ComunicacaoSATElgin().ExtrairLogsSat(this.sat_codigo_ativacao.ToString());
 				case 4:
 					return "";
 				case 5:

@@ -33,7 +33,8 @@ static void anota(const char *linha)
     char agora[32];
     time_t t = time(NULL);
     strftime(agora, sizeof agora, "%Y%m%d%H%M%S", localtime(&t));
-    if (n + strlen(linha) + 40 < sizeof registro)
+    if (n + strlen(linha) + 40 >= sizeof registro) n = registro[0] = 0; /* cheio: recomeça */
+    if (strlen(linha) + 40 < sizeof registro)
         sprintf(registro + n, "%s|SAT|%s\n", agora, linha);
 }
 

@@ -50,5 +50,34 @@ namespace Welralio.Tests
         {
             Assert.Equal("06010", new ComunicacaoSAT(0, Ativacao).EnviarDados(Venda("20.00")).Split('|')[1]);
         }
+
+        [Theory]
+        [InlineData(0)] [InlineData(1)] [InlineData(2)] [InlineData(3)] [InlineData(4)] [InlineData(5)] [InlineData(6)] [InlineData(7)]
+        [InlineData(8)] [InlineData(9)] [InlineData(10)] [InlineData(11)] [InlineData(13)] [InlineData(14)] [InlineData(15)]
+        [InlineData(16)] [InlineData(17)] [InlineData(18)] [InlineData(19)] [InlineData(20)] [InlineData(21)] [InlineData(22)]
+        public void Modelo_consulta_vende_testa_busca_a_sessao_cancela_e_extrai_o_log(int modelo)
+        {
+            var sat = new ComunicacaoSAT(modelo, Ativacao);
+            Assert.Contains("SAT em operação", sat.ConsultarSAT());
+            string venda = sat.EnviarDados(Venda("30.00"));
+            string[] r = venda.Split('|');
+            Assert.Equal("06000", r[1]);
+            Assert.Equal("09000", sat.TestarHomologacao(Venda("30.00")).Split('|')[1]);
+            bool temSessao = !new[] { 2, 4, 5 }.Contains(modelo), temLog = !new[] { 2, 4, 5, 7, 8 }.Contains(modelo);
+            Assert.Equal(temSessao ? venda : "", sat.ConsultaUltimaSessao(int.Parse(r[0])));
+            Assert.Equal("07000", sat.CancelarCupom(r[8].Substring(3), "<CFeCanc><infCFe chCanc=\"" + r[8] + "\"><ide/><emit/><dest/><total/></infCFe></CFeCanc>").Split('|')[1]);
+            string log = sat.ExtrairLogs();
+            if (temLog) Assert.Contains("Emitido com sucesso", Encoding.UTF8.GetString(Convert.FromBase64String(log.Split('|')[5])));
+            else Assert.Equal("", log);
+        }
+
+        [Fact]
+        public void Cancelar_chave_que_nao_e_a_da_ultima_venda_e_recusado()
+        {
+            var sat = new ComunicacaoSAT(0, Ativacao);
+            string chave = sat.EnviarDados(Venda("50.00")).Split('|')[8].Substring(3);
+            string outra = chave.Substring(0, 40) + (chave[40] == '9' ? "0" : "9") + chave.Substring(41);
+            Assert.Equal("07007", sat.CancelarCupom(outra, "<CFeCanc/>").Split('|')[1]);
+        }
     }
 }
