@@ -1,5 +1,5 @@
 -- Welralio: tabelas lidas e gravadas pelo programa (PostgreSQL)
--- O programa grava datas como dd/MM/yyyy: o banco usa DateStyle 'ISO, DMY' (ver cria_banco.sh)
+-- O programa grava datas como dd/MM/yyyy: o servidor usa DateStyle 'ISO, DMY' (ver cria_banco.sh)
 
 CREATE TABLE diversos (
     record_id serial PRIMARY KEY,
