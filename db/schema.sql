@@ -133,7 +133,7 @@ CREATE TABLE contrapartida (
 
 CREATE TABLE pedido (
     record_id bigserial PRIMARY KEY,
-    empresa_id int4, uso int4, pedido int4, itens int4, cliente_id int4, situacao boolean, emissao timestamp, entrega timestamp, vendedor int4, em_uso boolean, pedido_original text, status boolean, lancamento timestamp, venda_dia int4, caixa boolean, tipo int4, destino int4, transferencia int4, transporte_id int4, possui_cupom boolean, possui_nota boolean, nrocomum int4, n_os int4, atualizou_estoque boolean, plano_pagamento_id int4, hora time, total_pedido numeric, comissao_vendedor numeric, ordem_producao text, frete_por_conta int4
+    empresa_id int4, uso int4, pedido int4, itens int4, cliente_id int4, situacao boolean, emissao timestamp, entrega timestamp, vendedor int4, em_uso boolean, pedido_original text, status boolean, lancamento timestamp, venda_dia int4, caixa boolean, tipo int4, destino int4, transferencia int4, transporte_id int4, possui_cupom boolean, possui_nota boolean, nrocomum int4, n_os int4, atualizou_estoque boolean, plano_pagamento_id int4, hora time, total_pedido numeric, comissao_vendedor numeric, ordem_producao text, frete_por_conta int4, valor_troco numeric
 );
 
 CREATE TABLE estoque (
@@ -194,4 +194,10 @@ CREATE TABLE centro_custo (
 CREATE TABLE empresa_grupo (
     record_id serial PRIMARY KEY,
     empresa_id int4, descricao text, filho int4, sequencia int4, grupo int4, tipo boolean, numero int4
+);
+
+-- Lida pela impressão do pedido de venda (impressora_nao_fiscal.cs): tabela_id 25 = formas de pagamento
+CREATE TABLE tabelasitens (
+    record_id serial PRIMARY KEY,
+    tabela_id int4, item int4, descricao text
 );

@@ -81,6 +81,15 @@ namespace padrao
             return CultureInfo.GetCultureInfo("pt-BR").TextInfo.ToTitleCase((texto ?? "").ToLower());
         }
 
+        // Põe a máscara de CPF (11 dígitos) ou CNPJ (14 dígitos); outro texto volta como veio ("99999": consumidor sem documento)
+        public static string RetornaMascaraCPFCNPJ(string documento)
+        {
+            string d = Regex.Replace(documento ?? "", "[^0-9]", "");
+            if (d.Length == 11) return Convert.ToUInt64(d).ToString(@"000\.000\.000\-00");
+            if (d.Length == 14) return Convert.ToUInt64(d).ToString(@"00\.000\.000\/0000\-00");
+            return documento;
+        }
+
         // Lista, separadas por vírgula, as colunas com valor alterado nas linhas modificadas da tabela
         public static string RetornaCamposModificadosDatatable(DataTable dt, string tabela)
         {

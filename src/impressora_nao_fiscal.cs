@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using Welralio.nota;
-using Welralio.nota.Nt_02_00;
-using Welralio.padrao;
+using nota;
+using nota.Nt_02_00;
+using padrao;
 using Npgsql;
 using Microsoft.CSharp;
-using Analise;
+//using Analise;
 
 namespace Welralio.classes
 {
@@ -67,10 +67,10 @@ namespace Welralio.classes
                 {
                     compTAGItem = 0;
 
-                    nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["produto"] = nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["produto"].ToString().Length > 15 ? nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["produto"].ToString().Substring(0, 15) : nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["produto"].ToString();
+                    string produto = nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["produto"].ToString().Length > 15 ? nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["produto"].ToString().Substring(0, 15) : nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["produto"].ToString();
 
                     string valor_item = (Convert.ToDouble(nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["quantidade"]) * Convert.ToDouble(nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["unitario"])).ToString("n2");
-                    string descricao = nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["codigo"].ToString() + "  " + nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["produto"].ToString() + " " + nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["quantidade"].ToString() + " " + nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["unidade"].ToString() + "X" + Convert.ToDouble(nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["unitario"]).ToString("n2") + "(" + Convert.ToDouble(nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["valorTributo"]).ToString("n2") + ")";
+                    string descricao = nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["codigo"].ToString() + "  " + produto + " " + nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["quantidade"].ToString() + " " + nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["unidade"].ToString() + "X" + Convert.ToDouble(nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["unitario"]).ToString("n2") + "(" + Convert.ToDouble(nota.Nt_02_00.nt_02_00.dsNotas.Rows[i]["valorTributo"]).ToString("n2") + ")";
                     int auxia = valor_item.Length + descricao.Length;
 
                     compTAGItem = 65 - auxia;
@@ -104,7 +104,7 @@ namespace Welralio.classes
                         PagamentoTipoString.Add(nota.Nt_02_00.nt_02_00.dtFinanceiro.Rows[i]["tipo_string"].ToString());
                 }
                 BematechMP4200.BematechTX((nota.Nt_02_00.nt_02_00.dtFinanceiro.Rows.Count == 0 ? "DINHEIRO" : string.Join(",", PagamentoTipoString)) + "\r\n");
-                BematechMP4200.ComandoTX("Troco: " + nota.Nt_02_00.nt_02_00.valor_troco + "\r\n", "\r\n".Length);
+                BematechMP4200.BematechTX("Troco: " + nota.Nt_02_00.nt_02_00.valor_troco + "\r\n");
                 if (nota.Nt_02_00.nt_02_00.drCliente[0]["record_id"].ToString() != "233")
                 {
                     BematechMP4200.BematechTX("Dados para a entrega\r\n");
@@ -224,10 +224,10 @@ namespace Welralio.classes
                 {
                     compTAGItem = 0;
 
-                    nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["produto"] = nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["produto"].ToString().Length > 15 ? nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["produto"].ToString().Substring(0, 15) : nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["produto"].ToString();
+                    string produto = nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["produto"].ToString().Length > 15 ? nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["produto"].ToString().Substring(0, 15) : nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["produto"].ToString();
 
                     string valor_item = (Convert.ToDouble(nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["quantidade"]) * Convert.ToDouble(nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["unitario"])).ToString("n2");
-                    string descricao = nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["codigo"].ToString() + "  " + nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["produto"].ToString() + " " + nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["quantidade"].ToString() + " " + nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["unidade"].ToString() + "X" + Convert.ToDouble(nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["unitario"]).ToString("n2") + "(" + Convert.ToDouble(nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["valorTributo"]).ToString("n2") + ")";
+                    string descricao = nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["codigo"].ToString() + "  " + produto + " " + nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["quantidade"].ToString() + " " + nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["unidade"].ToString() + "X" + Convert.ToDouble(nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["unitario"]).ToString("n2") + "(" + Convert.ToDouble(nota.Nt_08_00.nt_08_00.dsNotas.Rows[i]["valorTributo"]).ToString("n2") + ")";
                     int auxia = valor_item.Length + descricao.Length;
 
                     compTAGItem = 65 - auxia;
@@ -261,7 +261,7 @@ namespace Welralio.classes
                         PagamentoTipoString.Add(nota.Nt_08_00.nt_08_00.dtFinanceiro.Rows[i]["tipo_string"].ToString());
                 }
                 BematechMP4200.BematechTX((nota.Nt_08_00.nt_08_00.dtFinanceiro.Rows.Count == 0 ? "DINHEIRO" : string.Join(",", PagamentoTipoString)) + "\r\n");
-                BematechMP4200.ComandoTX("Troco: " + nota.Nt_08_00.nt_08_00.valor_troco + "\r\n", "\r\n".Length);
+                BematechMP4200.BematechTX("Troco: " + nota.Nt_08_00.nt_08_00.valor_troco + "\r\n");
                 if (nota.Nt_08_00.nt_08_00.drCliente[0]["record_id"].ToString() != "233")
                 {
                     BematechMP4200.BematechTX("Dados para a entrega\r\n");

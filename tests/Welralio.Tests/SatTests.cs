@@ -11,7 +11,7 @@ namespace Welralio.Tests
     {
         const string Ativacao = "12345678";
 
-        static string Venda(string vMP) =>
+        internal static string Venda(string vMP) =>
             "<CFe><infCFe versaoDadosEnt=\"0.08\"><ide><CNPJ>16716114000172</CNPJ><signAC>SGR</signAC><numeroCaixa>001</numeroCaixa></ide>" +
             "<emit><CNPJ>61099008000141</CNPJ><IE>111111111111</IE><indRatISSQN>N</indRatISSQN></emit><dest><CPF>12345678909</CPF></dest>" +
             "<det nItem=\"1\"><prod><cProd>1</cProd><xProd>CAFÉ</xProd><CFOP>5102</CFOP><uCom>UN</uCom><qCom>2.0000</qCom><vUnCom>10.50</vUnCom><indRegra>A</indRegra></prod><imposto/></det>" +

@@ -1,11 +1,11 @@
 using dataset;
-using Welralio.Apoio;
-using Welralio.objetos;
-using padrao.Funcoes;
+//using Welralio.Apoio;
+//using Welralio.objetos;
+//using padrao.Funcoes;
 using System.Data;
 using System.Data.Common;
 
-using Welralio.padrao;
+//using Welralio.padrao;
 
 namespace Welralio.classes
 {
