@@ -45,3 +45,24 @@ namespace Welralio.wsClienteWelnozo
         public cliente_welnozo() { Url = "http://pweb.example:2020/cliente_welnozo.asmx"; }
     }
 }
+
+namespace Welralio.wsConsultaGTIN
+{
+    // Proxy SOAP 1.2 da consulta de GTIN da SEFAZ; o endereço vem da chave "WsConsultaGTIN" do arquivo de configuração
+    [WebServiceBinding(Name = "ccgConsGTINSoap12", Namespace = "http://www.portalfiscal.inf.br/nfe/wsdl/ccgConsGtin")]
+    public class ccgConsGTIN : SoapHttpClientProtocol
+    {
+        public ccgConsGTIN()
+        {
+            SoapVersion = SoapProtocolVersion.Soap12;
+            Url = System.Configuration.ConfigurationManager.AppSettings["WsConsultaGTIN"] ?? "https://dfe-servico.svrs.rs.gov.br/ws/ccgConsGTIN/ccgConsGTIN.asmx";
+        }
+
+        [SoapDocumentMethod("http://www.portalfiscal.inf.br/nfe/wsdl/ccgConsGtin/ccgConsGTIN", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
+        [return: System.Xml.Serialization.XmlElement("nfeResultMsg", Namespace = "http://www.portalfiscal.inf.br/nfe/wsdl/ccgConsGtin")]
+        public System.Xml.XmlNode CallccgConsGTIN([System.Xml.Serialization.XmlElement(Namespace = "http://www.portalfiscal.inf.br/nfe/wsdl/ccgConsGtin")] System.Xml.XmlNode nfeDadosMsg)
+        {
+            return (System.Xml.XmlNode)Invoke("CallccgConsGTIN", new object[] { nfeDadosMsg })[0];
+        }
+    }
+}

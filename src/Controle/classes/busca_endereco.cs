@@ -49,6 +49,15 @@ namespace Welralio.classes
 
         void acessa_webservice()
         {
+            // mesma consulta do cadastro de empresa: "logradouro, bairro, cidade, UF"
+            string d = service_cep.obterLogradouroAuth(cep_, "<CEP_USUARIO>", "<CEP_SENHA>");
+            if (d.Contains("não encontrado") || d.Contains("não está no formato"))
+                return;
+            string[] dados = d.Split(',');
+            endereco_ = dados[0].Trim();
+            bairro_ = dados[1].Trim();
+            cidade_ = dados[2].Trim();
+            uf_ = dados[3].Trim();
         }
     }
 }

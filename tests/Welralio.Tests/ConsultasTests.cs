@@ -1,0 +1,86 @@
+using Welralio.classes;
+using Xunit;
+
+namespace Welralio.Tests
+{
+    // Consultas: CEP no substituto stubs/cep_servidor.py; CNPJ; tabelas embutidas (moedas, serviços, combustíveis, NCM/CEST)
+    public class ConsultasTests
+    {
+        [Fact]
+        public void Cep_da_tabela_traz_o_endereco()
+        {
+            Ambiente.Preparar();
+            var b = new busca_endereco("01001000");
+            Assert.Equal(new[] { "Praça da Sé", "Sé", "São Paulo", "SP" }, new[] { b.Endereco, b.Bairro, b.Cidade, b.Uf });
+        }
+
+        [Fact]
+        public void Cep_desconhecido_nao_traz_endereco()
+        {
+            Ambiente.Preparar();
+            var b = new busca_endereco("99999999");
+            Assert.Null(b.Endereco);
+            Assert.Null(b.Cidade);
+        }
+
+        [Fact]
+        public void Cnpj_numerico_e_alfanumerico_valida_e_calcula_os_digitos()
+        {
+            var v = new ValidaCNPJ();
+            Assert.True(v.isValid("11.222.333/0001-81"));
+            Assert.True(v.isValid("12.ABC.345/01DE-35"));
+            Assert.Equal("81", v.calculaDV("11.222.333/0001"));
+            Assert.Equal("35", v.calculaDV("12ABC34501DE"));
+        }
+
+        [Fact]
+        public void Cnpj_invalido_e_recusado()
+        {
+            var v = new ValidaCNPJ();
+            Assert.False(v.isValid("11.222.333/0001-82"));
+            Assert.False(v.isValid("00000000000000"));
+            Assert.False(v.isValid("12abc34501de35"));
+            Assert.Equal("Não", v.calculaDV("000000000000"));
+        }
+
+        [Fact]
+        public void Lista_de_moedas()
+        {
+            var t = new lista_moedas_mundo().criaTabela();
+            Assert.Equal(180, t.Rows.Count);
+            Assert.Single(t.Select("codigo_moeda = '986' and descricao = 'BRL'"));
+        }
+
+        [Fact]
+        public void Codigo_de_servico_nacional_e_subitem()
+        {
+            var s = new busca_codigo_servico();
+            s.localiza_codigo("1401");
+            Assert.StartsWith("Lubrificação, limpeza", s.Descricao_Servico);
+            s.carrega_servicos_subitem();
+            s.localiza_codigo("010101");
+            Assert.Equal("Análise e desenvolvimento de sistemas", s.Descricao_Servico);
+            s.localiza_codigo("101");
+            Assert.Equal("", s.Descricao_Servico);
+        }
+
+        [Fact]
+        public void Codigo_de_combustivel_da_anp()
+        {
+            var c = new busca_codigo_combustivel();
+            Assert.Equal("ÁLCOOL METÍLICO", c.RetornaDescricaoCombustivel("810201001"));
+            Assert.Equal("", c.RetornaDescricaoCombustivel("999999999"));
+        }
+
+        [Fact]
+        public void Cest_de_um_ncm()
+        {
+            var n = new consulta_ncm_cest();
+            Assert.Equal("0103500", n.BuscaNCM("84149032"));
+            Assert.NotEqual("", n.descricaoCest);
+            Assert.Equal(3, n.BuscaNCM_dt("84149032").Rows.Count);
+            Assert.Equal("", n.BuscaNCM("00000000"));
+            Assert.Equal("", n.descricaoCest);
+        }
+    }
+}
