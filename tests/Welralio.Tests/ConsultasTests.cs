@@ -46,7 +46,9 @@ namespace Welralio.Tests
         [Fact]
         public void Lista_de_moedas()
         {
-            var t = new lista_moedas_mundo().criaTabela();
+            var l = new lista_moedas_mundo();
+            l.criaTabela();
+            var t = l.criaTabela();
             Assert.Equal(180, t.Rows.Count);
             Assert.Single(t.Select("codigo_moeda = '986' and descricao = 'BRL'"));
         }
@@ -65,6 +67,15 @@ namespace Welralio.Tests
         }
 
         [Fact]
+        public void Nbs_guarda_uma_descricao_por_codigo()
+        {
+            var s = new busca_codigo_servico();
+            var r = s.dtNBS.Select("codigo = '101022000'");
+            Assert.Single(r);
+            Assert.Contains("pontes", r[0]["descricao"].ToString());
+        }
+
+        [Fact]
         public void Codigo_de_combustivel_da_anp()
         {
             var c = new busca_codigo_combustivel();
@@ -79,6 +90,7 @@ namespace Welralio.Tests
             Assert.Equal("0103500", n.BuscaNCM("84149032"));
             Assert.NotEqual("", n.descricaoCest);
             Assert.Equal(3, n.BuscaNCM_dt("84149032").Rows.Count);
+            Assert.Equal("0100100", n.BuscaNCM("38151210"));
             Assert.Equal("", n.BuscaNCM("00000000"));
             Assert.Equal("", n.descricaoCest);
         }

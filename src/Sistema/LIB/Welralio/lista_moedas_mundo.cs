@@ -20,6 +20,7 @@ namespace Welralio.classes
 
         public DataTable criaTabela()
         {
+            if (dtMoedas.Rows.Count > 0) return dtMoedas;
             lista_moedas.Add("784 - AED - Dirham dos Emirados");
             lista_moedas.Add("971 - AFN - Afegane");
             lista_moedas.Add("008 - ALL - Lek");

@@ -35,6 +35,7 @@ namespace Welralio.classes
             dtServicoes.Columns.Add("imposto", typeof(double));
             dtNBS.Columns.Add("codigo");
             dtNBS.Columns.Add("descricao");
+            dtNBS.PrimaryKey = new[] { dtNBS.Columns["codigo"] };
             carrega_servicos();
             CarregaNBS();
         }
@@ -55,6 +56,7 @@ namespace Welralio.classes
 
         private void lista_NBS(string codigo, string descricao)
         {
+            if (dtNBS.Rows.Contains(codigo)) return;
 
             DataRow linha = dtNBS.NewRow();
 

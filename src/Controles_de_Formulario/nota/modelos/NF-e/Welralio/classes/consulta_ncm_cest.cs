@@ -650,7 +650,7 @@ namespace Welralio.classes
         private void AddCestNCM(string cest, string ncm, string descricao)
         {
             DataRow rowCest = dtCest.NewRow();
-            rowCest["cest"] = cest;
+            rowCest["cest"] = cest.PadLeft(7, '0');
             rowCest["ncm"] = ncm;
             rowCest["descricao"] = descricao;
             dtCest.Rows.Add(rowCest);
