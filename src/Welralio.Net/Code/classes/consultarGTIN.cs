@@ -16,7 +16,7 @@ namespace Welralio.classes
         private string GerarXML(string codigo_barras)
         {
             string retorno = "";
-            string diretorio = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"gtin\consulta\temp";
+            string diretorio = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gtin", "consulta", "temp");
             string caminho = Path.Combine(diretorio, codigo_barras + ".xml");
 
             try
@@ -101,6 +101,8 @@ namespace Welralio.classes
             xmlReader.XmlResolver = null;
             dsSet.ReadXml(xmlReader);
             tb = dsSet.Tables[0];
+            if (tb.Rows[0]["cStat"].ToString() != "9490")
+                throw new Exception(tb.Rows[0]["cStat"] + " - " + tb.Rows[0]["xMotivo"]);
 
             return tb;
         }
