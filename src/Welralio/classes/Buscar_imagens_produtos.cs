@@ -15,6 +15,7 @@ namespace Welralio.classes
     public class wsConsumirImagens
     {
         public string Empresa = Properties.Settings.Default.SettingEmpresa.ToString();
+        string servidor = System.Configuration.ConfigurationManager.AppSettings["ServidorImagens"] ?? "http://images.example:5001";
 
         public Image ConsultarImagemProduto(string codigo)
         {
@@ -32,7 +33,7 @@ namespace Welralio.classes
 
                     var pairs = base64;
 
-                    var url = "http://images.example:5001/imagens/Produtos";
+                    var url = servidor + "/imagens/Produtos";
 
                     var content3 = new StringContent(pairs, Encoding.UTF8, "plain/text");
 
@@ -90,7 +91,7 @@ namespace Welralio.classes
 
                     var content = new FormUrlEncodedContent(pairs);
 
-                    var response = client.PostAsync(new Uri("http://images.example:5001/imagens/Clientes"), content);
+                    var response = client.PostAsync(new Uri(servidor + "/imagens/Clientes"), content);
                     if (response.Result.StatusCode == System.Net.HttpStatusCode.OK)
                     {
                         string msg = response.Result.Content.ReadAsStringAsync().Result;
@@ -159,7 +160,7 @@ namespace Welralio.classes
                         new KeyValuePair<string, string>("cod_produto", codigo),
                         new KeyValuePair<string, string>("image_", base64)
                     });
-                var uri = "http://images.example:5001/imagens/Produtos";
+                var uri = servidor + "/imagens/Produtos";
                 var response = client.PostAsync(new Uri(uri), formContent);
 
                 if (response.Result.StatusCode == System.Net.HttpStatusCode.OK)
@@ -293,7 +294,7 @@ namespace Welralio.classes
                             };
                 var content = new FormUrlEncodedContent(pairs);
 
-                var response = client.PostAsync(new Uri("http://images.example:5001/imagens/Clientes"), content);
+                var response = client.PostAsync(new Uri(servidor + "/imagens/Clientes"), content);
                 
                 
                 if (response.Result.StatusCode == System.Net.HttpStatusCode.OK)
@@ -318,7 +319,7 @@ namespace Welralio.classes
                         new KeyValuePair<string, string>("cod_produto", codigo),
                         new KeyValuePair<string, string>("image_", null),
                     });
-                var url = "http://images.example:5001/imagens/Produtos";
+                var url = servidor + "/imagens/Produtos";
                 var response = client.PostAsync(new Uri(url), formContent);
 
                 if (response.Result.StatusCode == System.Net.HttpStatusCode.OK)
@@ -347,7 +348,7 @@ namespace Welralio.classes
                             };
                 var content = new FormUrlEncodedContent(pairs);
 
-                var response = client.PostAsync(new Uri("http://images.example:5001/imagens/clientes"), content);
+                var response = client.PostAsync(new Uri(servidor + "/imagens/clientes"), content);
                 if (response.Result.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     return true;
