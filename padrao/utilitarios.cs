@@ -12,7 +12,7 @@ using System.Text.RegularExpressions;
 namespace padrao
 {
     // Funções comuns a todos os módulos
-    public static class utilitarios
+    public static partial class utilitarios
     {
         // Endereço do servidor de atualização dos arquivos do programa
         public static string endereco_servidor = "http://updates.example/";

@@ -33,6 +33,9 @@ namespace Welralio.Properties
         public string cnpj_cpf_autorizado { get { return (string)this["cnpj_cpf_autorizado"]; } set { this["cnpj_cpf_autorizado"] = value; } }
 
         [UserScopedSetting, DefaultSettingValue("")]
+        public string certificado_nfe { get { return (string)this["certificado_nfe"]; } set { this["certificado_nfe"] = value; } }
+
+        [UserScopedSetting, DefaultSettingValue("")]
         public string DataAtualizacao { get { return (string)this["DataAtualizacao"]; } set { this["DataAtualizacao"] = value; } }
     }
 }

@@ -10,11 +10,10 @@ using System.Xml;
 
 namespace Welralio.classes
 {
-    public class conhecimento_eletronico
+    public partial class conhecimento_eletronico
     {
         #region ImportarXML
 
-        public string chave_acesso;
         public DadosCTe ImportarXML(string enderecoArq)
         {
             #region pego os dadso da nfe

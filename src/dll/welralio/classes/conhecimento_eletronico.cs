@@ -9,7 +9,7 @@ using padrao;
 using System.Xml.Schema;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
-using Welralio.Ge_00_00;
+using static Welralio.Ge_00_00;
 
 namespace Welralio.classes
 {

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+
+namespace nota
+{
+    // Formulário do CT-e: só os membros que Welralio.classes.conhecimento_eletronico lê e grava
+    public class Cp_01_00 : Form
+    {
+        public static Cp_01_00 cp_01_00;
+
+        public TextBox txtAdicionalFrete = new TextBox(), txtAliqICMS = new TextBox(), txtAliqICMS2 = new TextBox(), txtAliqIntUFFim = new TextBox(),
+            txtAliqInterUF = new TextBox(), txtBCIcmsUfFim = new TextBox(), txtBase = new TextBox(), txtBase2 = new TextBox(), txtCFOP = new TextBox(),
+            txtCIOT = new TextBox(), txtCTe = new TextBox(), txtChave = new TextBox(), txtChaveAcessoAnular = new TextBox(),
+            txtChaveAcessoComplementado = new TextBox(), txtChaveFerrOrigem = new TextBox(), txtCodBeneficio = new TextBox(),
+            txtDescricaoCFOP = new TextBox(), txtDimensaoAereo = new TextBox(), txtFluxoFerr = new TextBox(), txtICMSCombPobreza = new TextBox(),
+            txtIdNavio = new TextBox(), txtMinutaAereo = new TextBox(), txtNroControleAqua = new TextBox(), txtNumRegEst = new TextBox(),
+            txtObs = new TextBox(), txtOutrasCaracteristicas = new TextBox(), txtPartilhaICMS = new TextBox(), txtPercRedBase = new TextBox(),
+            txtPercRedBase2 = new TextBox(), txtPlacaRodOS = new TextBox(), txtProdutoPred = new TextBox(), txtRNTRC = new TextBox(),
+            txtRenavamRodOS = new TextBox(), txtSerie = new TextBox(), txtTaF = new TextBox(), txtTotalDFe = new TextBox(),
+            txtTotalPrestServico = new TextBox(), txtValCSLL = new TextBox(), txtValCarga = new TextBox(), txtValCofins = new TextBox(),
+            txtValCred = new TextBox(), txtValCred2 = new TextBox(), txtValFreteFerr = new TextBox(), txtValICMS = new TextBox(),
+            txtValICMS2 = new TextBox(), txtValICMSCombPobreza = new TextBox(), txtValICMSDeson = new TextBox(), txtValICMSPartFim = new TextBox(),
+            txtValINSS = new TextBox(), txtValIR = new TextBox(), txtValIcmsPartInicio = new TextBox(), txtValPIS = new TextBox(),
+            txtValPrestServicos = new TextBox(), txtValReceber = new TextBox(), txtValTarifaAereo = new TextBox(), txtValTarifaDuto = new TextBox(),
+            txtValorPrestacaoAqua = new TextBox();
+
+        // Combos lidos pelo texto: os itens começam pelo código ("01 - ...")
+        public ComboBox cbCidadeInicio = new ComboBox(), cbCidadeTermino = new ComboBox(), cbClasseAereo = new ComboBox(), cbFerrEmit = new ComboBox(),
+            cbFinalidadeEmissao = new ComboBox(), cbFormaEmissao = new ComboBox(), cbFormaPagto = new ComboBox(), cbIndLotação = new ComboBox(),
+            cbOrientacao = new ComboBox(), cbRCDC = new ComboBox(), cbRespFatFerr = new ComboBox(), cbTipoFretamento = new ComboBox(),
+            cbTipoServico = new ComboBox(), cbTipoTrafegoFerr = new ComboBox(), cbTipoTransp = new ComboBox(), cbUFInicioPrest = new ComboBox(),
+            cbUFTermino = new ComboBox(), cbUFVeicOS = new ComboBox();
+
+        // Combos lidos pela posição: os itens na ordem em que o código os trata
+        public ComboBox cbModeloCTe = Combo("57 - CT-e", "67 - CT-e OS"), cbVersaoCte = Combo("2.00", "3.00", "4.00"),
+            cbCodXML = Combo("UTF-8", "Memória"),
+            cbTomador = Combo("0 - Remetente", "1 - Expedidor", "2 - Recebedor", "3 - Destinatário", "4 - Outros"),
+            cbTipoDoc = Combo("NF-e", "NF", "Outros"),
+            cbCodSitTrib = Combo("00", "20", "40", "41", "51", "60", "90", "90 - Outra UF", "SN"),
+            cbCodSitTrib2 = Combo("00", "20", "40", "41", "51", "60", "90", "90 - Outra UF", "SN");
+
+        public RadioButton rbHomo = new RadioButton(), rbProducao = new RadioButton();
+        public CheckBox ckCalculaIBsCBs = new CheckBox(), ckPrestServTransp = new CheckBox();
+
+        public DateTimePicker dtEmissao = new DateTimePicker(), dtEmissAnulacao = new DateTimePicker(), dtFimDuto = new DateTimePicker(),
+            dtInicioDuto = new DateTimePicker(), dtPrevEntrega = new DateTimePicker(), dtPrevEntregaAereo = new DateTimePicker(),
+            dtViagemOS = new DateTimePicker(), dtHoraViagemOS = new DateTimePicker();
+
+        // Partes do CT-e (linhas de diversos)
+        public DataRow drEmitente, drRemetente, drTomador, drDestinatario, drExpedidor, drRecebedor;
+
+        public DataTable dtNotas = Tabela("chave_acesso", "pin", "pedido", "mod", "serie", "nota", "data_emissao", "vbc", "vicms", "vBCST", "vst", "vProd", "vnf",
+                "ncfop", "npeso", "tpDoc", "descOutros", "nDoc", "base_icms", "icms", "icms_s", "total", "cfop", "peso_liquido"),
+            dtQtdCarga = Tabela("cod_unid_medido", "unid_medida", "qtd_carga"),
+            dtSeguro = Tabela("responsavel", "seguradora", "apolice", "averbacao", "valor"),
+            dtVeicPrincipal = Tabela("cInt", "RENAVAM", "placa", "tara", "capKG", "capM3", "tpProp", "tpVeic", "tpRod", "tpCar", "UF"),
+            dtMotorista = Tabela("xNome", "CPF"),
+            dtVagao = Tabela("nVag", "pesoR", "pesoBC"),
+            dtVeiculos = Tabela("chassi", "codigo_cor", "nome_cor", "modelo", "unitario", "frete"),
+            dtFinanceiro = Tabela("parcela", "vencimento", "valor"),
+            dtEmiDocAnt = Tabela("CNPJ", "IE", "UF", "xNome", "emiDocAnt_Id"),
+            dtIdDocAntPap = Tabela("emiDocAnt_Id", "tpDoc", "serie", "subser", "nDoc", "dEmi"),
+            dtIdDocAntEle = Tabela("emiDocAnt_Id", "chCTe"),
+            dtCNPJAut = Tabela("cnpj"),
+            dtCTe = Tabela("nota", "nrocomum", "status"),
+            dtDadosIBSCBS = Tabela("codigo", "ind_credito_presumido"),
+            dtIBSCBS = Tabela("cst", "cClassTrib", "vBC_gIBSCBS", "pIBSUF", "pIBSMun", "pCBS", "pDifIBSCBS", "vDifIBSCBS", "vDevTrib", "pRedAliq",
+                "pAliqEfet", "pRedAliqCBS", "pAliqEfetCBS", "vIBSUF", "vIBSMun", "vCBS", "cCredPres", "pCredPres", "vCredPres", "vCredPresCondSus",
+                "CSTReg", "cClassTribReg", "pAliqEfetRegIBSUF", "pAliqEfetRegIBSMun", "pAliqEfetRegCBS", "vTribRegIBSUF", "vTribRegIBSMun",
+                "vTribRegCBS", "pAliqIBSUF", "pAliqIBSMun", "pAliqCBS", "vTribIBSUF", "vTribIBSMun", "vTribCBS", "vIBSEstCred", "vCBSEstCred"),
+            dtErros = Tabela("linha", "coluna", "descricao", "conhecimento");
+
+        public bool cte_existente;
+        public int numero_cte;
+        public int RegimeTributario = 3;
+        public string chave_cte, caminho_xml, MeuXML, cidade_emissao, codigo_municipio_emissao, codigo_municipio_inicio, codigo_municipio_fim;
+
+        public Cp_01_00()
+        {
+            cp_01_00 = this;
+        }
+
+        // Comandos que estornam o financeiro do CT-e cancelado; este módulo não lança financeiro do CT-e, então nada a estornar
+        public IEnumerable<string> EstornaFinanceiroCTe(int nrocomum, int nota)
+        {
+            return new List<string>();
+        }
+
+        private static ComboBox Combo(params string[] itens)
+        {
+            ComboBox cb = new ComboBox();
+            cb.Items.AddRange(itens);
+            return cb;
+        }
+
+        private static DataTable Tabela(params string[] colunas)
+        {
+            DataTable dt = new DataTable();
+            foreach (string c in colunas)
+                dt.Columns.Add(c);
+            return dt;
+        }
+    }
+
+    // Formulário do CT-e Simplificado: só o ambiente, lido pelo DACTE
+    public class Cp_06_00 : Form
+    {
+        public static Cp_06_00 cp_06_00;
+        public RadioButton rbHomo = new RadioButton();
+    }
+}

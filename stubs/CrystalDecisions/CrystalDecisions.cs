@@ -1,0 +1,64 @@
+// Substitui o motor de relatórios Crystal Reports (CrystalDecisions, não servido por registro): só os membros usados.
+// Um relatório preenchido guarda as tabelas e os valores dos parâmetros, para quem o chama (ou um teste) os ler.
+using System.Collections.Generic;
+using System.Data;
+
+namespace CrystalDecisions.Shared
+{
+    public class ParameterValues : List<object> { }
+}
+
+namespace CrystalDecisions.CrystalReports.Engine
+{
+    using CrystalDecisions.Shared;
+
+    public class Table
+    {
+        public DataTable Dados { get; private set; }
+
+        public void SetDataSource(DataTable dados) { Dados = dados; }
+    }
+
+    public class ParameterFieldDefinition
+    {
+        public ParameterValues CurrentValues { get; private set; }
+
+        public void ApplyCurrentValues(ParameterValues valores) { CurrentValues = valores; }
+    }
+
+    // Tabelas e parâmetros são criados ao primeiro acesso pelo nome
+    public class Tables
+    {
+        private readonly Dictionary<string, Table> itens = new Dictionary<string, Table>();
+
+        public Table this[string nome] { get { Table t; if (!itens.TryGetValue(nome, out t)) itens[nome] = t = new Table(); return t; } }
+    }
+
+    public class ParameterFieldDefinitions
+    {
+        private readonly Dictionary<string, ParameterFieldDefinition> itens = new Dictionary<string, ParameterFieldDefinition>();
+
+        public ParameterFieldDefinition this[string nome] { get { ParameterFieldDefinition p; if (!itens.TryGetValue(nome, out p)) itens[nome] = p = new ParameterFieldDefinition(); return p; } }
+    }
+
+    public class Database
+    {
+        public Tables Tables { get; } = new Tables();
+    }
+
+    public class DataDefinition
+    {
+        public ParameterFieldDefinitions ParameterFields { get; } = new ParameterFieldDefinitions();
+    }
+
+    public class ReportDocument : System.IDisposable
+    {
+        public Database Database { get; } = new Database();
+        public DataDefinition DataDefinition { get; } = new DataDefinition();
+
+        public void Close() { }
+        public void Dispose() { }
+    }
+
+    public class ReportClass : ReportDocument { }
+}
