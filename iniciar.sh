@@ -9,6 +9,7 @@ for i in $(seq 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
 if [ "${1:-}" = "--novo-banco" ] || ! su postgres -c "psql -lqt" | cut -d'|' -f1 | grep -qw welralio; then
     db/cria_banco.sh welralio
 fi
+bash stubs/certificado_teste.sh
 python3 stubs/cep_servidor.py 8781 2>/dev/null &
 python3 stubs/smtp_servidor.py 8725 /tmp/welralio_emails 2>/dev/null &
 dotnet build Welralio/Welralio.csproj -v q -nologo

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Compila e roda os testes num checkout limpo: instala o que falta (Mono, Xvfb, PostgreSQL),
-# sobe o PostgreSQL e os substitutos de stubs/ (CEP, SMTP), cria o banco welralio_teste a partir de db/ e roda os testes sob xvfb-run.
+# sobe o PostgreSQL e os substitutos de stubs/ (CEP, SMTP, certificado do CT-e), cria o banco welralio_teste a partir de db/ e roda os testes sob xvfb-run.
 set -uo pipefail
 cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v pg_ctlcluster >/dev/null; then
@@ -9,6 +9,7 @@ fi
 versao=$(ls /etc/postgresql | sort -n | tail -1)
 pg_ctlcluster "$versao" main start 2>/dev/null || true
 for i in $(seq 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
+bash stubs/certificado_teste.sh
 python3 stubs/cep_servidor.py 8781 & cep=$!
 python3 stubs/smtp_servidor.py 8725 /tmp/welralio_emails & smtp=$!
 trap 'kill $cep $smtp 2>/dev/null' EXIT

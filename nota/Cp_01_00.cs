@@ -74,7 +74,7 @@ namespace nota
 
         public bool cte_existente;
         public int numero_cte;
-        public int RegimeTributario = 3;
+        public int RegimeTributario { get; set; } = 3;
         public string chave_cte, caminho_xml, MeuXML, cidade_emissao, codigo_municipio_emissao, codigo_municipio_inicio, codigo_municipio_fim;
 
         public Cp_01_00()

@@ -127,7 +127,7 @@ namespace Welralio.classes
         {
             try
             {
-                X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
+                X509Store store = new X509Store("My", StoreLocation.CurrentUser);
                 store.Open(OpenFlags.OpenExistingOnly);
                 X509Certificate2Collection collection = (X509Certificate2Collection)store.Certificates;
                 X509Certificate2Collection collection1 = collection.Find(X509FindType.FindBySubjectDistinguishedName, Welralio.Properties.Settings.Default.certificado_nfe, false);

@@ -433,7 +433,7 @@ namespace Welralio.classes
 
         public X509Certificate2 pega_certificado()
         {
-            X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
+            X509Store store = new X509Store("My", StoreLocation.CurrentUser);
             store.Open(OpenFlags.OpenExistingOnly);
             X509Certificate2Collection collection = (X509Certificate2Collection)store.Certificates;
             X509Certificate2Collection collection1 = collection.Find(X509FindType.FindBySubjectDistinguishedName,
@@ -493,7 +493,7 @@ namespace Welralio.classes
                         "</consStatServCte>";
 
             //Pega path e gera o arq XML no path escolhido pelo usuario.
-            string arquivo = vPastaXMLEnvio + "\\" + DateTime.Now.ToString("yyyyMMddThhmmss") + "-ped-sta.xml";
+            string arquivo = vPastaXMLEnvio + "/" + DateTime.Now.ToString("yyyyMMddThhmmss") + "-ped-sta.xml";
             StreamWriter arqtxt = File.CreateText(arquivo);
             arqtxt.Write(texto);
             arqtxt.Close();

@@ -63,11 +63,11 @@ namespace Welralio.classes
             }
 
             // 08 - VERIFICA SE EXISTE A PASTA CTe\envio 
-            if (!Directory.Exists(@"CTe\envio"))
-                Directory.CreateDirectory(@"CTe\envio");
+            if (!Directory.Exists(@"cte/envio"))
+                Directory.CreateDirectory(@"cte/envio");
 
-            if (!Directory.Exists(@"CTe\envio\temp"))
-                Directory.CreateDirectory(@"CTe\envio\temp");
+            if (!Directory.Exists(@"cte/envio/temp"))
+                Directory.CreateDirectory(@"cte/envio/temp");
 
             // 09 - SE FOR CRIAR O ARQUIVO, CRIA A CHAVE DE ACESSO PARA GERAR O XML. 
             if (string.IsNullOrEmpty(chave_acesso) || chave_acesso.Substring(29, 5) == "99999")
@@ -103,10 +103,10 @@ namespace Welralio.classes
             string arquivo_xml, caminho_xml;
             // nome do arquivo xml a ser gerado.
             arquivo_xml = chave_acesso.Trim() + "_cte.xml";
-            caminho_xml = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"CTe\envio\" + arquivo_xml;
+            caminho_xml = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"cte/envio/" + arquivo_xml;
             // Verifica se é para criar arquivo ou não.
             if (!cria_arquivo)
-                caminho_xml = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"CTe\envio\temp\" + arquivo_xml;
+                caminho_xml = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"cte/envio/temp/" + arquivo_xml;
 
 
             Encoding Codificacao;
@@ -1161,11 +1161,11 @@ namespace Welralio.classes
             caminho_schema = "";
             if (nota.Cp_01_00.cp_01_00.cbVersaoCte.Text == "3.00")
             {
-                caminho_schema = @"cte\schemasCte_300";
+                caminho_schema = @"cte/schemasCte_300";
             }
             else if (nota.Cp_01_00.cp_01_00.cbVersaoCte.Text == "4.00")
             {
-                caminho_schema = @"cte\schemasCte_400";
+                caminho_schema = @"cte/schemasCte_400";
             }
 
             nota.Cp_01_00.cp_01_00.dtErros.Rows.Clear();
@@ -1173,7 +1173,7 @@ namespace Welralio.classes
             if (nota.Cp_01_00.cp_01_00.cbModeloCTe.Text.Substring(0, 2) == "67")
                 arquivo_schema = "cteOS_v4.00.xsd";
 
-            ValidarXML(caminho_xml, AppDomain.CurrentDomain.BaseDirectory.ToString() + caminho_schema + "\\" + arquivo_schema);
+            ValidarXML(caminho_xml, AppDomain.CurrentDomain.BaseDirectory.ToString() + caminho_schema + "/" + arquivo_schema);
 
             StreamReader sr = new StreamReader(caminho_xml);
             nota.Cp_01_00.cp_01_00.MeuXML = sr.ReadToEnd();

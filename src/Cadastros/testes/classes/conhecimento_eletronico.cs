@@ -64,11 +64,11 @@ namespace Welralio.classes
         private string vStrXmlRetorno = "";
         private string arquivoXML_saida = "";
         public string ErroRetorno = "";
-        public string vPastaXMLEnvio = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\envio";
-        public string vPastaXMLEnviados = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "cte\\enviados", Welralio.Properties.Settings.Default.SettingCnpj);
-        public string vPastaXMLRetorno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\retorno";
-        public string vPastaXMLErro = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\erros";
-        public string vPastaXMLLotes = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\lotes";
+        public string vPastaXMLEnvio = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/envio";
+        public string vPastaXMLEnviados = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "cte/enviados", Welralio.Properties.Settings.Default.SettingCnpj);
+        public string vPastaXMLRetorno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/retorno";
+        public string vPastaXMLErro = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/erros";
+        public string vPastaXMLLotes = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/lotes";
         private string path_ = AppDomain.CurrentDomain.BaseDirectory.ToString();
 
         private System.Data.DataTable dtEnderecoWebService = new System.Data.DataTable();

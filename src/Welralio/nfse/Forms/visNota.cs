@@ -45,11 +45,11 @@ namespace Welralio.classes
 
             #region Verifica se existe pasta.
             //verifica se existe a pasta
-            if (!System.IO.Directory.Exists("CTe\\envio"))
-                System.IO.Directory.CreateDirectory("CTe\\envio");
+            if (!System.IO.Directory.Exists("cte/envio"))
+                System.IO.Directory.CreateDirectory("cte/envio");
 
-            if (!System.IO.Directory.Exists("CTe\\envio\\temp"))
-                System.IO.Directory.CreateDirectory("CTe\\envio\\temp");
+            if (!System.IO.Directory.Exists("cte/envio/temp"))
+                System.IO.Directory.CreateDirectory("cte/envio/temp");
             #endregion
 
             if (string.IsNullOrEmpty(chave_acesso) || chave_acesso.Substring(29, 5) == "99999")
@@ -65,8 +65,8 @@ namespace Welralio.classes
             }
 
             string xmlfilename = chave_acesso.Trim() + "_cte.xml";
-            string arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "CTe\\envio\\" + xmlfilename;
-            if (!cria_arquivo) arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "CTe\\envio\\temp\\" + xmlfilename;
+            string arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/envio/" + xmlfilename;
+            if (!cria_arquivo) arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/envio/temp/" + xmlfilename;
 
             XmlTextWriter textWritter = new XmlTextWriter(arquivo, System.Text.Encoding.UTF8);
             string versao = "2.00";
@@ -835,12 +835,12 @@ namespace Welralio.classes
             if (nota.Cp_01_00.cp_01_00.cbVersaoCte.SelectedIndex == 0)
             {
                 xsdMainFileUri = "cte_v2.00.xsd";
-                cam = @"cte\schemasCte_204";
+                cam = @"cte/schemasCte_204";
             }
             else if (nota.Cp_01_00.cp_01_00.cbVersaoCte.SelectedIndex == 1)
             {
                 xsdMainFileUri = "cte_v3.00.xsd";
-                cam = @"cte\schemasCte_300";
+                cam = @"cte/schemasCte_300";
             }
 
             #region Validar XML

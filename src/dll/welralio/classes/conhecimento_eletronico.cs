@@ -52,11 +52,11 @@ namespace Welralio.classes
                 }
             }
 
-            if (!Directory.Exists("CTe\\envio"))
-                Directory.CreateDirectory("CTe\\envio");
+            if (!Directory.Exists("cte/envio"))
+                Directory.CreateDirectory("cte/envio");
 
-            if (!Directory.Exists("CTe\\envio\\temp"))
-                Directory.CreateDirectory("CTe\\envio\\temp");
+            if (!Directory.Exists("cte/envio/temp"))
+                Directory.CreateDirectory("cte/envio/temp");
 
             if ((string.IsNullOrEmpty(chave_acesso)) || (chave_acesso.Substring(29, 5) == "99999"))
             {
@@ -83,9 +83,9 @@ namespace Welralio.classes
 
             string nomeArquivo = chave_acesso.Trim() + "_cte.xml";
 
-            var caminhoXML = AppDomain.CurrentDomain.BaseDirectory.ToString() + "CTe\\envio\\" + nomeArquivo;
+            var caminhoXML = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/envio/" + nomeArquivo;
             if (!cria_arquivo)
-                caminhoXML = AppDomain.CurrentDomain.BaseDirectory.ToString() + "CTe\\envio\\temp\\" + nomeArquivo;
+                caminhoXML = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/envio/temp/" + nomeArquivo;
 
             UTF8Encoding utf8 = new UTF8Encoding(false);
             XmlTextWriter textWritter = null;
@@ -684,13 +684,13 @@ namespace Welralio.classes
             nota.Cp_01_00.cp_01_00.caminho_xml = caminhoXML;
 
             var nomeSchema = "cte_v4.00.xsd";
-            var caminhoSchema = "cte\\schemasCte_400";
+            var caminhoSchema = "cte/schemasCte_400";
             nota.Cp_01_00.cp_01_00.dtErros.Rows.Clear();
 
             if (nota.Cp_01_00.cp_01_00.cbModeloCTe.Text.Substring(0, 2) == "67")
                 nomeSchema = "cteOS_v4.00.xsd";
 
-            ValidarXML(caminhoXML, AppDomain.CurrentDomain.BaseDirectory.ToString() + caminhoSchema + "\\" + nomeSchema);
+            ValidarXML(caminhoXML, AppDomain.CurrentDomain.BaseDirectory.ToString() + caminhoSchema + "/" + nomeSchema);
 
             StreamReader objStreamReader = new StreamReader(caminhoXML);
 

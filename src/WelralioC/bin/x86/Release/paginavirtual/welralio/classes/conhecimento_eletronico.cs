@@ -164,7 +164,7 @@ namespace Welralio.classes
             {
                 
 
-                string cPastaDestino = caminho_ + "\\" + System.DateTime.Now.ToString("yyyyMM");
+                string cPastaDestino = caminho_ + "/" + System.DateTime.Now.ToString("yyyyMM");
 
                 if (!Directory.Exists(cPastaDestino))
                 {
@@ -174,7 +174,7 @@ namespace Welralio.classes
 
                 if (Directory.Exists(cPastaDestino))
                 {
-                    string cArqDestino = cPastaDestino + "\\" + ExtrairNomeArq(cArquivo, ".xml") + ".xml";
+                    string cArqDestino = cPastaDestino + "/" + ExtrairNomeArq(cArquivo, ".xml") + ".xml";
 
                     if (File.Exists(cArqDestino))
                     {
@@ -271,7 +271,7 @@ namespace Welralio.classes
         public void GravarArqErroServico(string pFinalArqEnvio, string pFinalArqErro, string cErro)
         {
             MoveArqErro(vXmlNfeDadosMsg);
-            string arquivoxml = path_ + @"cte\erros\" + System.IO.Path.GetFileName(vXmlNfeDadosMsg);
+            string arquivoxml = path_ + @"cte/erros/" + System.IO.Path.GetFileName(vXmlNfeDadosMsg);
             StreamWriter sw = File.CreateText(arquivoxml);
             sw.Write(cErro);
             sw.Close();
@@ -282,9 +282,9 @@ namespace Welralio.classes
        
             FileInfo oArqOrigi = new FileInfo(cArquivo);
 
-            if (Directory.Exists(path_ + @"cte\erros"))
+            if (Directory.Exists(path_ + @"cte/erros"))
             {
-                string cArqDestino = path_ + @"cte\erros\" + ExtrairNomeArq(cArquivo, ".xml") + ".xml";
+                string cArqDestino = path_ + @"cte/erros/" + ExtrairNomeArq(cArquivo, ".xml") + ".xml";
 
                 if (File.Exists(cArqDestino))
                 {
@@ -311,7 +311,7 @@ namespace Welralio.classes
             int Fim = 0;
             for (int i = 0; i < pPastaArq.Length; i++)
             {
-                Inicio = pPastaArq.IndexOf("\\", i);
+                Inicio = pPastaArq.IndexOf("/", i);
                 if (Inicio > 0)
                 {
                     i = Inicio;
@@ -331,7 +331,7 @@ namespace Welralio.classes
         private void GravarXmlRetorno(string pFinalArqEnvio, string pFinalArqRetorno)
         {
             
-            vArqXMLRetorno = vPastaXMLRetorno + "\\" + System.IO.Path.GetFileName(vXmlNfeDadosMsg);
+            vArqXMLRetorno = vPastaXMLRetorno + "/" + System.IO.Path.GetFileName(vXmlNfeDadosMsg);
 
             StreamWriter sw = File.CreateText(vArqXMLRetorno);
             sw.Write(vStrXmlRetorno);
@@ -421,7 +421,7 @@ namespace Welralio.classes
             {
                 cabecalho += "</enviCTe>";
             }
-            string arquivoxml = path_ + @"cte\lotes\" + numero_lote.ToString().PadLeft(15, '0') + "-env-lot.xml";
+            string arquivoxml = path_ + @"cte/lotes/" + numero_lote.ToString().PadLeft(15, '0') + "-env-lot.xml";
             StreamWriter sw = File.CreateText(arquivoxml);
             sw.Write(cabecalho);
             sw.Close();
@@ -455,7 +455,7 @@ namespace Welralio.classes
             
 
             string conteudoXML = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><consSitCTe xmlns=\"http://www.portalfiscal.inf.br/cte\" versao=\"" + versao_xml + "\"><tpAmb>" + vAmbiente.ToString() + "</tpAmb><xServ>CONSULTAR</xServ><chCTe>" + xChave.Trim() + "</chCTe></consSitCTe>";
-            string arquivo = vPastaXMLEnvio + "\\" + xChave.Trim() + "-ped-sit.xml";
+            string arquivo = vPastaXMLEnvio + "/" + xChave.Trim() + "-ped-sit.xml";
             StreamWriter sw = File.CreateText(arquivo);
             sw.Write(conteudoXML);
             sw.Close();
@@ -486,7 +486,7 @@ namespace Welralio.classes
             
             string conteudoXML = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><consReciCTe versao=\"" + versao_xml + "\" xmlns=\"http://www.portalfiscal.inf.br/cte\"><tpAmb>" + vAmbiente.ToString() + "</tpAmb><nRec>" + recibo_ + "</nRec></consReciCTe>";
 
-            string arquivo = vPastaXMLEnvio + "\\" + recibo_ + "-ped-rec.xml";
+            string arquivo = vPastaXMLEnvio + "/" + recibo_ + "-ped-rec.xml";
             StreamWriter sw = File.CreateText(arquivo);
             sw.Write(conteudoXML);
             sw.Close();
@@ -498,7 +498,7 @@ namespace Welralio.classes
         {
             CaminhoExiste(vPastaXMLEnvio);
 
-            string arquivo = vPastaXMLEnvio + "\\" + xChave + "_" + evento + "-procEventoCTe.xml" ;
+            string arquivo = vPastaXMLEnvio + "/" + xChave + "_" + evento + "-procEventoCTe.xml" ;
             StreamWriter sw = File.CreateText(arquivo);
             sw.Write(conteudo);
             sw.Close();

@@ -1,0 +1,102 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography.Xml;
+using System.Xml;
+using nota;
+using Welralio.classes;
+using Welralio.Properties;
+using Xunit;
+
+namespace Welralio.Tests
+{
+    // CT-e: o XML gerado do formulário Cp_01_00, a assinatura, a SEFAZ (substituto), a importação e o DACTE
+    public class CteTests
+    {
+        const int Marca = 992;   // empresa_id das linhas de teste
+        const string Cnpj = "11222333000181";
+
+        static DataRow Parte(string nome, string cnpj, string cidade, string codigo, string uf)
+        {
+            var dt = new DataTable();
+            foreach (var c in new[] { "bairro", "cep", "cgc_cic", "cidade", "codigo_municipio", "endereco", "estado", "fantasia", "inscricao_estadual",
+                                      "nome", "numero_imovel", "complemento", "contribuinte", "fone", "suframa" })
+                dt.Columns.Add(c);
+            return dt.Rows.Add("Centro", "01001000", cnpj, cidade, codigo, "Rua " + nome, uf, nome, "123456789", nome, "10", "", "1", "1133334444", "");
+        }
+
+        // Um CT-e rodoviário normal de SP para SC, pago pelo remetente, com uma NF-e
+        static Cp_01_00 Preencher(string modelo = "57 - CT-e")
+        {
+            Ambiente.Preparar();
+            Settings.Default.SettingEmpresa = Marca;
+            Settings.Default.SettingCnpj = Cnpj;
+            Settings.Default.certificado_nfe = "CN=Welralio Teste CTe";
+            var cs = new comandos_sql();
+            cs.RetornaUpdate("DELETE FROM empresa_parametro WHERE empresa_id = " + Marca);
+            cs.RetornaUpdate("INSERT INTO empresa_parametro (empresa_id, item, campo_valor) VALUES (" + Marca + ", 34, 41)");
+
+            var f = new Cp_01_00();
+            f.cbModeloCTe.Text = modelo;
+            f.cbModeloCTe.SelectedIndex = modelo.StartsWith("57") ? 0 : 1;
+            f.cbVersaoCte.SelectedIndex = 2;
+            f.cbVersaoCte.Text = "4.00";
+            f.cbCodXML.SelectedIndex = 0;
+            f.cbTomador.SelectedIndex = 0;
+            f.cbTipoDoc.SelectedIndex = 0;
+            f.cbCodSitTrib.SelectedIndex = 0;
+            f.rbHomo.Checked = true;
+            f.dtEmissao.Value = new DateTime(2026, 3, 15, 10, 30, 0);
+            f.txtSerie.Text = "1";
+            f.txtCFOP.Text = "5353";
+            f.txtDescricaoCFOP.Text = "PRESTACAO DE SERVICO DE TRANSPORTE";
+            f.cbOrientacao.Text = "1 - Retrato";
+            f.cbFormaEmissao.Text = "1 - Normal";
+            f.cbFinalidadeEmissao.Text = "0 - Normal";
+            f.cbTipoTransp.Text = "01 - Rodoviário";
+            f.cbTipoServico.Text = "0 - Normal";
+            f.cbFormaPagto.Text = "0 - Pago";
+            f.cbCidadeInicio.Text = "SAO PAULO"; f.cbUFInicioPrest.Text = "SP"; f.codigo_municipio_inicio = "3550308";
+            f.cbCidadeTermino.Text = "FLORIANOPOLIS"; f.cbUFTermino.Text = "SC"; f.codigo_municipio_fim = "4205407";
+            f.cidade_emissao = "SAO PAULO"; f.codigo_municipio_emissao = "3550308";
+            f.drEmitente = Parte("TRANSPORTADORA TESTE", Cnpj, "SAO PAULO", "3550308", "SP");
+            f.drRemetente = Parte("REMETENTE LTDA", "44555666000199", "SAO PAULO", "3550308", "SP");
+            f.drDestinatario = Parte("DESTINATARIO SA", "77888999000155", "FLORIANOPOLIS", "4205407", "SC");
+            f.drTomador = f.drRemetente;
+            f.txtValPrestServicos.Text = "1500,50";
+            f.txtTotalPrestServico.Text = "1500,50";
+            f.txtValReceber.Text = "1500,50";
+            f.txtBase.Text = "1500,50"; f.txtAliqICMS.Text = "12"; f.txtValICMS.Text = "180,06";
+            f.txtValCarga.Text = "25000"; f.txtProdutoPred.Text = "ELETRONICOS";
+            f.txtRNTRC.Text = "12345678";
+            f.dtQtdCarga.Rows.Add("01 - KG", "PESO BRUTO", "1200");
+            f.dtNotas.Rows.Add("35260344555666000199550010000012341000012345", "");
+            return f;
+        }
+
+        [Fact]
+        public void Gera_o_xml_4_00_assinado_e_valido_com_chave_e_numero()
+        {
+            var f = Preencher();
+            var ce = new conhecimento_eletronico();
+            ce.GeraXMLConhecimento400(true);
+
+            Assert.Equal(42, f.numero_cte);
+            Assert.Equal(44, f.chave_cte.Length);
+            Assert.EndsWith("cte/envio/" + f.chave_cte + "_cte.xml", f.caminho_xml);
+            Assert.True(File.Exists(f.caminho_xml));
+            Assert.Empty(f.dtErros.Rows);
+            var doc = new XmlDocument { PreserveWhitespace = true };
+            doc.LoadXml(f.MeuXML);
+            Assert.True(Verifica(doc));
+        }
+
+        static bool Verifica(XmlDocument doc)
+        {
+            var assinado = new SignedXml(doc);
+            assinado.LoadXml((XmlElement)doc.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
+            return assinado.CheckSignature();
+        }
+    }
+}
