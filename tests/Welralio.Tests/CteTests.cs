@@ -92,6 +92,40 @@ namespace Welralio.Tests
             Assert.True(Verifica(doc));
         }
 
+        [Fact]
+        public void Falta_de_cfop_aparece_em_dtErros()
+        {
+            var f = Preencher();
+            f.txtCFOP.Text = "";
+            new conhecimento_eletronico().GeraXMLConhecimento400(true);
+
+            Assert.Contains(f.dtErros.Rows.Cast<DataRow>(), r => r["descricao"].ToString().Contains("CFOP"));
+        }
+
+        [Fact]
+        public void Assinatura_nao_confere_com_um_valor_alterado()
+        {
+            var f = Preencher();
+            new conhecimento_eletronico().GeraXMLConhecimento400(true);
+            var doc = new XmlDocument { PreserveWhitespace = true };
+            doc.LoadXml(f.MeuXML);
+            doc.GetElementsByTagName("vRec")[0].InnerText = "15.05";
+
+            Assert.False(Verifica(doc));
+        }
+
+        [Fact]
+        public void Chave_de_acesso_tem_o_digito_do_modulo_11()
+        {
+            Preencher();
+            string chave = new conhecimento_eletronico().gerar_chave_acesso(new DateTime(2026, 3, 15), "1", 42, 1, "SP");
+
+            Assert.StartsWith("352603" + Cnpj + "57001000000042" + "1", chave);
+            int[] peso = { 4, 3, 2, 9, 8, 7, 6, 5 };
+            int soma = Enumerable.Range(0, 43).Sum(i => (chave[i] - '0') * peso[i % 8]);
+            Assert.Equal(soma % 11 < 2 ? 0 : 11 - soma % 11, chave[43] - '0');
+        }
+
         static bool Verifica(XmlDocument doc)
         {
             var assinado = new SignedXml(doc);
