@@ -22,15 +22,6 @@ namespace padrao
             return texto == null ? null : Regex.Replace(texto, @"[^\w\s\.,\-/]", "").Trim();
         }
 
-        // 11 dígitos: 000.000.000-00; 14 dígitos: 00.000.000/0000-00; outro tamanho fica como veio
-        public static string RetornaMascaraCPFCNPJ(string documento)
-        {
-            string d = new string((documento ?? "").Where(char.IsDigit).ToArray());
-            if (d.Length == 11) return long.Parse(d).ToString(@"000\.000\.000\-00");
-            if (d.Length == 14) return long.Parse(d).ToString(@"00\.000\.000\/0000\-00");
-            return documento;
-        }
-
         // 8 dígitos: 00000-000
         public static string RetornaMascaraCep(string cep)
         {

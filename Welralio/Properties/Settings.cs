@@ -37,8 +37,5 @@ namespace Welralio.Properties
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string DataAtualizacao { get { return (string)this["DataAtualizacao"]; } set { this["DataAtualizacao"] = value; } }
-
-        [UserScopedSetting, DefaultSettingValue("")]
-        public string certificado_nfe { get { return (string)this["certificado_nfe"]; } set { this["certificado_nfe"] = value; } }
     }
 }
