@@ -76,6 +76,16 @@ namespace padrao
             return sb.ToString();
         }
 
+        // Troca cada caractere que não é letra, dígito ou espaço por um espaço, mantendo a posição ("A&B" -> "A B")
+        public static string RemoverCaracteresEspeciais(string texto)
+        {
+            if (texto == null) return null;
+            var sb = new StringBuilder(texto.Length);
+            foreach (char c in texto)
+                sb.Append(char.IsLetterOrDigit(c) || c == ' ' ? c : ' ');
+            return sb.ToString();
+        }
+
         public static string ConverteParaProperCase(string texto)
         {
             return CultureInfo.GetCultureInfo("pt-BR").TextInfo.ToTitleCase((texto ?? "").ToLower());
