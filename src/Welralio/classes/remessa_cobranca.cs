@@ -138,7 +138,7 @@ namespace Welralio.classes
                 reg0.Append("C ECON FEDEREAL".PadRight(15, ' '));
                 reg0.Append(DateTime.Now.ToString("ddMMyy"));
                 reg0.Append("".PadLeft(294, ' '));
-                reg0.Append((0).ToString().PadLeft(6, '0'));
+                reg0.Append((1).ToString().PadLeft(6, '0'));
 
                 if (reg0.Length != 400)
                     throw new Exception("A linha header da Caixa é diferente de 400.");
@@ -202,11 +202,11 @@ namespace Welralio.classes
                 reg0.Append("1520".ToString().PadRight(4, ' '));
                 reg0.Append("".PadRight(13, ' '));
                 reg0.Append(cnpj_emitente.ToString().PadLeft(14, '0'));
-                reg0.Append("0001".ToString().PadRight(3, ' '));
+                reg0.Append("001".ToString().PadRight(3, ' '));
                 reg0.Append("0".ToString().PadLeft(13, '0'));
                 reg0.Append(configuracoes_banco.Codigo_convenio.ToString().PadRight(11, ' '));
                 reg0.Append("".PadRight(228, ' '));
-                reg0.Append("0".PadLeft(6, ' '));
+                reg0.Append("1".PadLeft(6, '0'));
                 if (reg0.Length != 400)
                     throw new Exception("A linha header do Santander é diferente de 400.");
                 return reg0.ToString();
@@ -807,7 +807,7 @@ namespace Welralio.classes
             try
             {
                 StringBuilder reg1 = new StringBuilder();
-
+                string tipo_inscricao_emitente = this.tipo_inscricao_emitente, cnpj_emitente = this.cnpj_emitente;
 
                 string ident_banco = "I";
                 if (configuracoes_banco.Carteira_selecionada == "147")
@@ -1311,13 +1311,13 @@ namespace Welralio.classes
             reg.Append(configuracoes_banco.Carteira_selecionada.ToString().PadLeft(1, '0'));//1.14 CARTEIRA
             reg.Append(cstitulo.Tipo_ocorrencia.ToString().PadLeft(2, '0'));//1.15 CODIGO DE OCORRENCIAS
             reg.Append(cstitulo.Seu_numero.ToString().PadLeft(10, '0'));//1.16 NUMERO DO DOCUMENTO
-            reg.Append(cstitulo.Vencimento.ToString().PadLeft(6, '0'));//1.17 VENCIMENTO
-            reg.Append(cstitulo.Valor.ToString().PadLeft(13, '0'));//1.18 VALOR
+            reg.Append(cstitulo.Vencimento.ToString("ddMMyy").PadLeft(6, '0'));//1.17 VENCIMENTO
+            reg.Append(cstitulo.Valor.ToString("N2").Replace(",", "").Replace(".", "").PadLeft(13, '0'));//1.18 VALOR
             reg.Append(configuracoes_banco.Banco_selecionado.ToString().PadLeft(3, '0'));//1.19 COD DO BANCO
             reg.Append("0".PadLeft(5, ' '));//1.20 AGENCIA COBRANÇA
             reg.Append(configuracoes_banco.Especie_documento.ToString().PadLeft(2, '0'));//COD DA ESPECIA
             reg.Append(configuracoes_banco.Aceite.ToString().PadLeft(1, '0'));//1.22 ACEITE
-            reg.Append(cstitulo.Emissao.ToString().PadLeft(6, '0'));//1.23 DATA EMISSAO 
+            reg.Append(cstitulo.Emissao.ToString("ddMMyy").PadLeft(6, '0'));//1.23 DATA EMISSAO 
             reg.Append(cstitulo.Cod_instrucao1.ToString().PadLeft(2, '0'));//1.24 INSTRUÇÕES
             reg.Append(cstitulo.Cod_instrucao2.ToString().PadLeft(2, '0'));//1.25 INSTRUÇÕES
             reg.Append(financ_cliente.Cod_juros.ToString() == "2" ? "0".PadLeft(13, '0') : financ_cliente.Valor_juros.ToString().Replace(",", "").Replace(".", "").Trim().PadLeft(13, '0').ToString().PadLeft(13, '0'));
@@ -1328,7 +1328,7 @@ namespace Welralio.classes
             reg.Append(dados.Tipo_inscricao.ToString().PadLeft(2, '0'));//1.29 INSCRIÇÃO DO PACARTE
             reg.Append(dados.Cnpj_cliente.ToString().PadLeft(14, '0'));//1.30 NÚMERO DE INSCRIÇÃO
             reg.Append(dados.Nome_cliente.Length > 40 ? padrao.utilitarios.RemoverAcentos(dados.Nome_cliente).Substring(0, 40) : padrao.utilitarios.RemoverAcentos(dados.Nome_cliente).PadRight(40, ' ').ToString());//NOME DO PACARTE
-            reg.Append(dados.Endereco_cliente.Length > 40 ? padrao.utilitarios.RemoverAcentos(dados.Endereco_cliente).Substring(0, 40) : padrao.utilitarios.RemoverAcentos(dados.Endereco_cliente).PadRight(40, ' ').ToString().PadLeft(38, '0'));//ENDEREÇO COMPLETO
+            reg.Append(dados.Endereco_cliente.Length > 38 ? padrao.utilitarios.RemoverAcentos(dados.Endereco_cliente).Substring(0, 38) : padrao.utilitarios.RemoverAcentos(dados.Endereco_cliente).PadRight(38, ' ').ToString().PadLeft(38, '0'));//ENDEREÇO COMPLETO
             reg.Append("".PadRight(2, ' '));
             reg.Append(dados.Bairro_cliente.Length > 12 ? padrao.utilitarios.RemoverAcentos(dados.Bairro_cliente).Substring(0, 12) : padrao.utilitarios.RemoverAcentos(dados.Bairro_cliente).PadRight(12, ' '));//BAIRRO DO PACARTE
             reg.Append(dados.Cep_cliente.ToString().PadLeft(8, '0'));//CEP
@@ -2080,18 +2080,18 @@ namespace Welralio.classes
                 reg1.Append(configuracoes_banco.Dac_conta_selecionado.ToString().PadLeft(1, '0'));
                 reg1.Append(cstitulo.Nosso_numero.ToString().PadLeft(20, '0'));
                 reg1.Append("1");
-                reg1.Append(configuracoes_banco.Banco_emite_boleto.ToString().PadLeft(1, '0'));
+                reg1.Append((configuracoes_banco.Banco_emite_boleto ? "1" : "2").PadLeft(1, '0'));
                 reg1.Append("2");
-                reg1.Append(configuracoes_banco.Banco_emite_boleto.ToString().PadLeft(1, '0'));
-                reg1.Append(configuracoes_banco.Banco_emite_boleto.ToString().PadLeft(1, '0'));
+                reg1.Append((configuracoes_banco.Banco_emite_boleto ? "1" : "2").PadLeft(1, '0'));
+                reg1.Append((configuracoes_banco.Banco_emite_boleto ? "1" : "2").PadLeft(1, '0'));
                 reg1.Append(cstitulo.Seu_numero.ToString().PadLeft(15, '0'));
-                reg1.Append(cstitulo.Vencimento.ToString().PadLeft(8, '0'));
-                reg1.Append((cstitulo.Valor).ToString().PadLeft(15, '0'));
+                reg1.Append(cstitulo.Vencimento.ToString("ddMMyyyy").PadLeft(8, '0'));
+                reg1.Append((cstitulo.Valor).ToString("N2").Replace(",", "").Replace(".", "").PadLeft(15, '0'));
                 reg1.Append("0".PadLeft(5, ' '));
                 reg1.Append("0".PadLeft(1, ' '));
                 reg1.Append(cstitulo.Especie.ToString().PadLeft(2, '0'));
                 reg1.Append(configuracoes_banco.Aceite.ToString().PadLeft(1, '0'));
-                reg1.Append(cstitulo.Emissao.ToString().PadLeft(8, '0'));
+                reg1.Append(cstitulo.Emissao.ToString("ddMMyyyy").PadLeft(8, '0'));
                 reg1.Append(financ_cliente.Cod_juros.ToString().PadLeft(1, '0'));
                 reg1.Append(financ_cliente.Cod_juros == "3" ? "00000000" : cstitulo.Vencimento.ToString("ddMMyyyy").ToString().PadLeft(8, '0'));
                 reg1.Append((financ_cliente.Valor_juros).ToString().Replace(",", "").Replace(".", "").ToString().PadLeft(15, '0'));
@@ -2633,7 +2633,7 @@ namespace Welralio.classes
                 StringBuilder reg1 = new StringBuilder();
                 reg1.Append("9");
                 reg1.Append("".PadLeft(393, '0'));
-                reg1.Append(cont_registros.ToString().PadLeft(6, ' '));
+                reg1.Append(cont_registros.ToString().PadLeft(6, '0'));
 
                 if (reg1.Length < 400)
                     throw new Exception("A linha trailer do HSBC é diferente de 400.");
