@@ -167,7 +167,7 @@ namespace Welralio.classes.Banco
             {
                 StringBuilder blocoZ = new StringBuilder();
                 blocoZ.Append("Z");
-                blocoZ.Append((blocoE.Count + 2).ToString().Replace(".", "").PadLeft(6, '0'));
+                blocoZ.Append((blocoE.Count + (tipo_gerar_aquivo == 1 ? 4 : 2)).ToString().Replace(".", "").PadLeft(6, '0'));
                 blocoZ.Append(soma_total.ToString("N2").Replace(".", "").Replace(",", "").PadLeft(17, '0'));
                 blocoZ.Append(" ".PadLeft(126, ' '));
      
