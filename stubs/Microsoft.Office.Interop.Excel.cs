@@ -28,7 +28,7 @@ namespace Microsoft.Office.Interop.Excel
                     while (leitor.Read())
                     {
                         var linha = new object[leitor.FieldCount];
-                        leitor.GetValues(linha);
+                        for (int c = 0; c < linha.Length; c++) linha[c] = leitor.GetValue(c);
                         linhas.Add(linha);
                     }
                     folhas.Add(new Worksheet { Cells = new Range(linhas, null) });
