@@ -16,12 +16,6 @@ namespace padrao
             return texto != null && texto.Length > tamanho ? texto.Substring(0, tamanho) : texto;
         }
 
-        // Deixa só letras, números, espaço e os sinais aceitos nos XML fiscais
-        public static string RemoverCaracteresEspeciais(string texto)
-        {
-            return texto == null ? null : Regex.Replace(texto, @"[^\w\s\.,\-/]", "").Trim();
-        }
-
         // 8 dígitos: 00000-000
         public static string RetornaMascaraCep(string cep)
         {
