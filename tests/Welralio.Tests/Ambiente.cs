@@ -1,5 +1,8 @@
+using System;
 using System.Globalization;
+using System.Runtime.ExceptionServices;
 using System.Threading;
+using System.Windows.Forms;
 using Welralio;
 
 namespace Welralio.Tests
@@ -13,6 +16,47 @@ namespace Welralio.Tests
             Thread.CurrentThread.CurrentCulture = ptBR;
             Thread.CurrentThread.CurrentUICulture = ptBR;
             if (Ge_00_00.welralio == null) Ge_00_00.welralio = new Ge_00_00();
+        }
+
+        // Abre o programa como Program.Main (a janela principal abre o login no seu Load) e roda a ação na tela de login
+        public static void NoPrograma(Action<Ge_00_01> acao)
+        {
+            Exception erro = null;
+            bool feito = false, fechando = false;
+            var t = new Thread(() =>
+            {
+                Preparar();
+                var principal = new Ge_00_00();
+                var relogio = new System.Windows.Forms.Timer { Interval = 100 };
+                relogio.Tick += (s, e) =>
+                {
+                    var login = Ge_00_01.Login;
+                    if (!feito && login != null && login.Visible && login.Modal)
+                    {
+                        feito = true;
+                        login.BeginInvoke((Action)(() =>
+                        {
+                            try { acao(login); } catch (Exception ex) { erro = ex; }
+                            if (!login.IsDisposed) login.Close();
+                        }));
+                    }
+                    else if (feito && principal.Visible && !fechando)
+                    {
+                        fechando = true;
+                        principal.BeginInvoke((Action)principal.Close);
+                    }
+                    else if (fechando)
+                        foreach (Form f in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                            if (f.Modal) f.Close(); // ao fechar, o gerente vê padrao.Ge_95_00
+                };
+                relogio.Start();
+                Ge_00_01.Login = null;
+                Application.Run(principal);
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            if (!t.Join(120000)) throw new TimeoutException("a ação não terminou");
+            if (erro != null) ExceptionDispatchInfo.Capture(erro).Throw();
         }
     }
 }

@@ -15,39 +15,7 @@ namespace Welralio.Tests
         public void Inicio_cria_a_janela_principal_e_abre_o_login()
         {
             string campos = null;
-            Exception erro = null;
-            var t = new Thread(() =>
-            {
-                try
-                {
-                    Ambiente.Preparar();
-                    Application.ThreadException += (s, e) => erro = erro ?? e.Exception;
-                    var principal = new Ge_00_00();
-                    var relogio = new System.Windows.Forms.Timer { Interval = 300 };
-                    relogio.Tick += (s, e) =>
-                    {
-                        var login = Ge_00_01.Login;
-                        if (login == null) return;
-                        if (login.Visible)
-                        {
-                            campos = login.Controls.Find("txt_CgcCic", true).Length + "|" + login.Controls.Find("combo_usuarios", true).Length + "|" + login.Controls.Find("txt_senha", true).Length;
-                            login.Close();
-                        }
-                        else if (campos != null && principal.Visible)
-                        {
-                            relogio.Stop();
-                            principal.Close();
-                        }
-                    };
-                    relogio.Start();
-                    Application.Run(principal);
-                }
-                catch (Exception ex) { erro = ex; }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(30000), "o login não abriu " + erro);
-            Assert.Null(erro);
+            Ambiente.NoPrograma(login => campos = login.Controls.Find("txt_CgcCic", true).Length + "|" + login.Controls.Find("combo_usuarios", true).Length + "|" + login.Controls.Find("txt_senha", true).Length);
             Assert.NotNull(Ge_00_00.welralio);
             Assert.Equal("1|1|1", campos);
         }

@@ -1,0 +1,167 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Welralio.classes;
+using Xunit;
+
+namespace Welralio.Tests
+{
+    public class LoginTests
+    {
+        // Na tela de login, um CNPJ novo leva ao cadastro de teste, preenchido como um usuário faria
+        public static void CadastrarPeloLogin(Ge_00_01 login, string cnpj, Caixas caixas)
+        {
+            Welralio.Properties.Settings.Default.cnpj_cpf_autorizado = "";
+            caixas.Formulario = f =>
+            {
+                var cadastro = f as Me_03_00;
+                if (cadastro == null) return;
+                cadastro.txtNome.Text = "EMPRESA " + cnpj;
+                cadastro.txtCep.Text = "88210000";
+                cadastro.txtCep_Validating(cadastro.txtCep, new CancelEventArgs());
+                cadastro.txtNumero.Text = "120";
+                cadastro.txtFone.Text = "4833334444";
+                cadastro.txtEmail.Text = "contato@empresa.com.br";
+                cadastro.tbrSalvarDados.PerformClick();
+            };
+            login.txt_CgcCic.Text = cnpj;
+            login.txt_CgcCic_Validating(login.txt_CgcCic, new CancelEventArgs());
+            caixas.Formulario = null;
+        }
+
+        public static void Entrar(Ge_00_01 login, string usuario, string senha)
+        {
+            login.combo_usuarios.SelectedItem = usuario;
+            ((TextBox)Caixas.Campo(login, "txt_senha")).Text = senha;
+            Caixas.Chamar(login, "btnLogin_Click");
+        }
+
+        private static DataTable Consulta(string sql)
+        {
+            return new comandos_sql().RetornaDataSet(sql).Tables[0];
+        }
+
+        [Fact]
+        public void Cadastro_de_teste_implanta_a_empresa_e_o_login_lista_os_usuarios()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "11222333000181", caixas);
+
+                    Assert.Contains(caixas.Mensagens, m => m.StartsWith("Empresa implantada com sucesso"));
+                    Assert.Equal(new[] { "GERENTE" }, login.combo_usuarios.Items.Cast<string>());
+                    Assert.Contains("11222333000181", Welralio.Properties.Settings.Default.cnpj_cpf_autorizado);
+                    DataTable empresa = Consulta("SELECT d.record_id, e.cidade, c.contratado, c.data_implantacao FROM diversos d, diversos_enderecos e, empresa_clientes c WHERE d.cgc_cic = '11222333000181' AND e.empresa_id = d.record_id AND c.cliente_id = d.record_id AND c.empresa_id = 1");
+                    Assert.Equal("PORTO BELO", empresa.Rows[0]["cidade"]);
+                    Assert.False((bool)empresa.Rows[0]["contratado"]);
+                    int id = (int)empresa.Rows[0]["record_id"];
+                    Assert.Equal(2, Consulta("SELECT * FROM empresa_senhas WHERE empresa_id = " + id).Rows.Count);
+                    Assert.Equal(Consulta("SELECT * FROM plano WHERE empresa_id = 298595").Rows.Count, Consulta("SELECT * FROM plano WHERE empresa_id = " + id).Rows.Count);
+                    Assert.Equal(6, Consulta("SELECT * FROM empresa_menu_welralio WHERE empresa_id = " + id).Rows.Count);
+                    Assert.Contains(Directory.GetFiles("/tmp/welralio_emails").Select(File.ReadAllText), t => t.Contains("11222333000181") || t.Contains("Implanta"));
+                }
+            });
+        }
+
+        [Fact]
+        public void Cadastro_recusa_campo_obrigatorio_vazio()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    Ambiente.Preparar();
+                    var cadastro = new Me_03_00();
+                    cadastro.txtCgcCic.Text = "11222333000262";
+                    Assert.False(cadastro.ValidarDados());
+                    Assert.Equal("O Nome ou a Razão Social não pode ficar em branco!", caixas.Mensagens.Single());
+                }
+            });
+        }
+
+        [Fact]
+        public void Gerente_entra_e_ve_a_janela_principal_com_seus_menus()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "22333444000181", caixas);
+                    Entrar(login, "GERENTE", "WELNOZO");
+
+                    var principal = Ge_00_00.welralio;
+                    Assert.Equal("EMPRESA 22333444000181", principal.Text);
+                    Assert.Equal("Bem Vindo GERENTE!", ((Label)Caixas.Campo(principal, "lbl_bemvindo")).Text);
+                    Assert.Contains(principal.dt_menus_itens.Rows.Cast<DataRow>(), r => r["programa"].ToString() == "Pa_14_00");
+                    Assert.Equal("22333444000181", Welralio.Properties.Settings.Default.SettingCnpj);
+                    Assert.NotNull(Consulta("SELECT ultimo_acesso FROM empresa_senhas e, diversos d WHERE d.cgc_cic = '22333444000181' AND e.empresa_id = d.record_id AND usuario = 'GERENTE'").Rows[0][0] as DateTime?);
+                }
+            });
+        }
+
+        [Fact]
+        public void Empresa_bloqueada_e_senha_errada_nao_entram()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "33444555000181", caixas);
+                    new comandos_sql().RetornaUpdate("UPDATE empresa_clientes SET situacao_cliente = false WHERE empresa_id = 1 AND cliente_id = (SELECT record_id FROM diversos WHERE cgc_cic = '33444555000181')");
+                    caixas.Mensagens.Clear();
+                    Entrar(login, "GERENTE", "WELNOZO");
+                    Assert.Contains(caixas.Mensagens, m => m.StartsWith("Empresa bloqueada"));
+                    Assert.NotEqual("EMPRESA 33444555000181", Ge_00_00.welralio.Text);
+
+                    Entrar(login, "GERENTE", "ERRADA");
+                    Assert.Equal("Senha Incorreta", ((ErrorProvider)Caixas.Campo(login, "errorProvider1")).GetError((Control)Caixas.Campo(login, "txt_senha")));
+                }
+            });
+        }
+
+        [Fact]
+        public void Teste_de_15_dias_expira()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "44555666000181", caixas);
+                    new comandos_sql().RetornaUpdate("UPDATE empresa_clientes SET data_implantacao = now() - interval '16 days' WHERE empresa_id = 1 AND cliente_id = (SELECT record_id FROM diversos WHERE cgc_cic = '44555666000181')");
+                    caixas.Mensagens.Clear();
+                    try { Entrar(login, "GERENTE", "WELNOZO"); } catch (System.Reflection.TargetInvocationException) { }
+                    Assert.Contains(caixas.Mensagens, m => m.StartsWith("O período de testes expirou!"));
+                    Assert.NotEqual("EMPRESA 44555666000181", Ge_00_00.welralio.Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void Senha_de_autorizacao_do_dia_entra_sem_as_verificacoes()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "55666777000181", caixas);
+                    login.combo_usuarios.SelectedItem = "GERENTE";
+                    var campo = (TextBox)Caixas.Campo(login, "txt_senha_autorizacao");
+                    campo.Text = "123";
+                    Caixas.Chamar(login, "btn_acessar_senha_autorizacao_Click");
+                    Assert.Equal("Senha Inválida !!!", caixas.Mensagens.Last());
+
+                    string codigo = "667" + DateTime.Now.ToString("dd") + "k" + DateTime.Now.ToString("MM");
+                    campo.Text = (long.Parse(string.Concat(Encoding.ASCII.GetBytes(codigo).Select(b => b.ToString()))) / 3).ToString();
+                    Caixas.Chamar(login, "btn_acessar_senha_autorizacao_Click");
+                    Assert.Equal("EMPRESA 55666777000181", Ge_00_00.welralio.Text);
+                }
+            });
+        }
+    }
+}
