@@ -163,5 +163,46 @@ namespace Welralio.Tests
                 }
             });
         }
+
+        [Fact]
+        public void Item_do_menu_abre_o_programa_do_modulo_e_entra_no_historico()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "66777888000181", caixas);
+                    Entrar(login, "GERENTE", "WELNOZO");
+                    var principal = Ge_00_00.welralio;
+                    Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+                    var localiza = (TextBox)Caixas.Campo(principal, "txtLocaliza");
+                    localiza.Text = "SENHAS E LIBERAÇÃO DE MENUS";
+                    principal.GetType().GetMethod("txtLocaliza_PreviewKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(principal, new object[] { localiza, new PreviewKeyDownEventArgs(Keys.Return) });
+
+                    Assert.Contains(principal.MdiChildren, f => f.GetType().FullName == "padrao.Pa_14_00");
+                    Assert.Equal("Pa_14_00", ((DataTable)Caixas.Campo(principal, "dt_historico")).Rows[0]["formulario"]);
+                }
+            });
+        }
+
+        [Fact]
+        public void Painel_de_configuracao_salva_o_email_do_log()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "77888999000181", caixas);
+                    Entrar(login, "GERENTE", "WELNOZO");
+                    var principal = Ge_00_00.welralio;
+                    ((TextBox)Caixas.Campo(principal, "txtEmailLog")).Text = "log@empresa.com.br";
+                    Caixas.Chamar(principal, "btnSalvaEmailLog_Click");
+
+                    Assert.Equal("E-Mail do Log salvo com sucesso!", caixas.Mensagens.Last());
+                    Assert.Equal("log@empresa.com.br", Consulta("SELECT p.campo_string FROM empresa_parametro p, diversos d WHERE d.cgc_cic = '77888999000181' AND p.empresa_id = d.record_id AND p.item = 77").Rows[0][0]);
+                }
+            });
+        }
     }
 }
