@@ -26,6 +26,7 @@ namespace Welralio.Tests
             var t = new Thread(() =>
             {
                 Preparar();
+                Welralio.Properties.Settings.Default.SettingCnpj = ""; // como na primeira abertura: o login começa sem CNPJ
                 var principal = new Ge_00_00();
                 var relogio = new System.Windows.Forms.Timer { Interval = 100 };
                 relogio.Tick += (s, e) =>
