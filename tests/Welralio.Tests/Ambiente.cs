@@ -54,9 +54,18 @@ namespace Welralio.Tests
                 Ge_00_01.Login = null;
                 Application.Run(principal);
             });
+            var config = Welralio.Properties.Settings.Default;
+            int empresa = config.SettingEmpresa;
+            string usuario = config.SettingUsuario;
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
-            if (!t.Join(120000)) throw new TimeoutException("a ação não terminou");
+            bool terminou = t.Join(120000);
+            // o login grava empresa e usuário nas configurações: os outros testes seguem com os de antes
+            config.SettingEmpresa = empresa;
+            config.SettingUsuario = usuario;
+            config.SettingCnpj = "";
+            config.Save();
+            if (!terminou) throw new TimeoutException("a ação não terminou");
             if (erro != null) ExceptionDispatchInfo.Capture(erro).Throw();
         }
     }

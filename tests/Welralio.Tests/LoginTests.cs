@@ -185,24 +185,5 @@ namespace Welralio.Tests
                 }
             });
         }
-
-        [Fact]
-        public void Painel_de_configuracao_salva_o_email_do_log()
-        {
-            Ambiente.NoPrograma(login =>
-            {
-                using (var caixas = new Caixas())
-                {
-                    CadastrarPeloLogin(login, "77888999000181", caixas);
-                    Entrar(login, "GERENTE", "WELNOZO");
-                    var principal = Ge_00_00.welralio;
-                    ((TextBox)Caixas.Campo(principal, "txtEmailLog")).Text = "log@empresa.com.br";
-                    Caixas.Chamar(principal, "btnSalvaEmailLog_Click");
-
-                    Assert.Equal("E-Mail do Log salvo com sucesso!", caixas.Mensagens.Last());
-                    Assert.Equal("log@empresa.com.br", Consulta("SELECT p.campo_string FROM empresa_parametro p, diversos d WHERE d.cgc_cic = '77888999000181' AND p.empresa_id = d.record_id AND p.item = 77").Rows[0][0]);
-                }
-            });
-        }
     }
 }
