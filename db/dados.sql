@@ -1,7 +1,7 @@
 -- Linhas de referência: a empresa do fornecedor (1) e os menus do sistema
 INSERT INTO diversos (record_id, nome, cgc_cic, razao, data, status, atividade_id, tipo_cliente, matriz, classificacao)
 VALUES (1, 'WELNOZO SISTEMAS', '00000000000191', 1, now(), true, 1, 1, 0, true);
-ALTER SEQUENCE diversos_record_id_seq RESTART WITH 1001;
+ALTER SEQUENCE diversos_record_id_seq RESTART WITH 100001;
 
 INSERT INTO empresa_parametro (empresa_id, item, campo_string, status) VALUES
     (1, 5, 'Versão: 5.2.24.42', true);
