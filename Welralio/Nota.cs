@@ -54,6 +54,16 @@ namespace nota
         public ConfiguracoesSAT ConfigSAT = new ConfiguracoesSAT();
         public string digest_value = "";
 
+        // Colunas numéricas dos itens da nota: vazias viram 0 antes da soma dos totais (csTotaisNota)
+        public static IEnumerable<string> lista_coluna_itens = new[] { "valor_ipi", "base_icms", "v_icms", "base_icms_sub", "valor_substituicao",
+            "pis", "cofins", "item_frete", "item_seguro", "item_outras", "desconto", "total", "valor_iss" };
+
+        // Célula vazia ou nula vale 0
+        public static object RetornaZero(object valor)
+        {
+            return valor == null || valor == DBNull.Value || valor.ToString().Trim() == "" ? 0 : valor;
+        }
+
         // QR Code da NFC-e (leiaute 1.00 da NT 2015/002): parâmetros da nota e o hash SHA-1 deles com o CSC
         public string CriarQrCodeNFCe(string chave, int ambiente, string cpf_cnpj_destinatario, string data_emissao, double valor_nota,
             double valor_icms, string digest, int id_token, string url_consulta, string csc)

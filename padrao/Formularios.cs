@@ -42,4 +42,16 @@ namespace padrao
             ClientSize = new System.Drawing.Size(280, 90);
         }
     }
+    // Geração do SPED Fiscal: as caixas que escolhem os blocos e os registros do bloco 1
+    public class Pa_26_00 : Form
+    {
+        public static Pa_26_00 pa_26_00;
+
+        public CheckBox chBloco0 = new CheckBox(), chBlocoC = new CheckBox(), chBlocoD = new CheckBox(), chBlocoE = new CheckBox(),
+            chBlocoG = new CheckBox(), chBlocoH = new CheckBox(), chBlocoK = new CheckBox(), chBloco1 = new CheckBox(), chBloco9 = new CheckBox(),
+            ckProducao = new CheckBox(), ckExportacao = new CheckBox(), ckCreditoICMS = new CheckBox(), ckVCombustiveis = new CheckBox(),
+            ckUsinaAlcool = new CheckBox(), ckInfoPrest = new CheckBox(), ckDistEnergia = new CheckBox(), ckVendaCartCD = new CheckBox(),
+            ckDocFisc = new CheckBox(), ckServTransp = new CheckBox(), CKGiaf1 = new CheckBox(), CKGiaf3 = new CheckBox(), CKGiaf4 = new CheckBox(),
+            ckRessarcimentoICMS = new CheckBox();
+    }
 }

@@ -2,6 +2,7 @@ using CrystalDecisions.CrystalReports.Engine;
 using Welralio.Properties;
 using nota.Ns_04_00;
 using padrao.relatorios.crystal;
+using padrao;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -20,7 +21,7 @@ namespace Welralio.classes.nfse
             using (var http = new HttpClient())
             {
                 var arquivo = login + DateTime.Now.ToString("yyMMdd_HHmmss") + ".xml";
-                var url = "https://sync.nfs-e.net/datacenter/include/nfw/importa_nfw/nfw_import_upload.php?eletron=1";
+                var url = System.Configuration.ConfigurationManager.AppSettings["url_nfse"] ?? "https://sync.nfs-e.net/datacenter/include/nfw/importa_nfw/nfw_import_upload.php?eletron=1";
 
                 if (!File.Exists(caminho_arquivo))
                 {
@@ -28,7 +29,7 @@ namespace Welralio.classes.nfse
                     return;
                 }
 
-                var arquivoStream = new FileStream(caminho_arquivo, FileMode.Open);
+                var arquivoStream = new MemoryStream(File.ReadAllBytes(caminho_arquivo));
 
                 HttpContent loginPost = new StringContent(login);
                 HttpContent passwPost = new StringContent(senha);
@@ -79,7 +80,7 @@ namespace Welralio.classes.nfse
 
                             if (aux[0].ToString().Trim() == "00001")
                             {
-                                string diretorioEnviados = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"nota_servico\enviados\";
+                                string diretorioEnviados = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"nota_servico/enviados/"; Directory.CreateDirectory(diretorioEnviados);
 
                                 numeroNota = Convert.ToInt32(dsXml.Tables["retorno"].Rows[0]["numero_nfse"]);
 
@@ -107,7 +108,7 @@ namespace Welralio.classes.nfse
 
                                 mensagemErros = string.Join(System.Environment.NewLine, erros);
 
-                                string diretorioErros = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"nota_servico\pendente\";
+                                string diretorioErros = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"nota_servico/pendente/"; Directory.CreateDirectory(diretorioErros);
 
                                 StreamWriter sw = new StreamWriter(Path.Combine(diretorioErros, numero_rps.ToString() + ".xml"));
                                 sw.Write(resultado.ToString());
@@ -149,7 +150,7 @@ namespace Welralio.classes.nfse
 
             XmlTextWriter xArquivo = new System.Xml.XmlTextWriter(arquivoRps, System.Text.Encoding.UTF8);
 
-            var url = "https://sync.nfs-e.net/datacenter/include/nfw/importa_nfw/nfw_import_upload.php?eletron=1";
+            var url = System.Configuration.ConfigurationManager.AppSettings["url_nfse"] ?? "https://sync.nfs-e.net/datacenter/include/nfw/importa_nfw/nfw_import_upload.php?eletron=1";
 
             NFsePortoBelo portoBelo = new NFsePortoBelo();
 
@@ -177,9 +178,9 @@ namespace Welralio.classes.nfse
 
             string xml = sRead.ReadToEnd();
 
-            if (!Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"nota_servico\temp\"))) Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"nota_servico\temp\"));
+            if (!Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"nota_servico/temp/"))) Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"nota_servico/temp/"));
 
-            string strDiretorio = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"nota_servico\temp\" + numero_rps.ToString() + "_" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".xml");
+            string strDiretorio = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), @"nota_servico/temp/" + numero_rps.ToString() + "_" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".xml");
 
             StreamWriter sw = new StreamWriter(strDiretorio);
             sw.Write(xml);
@@ -190,7 +191,7 @@ namespace Welralio.classes.nfse
             {
                 var arquivo = login + DateTime.Now.ToString("yyMMdd_HHmmss") + ".xml";
 
-                var arquivoStream = new FileStream(strDiretorio, FileMode.Open);
+                var arquivoStream = new MemoryStream(File.ReadAllBytes(strDiretorio));
 
                 HttpContent loginPost = new StringContent(login);
                 HttpContent passwPost = new StringContent(senha);
@@ -221,9 +222,9 @@ namespace Welralio.classes.nfse
                     DataSet dsXml = new DataSet();
                     System.Xml.XmlTextReader xrXml = new System.Xml.XmlTextReader(new System.IO.StringReader(xmlRetorno));
                     xrXml.XmlResolver = null;
-                    dsXml.ReadXml(xrXml);
+                    dsXml.ReadXml(xrXml); if (!r.Contains("<codigo>00001")) { MessageBox.Show(r, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); return false; }
 
-                    string diretorioEnvioArquivoRps = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"nota_servico\envio\";
+                    string diretorioEnvioArquivoRps = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"nota_servico/envio/";
 
                     string arquivoRP = Path.Combine(diretorioEnvioArquivoRps, numero_rps.ToString() + "-env-RPS.xml");
 

@@ -5,6 +5,9 @@ using System.Linq;
 using System.Text;
 using Welralio.classes;
 using Welralio.classes.Banco;
+using BlocoC = Welralio.classes.Banco.BlocoC;
+using BlocoD = Welralio.classes.Banco.BlocoD;
+using BlocoE = Welralio.classes.Banco.BlocoE;
 using Welralio.Properties;
 using Xunit;
 

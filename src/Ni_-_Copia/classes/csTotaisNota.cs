@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using nota;
 
 namespace Welralio.classes
 {
@@ -67,6 +68,7 @@ namespace Welralio.classes
 
         public void CalculaTotais()
         {
+            total_produtos = total_servicos = total_nota = base_icms_venda = valor_icms_venda = valor_ipi = base_substituicao_tributaria = valor_icms_substituicao_tributaria = valor_pis = valor_cofins = valor_ISS = total_frete = total_seguro = total_outras = total_desconto = v_val_deducoes = v_outras_retencoes = v_desc_cond = v_desc_indcond = v_val_retido = 0; decimal base_iss_anterior = 0;
             for (int i = 0; i < dsNotas.Rows.Count; i++)
             {
                 VerificaNotaGridItens(i);
@@ -95,7 +97,7 @@ namespace Welralio.classes
                 total_nota += Math.Round(Convert.ToDecimal(dsNotas.Rows[i]["total"]) + Convert.ToDecimal(dsNotas.Rows[i]["item_frete"]) + Convert.ToDecimal(dsNotas.Rows[i]["valor_ipi"]) + Convert.ToDecimal(dsNotas.Rows[i]["valor_substituicao"]) + Convert.ToDecimal(dsNotas.Rows[i]["item_seguro"]) + Convert.ToDecimal(dsNotas.Rows[i]["item_outras"]) - Convert.ToDecimal(dsNotas.Rows[i]["desconto"]), 2);
                 Base_ISS =  Math.Round(Total_servicos - V_val_deducoes - Convert.ToDecimal(V_desc_indcond),2);
                 decimal base_calculo_iss =  Math.Round(Total_servicos - Valor_pis - Valor_cofins - Valor_inss - Valor_irrf - Valor_csll - V_outras_retencoes - V_val_retido - V_desc_indcond - V_desc_cond, 2);
-                Valor_ISS = Math.Round(base_calculo_iss * (Convert.ToDecimal(dsNotas.Rows[i]["valor_iss"]) / 100), 2);
+                Valor_ISS += Math.Round((base_calculo_iss - base_iss_anterior) * (Convert.ToDecimal(dsNotas.Rows[i]["valor_iss"]) / 100), 2); base_iss_anterior = base_calculo_iss;
 
                
                 

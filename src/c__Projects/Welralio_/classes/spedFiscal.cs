@@ -1043,7 +1043,7 @@ namespace Welralio.classes
                     tmpD001p.Add("D001");
                     tmpD001p.Add("0");
                     tmpD001p.Add("");
-                    qtd_blocoD++;
+                    qtd_blocoD++; sb.AppendLine(string.Join("|", tmpD001p.ToArray()));
 
                     DataSet dsXml2 = new DataSet();
 
@@ -1053,7 +1053,7 @@ namespace Welralio.classes
                     {
                         XmlTextReader xmlreader = new XmlTextReader(new StringReader(blocoD.dtConhecimentos.Rows[i]["xml"].ToString().Trim()));
                         xmlreader.XmlResolver = null;
-                        dsXml2.Clear();
+                        dsXml2 = new DataSet();
                         dsXml2.ReadXml(xmlreader);
 
 
@@ -1221,7 +1221,7 @@ namespace Welralio.classes
                     Tmp_NOTA_D197.Add(dvICMS.ToString());
                     Tmp_NOTA_D197.Add("0,00");
                     Tmp_NOTA_D197.Add(""); 
-                    qtd_blocoD++;
+                    qtd_blocoD += 3;
                         sb.AppendLine(string.Join("|", tmpNotaD190.ToArray()));
                         sb.AppendLine(string.Join("|", Tmp_NOTA_D197.ToArray()));
                         contador += 1;
@@ -1943,7 +1943,7 @@ namespace Welralio.classes
             //' -- final do bloco 1
 
         //' -- GERAçÃO DO BLOCO 9  
-        if (padrao.Pa_26_00.pa_26_00.chBloco9.Checked == false)
+        if (padrao.Pa_26_00.pa_26_00.chBloco9.Checked == true)
             {
                 List<String> TMP_BLOCO_9001 = new List<String>();
                 TMP_BLOCO_9001.Add("");
@@ -2426,6 +2426,16 @@ namespace Welralio.classes
                         qtd_bloco9 ++;
                         sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
 
+                        // registros escritos que a lista acima não trouxe
+                        Dictionary<string, int> escritos = new Dictionary<string, int>();
+                        foreach (string linha in sb.ToString().Split('\n'))
+                        {
+                            string[] campos = linha.Split('|');
+                            if (campos.Length > 2 && campos[1] != "9900") escritos[campos[1]] = (escritos.ContainsKey(campos[1]) ? escritos[campos[1]] : 0) + 1;
+                        }
+                        foreach (KeyValuePair<string, int> registro in escritos)
+                            if (!sb.ToString().Contains("|9900|" + registro.Key + "|") && registro.Key != "9001") { sb.AppendLine("|9900|" + registro.Key + "|" + registro.Value + "|"); qtd_bloco9++; }
+
                         TMP_BLOCO_9900.Clear();
                         TMP_BLOCO_9900.Add("");
                         TMP_BLOCO_9900.Add("9900");
@@ -2465,7 +2475,7 @@ namespace Welralio.classes
                         //' fecha o bloco 9001
                         TMP_BLOCO_9900.Add("");
                         TMP_BLOCO_9900.Add("9990");
-                        TMP_BLOCO_9900.Add(qtd_bloco9.ToString());
+                        TMP_BLOCO_9900.Add((qtd_bloco9 - 1).ToString());
                         TMP_BLOCO_9900.Add("");
                         sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
                     }
