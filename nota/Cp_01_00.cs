@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
+using static nota.Controles;
 
 namespace nota
 {
@@ -86,21 +87,6 @@ namespace nota
         public IEnumerable<string> EstornaFinanceiroCTe(int nrocomum, int nota)
         {
             return new List<string>();
-        }
-
-        private static ComboBox Combo(params string[] itens)
-        {
-            ComboBox cb = new ComboBox();
-            cb.Items.AddRange(itens);
-            return cb;
-        }
-
-        private static DataTable Tabela(params string[] colunas)
-        {
-            DataTable dt = new DataTable();
-            foreach (string c in colunas)
-                dt.Columns.Add(c);
-            return dt;
         }
     }
 

@@ -14,6 +14,15 @@ namespace nota
         public int vResultado;
         public string vResultadoString;
 
+        // Código IBGE da UF pela sigla ("SP" -> "35"); os dois primeiros dígitos são lidos como o código da UF
+        public string codigo_municipio(string uf)
+        {
+            string[] siglas = { "RO", "AC", "AM", "RR", "PA", "AP", "TO", "MA", "PI", "CE", "RN", "PB", "PE", "AL", "SE", "BA", "MG", "ES", "RJ", "SP", "PR", "SC", "RS", "MS", "MT", "GO", "DF" };
+            int[] codigos = { 11, 12, 13, 14, 15, 16, 17, 21, 22, 23, 24, 25, 26, 27, 28, 29, 31, 32, 33, 35, 41, 42, 43, 50, 51, 52, 53 };
+            int i = System.Array.IndexOf(siglas, (uf ?? "").Trim().ToUpper());
+            return i < 0 ? "00" : codigos[i].ToString();
+        }
+
         // Assina o elemento "tag" do arquivo pelo seu Id e grava o XML assinado no mesmo arquivo
         public void Assinar(string arquivo, string tag, X509Certificate2 certificado)
         {

@@ -42,4 +42,35 @@ namespace padrao
             ClientSize = new System.Drawing.Size(280, 90);
         }
     }
+
+    // Cadastro de pessoas: só os campos que o cadastro de motorista e de proprietário no e-Frete (CIOT) lê
+    public class Ge_04_00 : Form
+    {
+        public static Ge_04_00 ge_04_00;
+
+        public ComboBox cbCidade = new ComboBox(), cbEstado = new ComboBox();
+        public TextBox txtBairro = new TextBox(), txtCep = new TextBox(), txtCgcCic = new TextBox(), txtCnh = new TextBox(), txtEndereco = new TextBox(),
+            txtFone = new TextBox(), txtNascimento = new TextBox(), txtNome = new TextBox(), txtNumero = new TextBox(), txtRntrc = new TextBox();
+
+        public Ge_04_00()
+        {
+            ge_04_00 = this;
+        }
+    }
+
+    // Cadastro de veículos: só os campos que o cadastro de veículo no e-Frete (CIOT) lê
+    public class Ge_52_00 : Form
+    {
+        public static Ge_52_00 ge_52_00;
+
+        public ComboBox cbAnoFabricacao = new ComboBox(), cbAnoModelo = new ComboBox(), cbMarca = new ComboBox(), cbMunicipio = new ComboBox(),
+            cbNumeroEixos = new ComboBox(), cbTipoCarroceria = new ComboBox(), cbTipoRodado = new ComboBox(), cbUF = new ComboBox();
+        public TextBox txtCapacidadeKG = new TextBox(), txtCapacidadeM3 = new TextBox(), txtChassis = new TextBox(), txtCor = new TextBox(),
+            txtModeloVeiculo = new TextBox(), txtPeso = new TextBox(), txtPlaca = new TextBox(), txtRenavam = new TextBox(), txtRntrc = new TextBox();
+
+        public Ge_52_00()
+        {
+            ge_52_00 = this;
+        }
+    }
 }

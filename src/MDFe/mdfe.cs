@@ -24,8 +24,8 @@ namespace Welralio.classes
     {
         #region declarações
 
-        public string caminho_xml_mdf_enviar = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\envio\\";
-        public string caminho_xml_mdf_enviados = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\enviados\\";
+        public string caminho_xml_mdf_enviar = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/envio/";
+        public string caminho_xml_mdf_enviados = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/enviados/";
         public string digest_value = "";
         public string chave_acesso = "";
         public string codigo_barras = "";
@@ -61,12 +61,12 @@ namespace Welralio.classes
         string xml_evento = "";
         string ErroRetorno = "";
 
-        public string vPastaXMLEnvio = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\envio";
-        public string vPastaXMLEnviados = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\enviados";
-        public string vPastaXMLRetorno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\retorno";
-        public string vPastaXMLErro = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\erros";
-        public string vPastaXMLLotes = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\lotes";
-        string vPastaXMLEncerrados = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\encerrados";
+        public string vPastaXMLEnvio = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/envio";
+        public string vPastaXMLEnviados = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/enviados";
+        public string vPastaXMLRetorno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/retorno";
+        public string vPastaXMLErro = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/erros";
+        public string vPastaXMLLotes = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/lotes";
+        string vPastaXMLEncerrados = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/encerrados";
 
         private string path_ = AppDomain.CurrentDomain.BaseDirectory.ToString();
 
@@ -144,9 +144,9 @@ namespace Welralio.classes
 
             try
             {
-                System.IO.Directory.Delete(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\envio\\temp");
+                System.IO.Directory.Delete(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/envio/temp");
 
-                Md_01_00.md_01_00.VerificaCriaDiretorio(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\envio\\temp\\");
+                Md_01_00.md_01_00.VerificaCriaDiretorio(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/envio/temp/");
             }
 
             catch
@@ -219,8 +219,8 @@ namespace Welralio.classes
             catch { }
 
 
-            if (!System.IO.Directory.Exists(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\envio\\temp"))
-                System.IO.Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\envio\\temp");
+            if (!System.IO.Directory.Exists(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/envio/temp"))
+                System.IO.Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/envio/temp");
 
             Md_01_00.md_01_00.wbXML.Navigate("");
 
@@ -867,7 +867,7 @@ namespace Welralio.classes
                     arq_nfe.Close();
                     arq_nfe.Dispose();
 
-                    ValidarXML(nome_arq, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "mdfe\\schemas_mdfe300\\mdfeModalRodoviario_v3.00.xsd"));
+                    ValidarXML(nome_arq, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "mdfe/schemas_mdfe300/mdfeModalRodoviario_v3.00.xsd"));
 
                     if (System.IO.File.Exists(nome_arq))
                         System.IO.File.Delete(nome_arq);
@@ -877,7 +877,7 @@ namespace Welralio.classes
 
                 string xsd = "mdfe_v3.00.xsd";
 
-                ValidarXML(this.path_arq, AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\schemas_mdfe300\\" + xsd);
+                ValidarXML(this.path_arq, AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/schemas_mdfe300/" + xsd);
 
                 Md_01_00.md_01_00.dtErrosXML.Rows.Clear();
                 Md_01_00.md_01_00.dtErrosXML.Merge(this.dtErros, true, MissingSchemaAction.Add);
@@ -999,7 +999,7 @@ namespace Welralio.classes
         #region pega certificado
         public X509Certificate2 pega_certificado()
         {
-            X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
+            X509Store store = new X509Store("My", StoreLocation.CurrentUser);
 
             store.Open(OpenFlags.OpenExistingOnly);
 
@@ -1288,10 +1288,10 @@ namespace Welralio.classes
             estrutura_retorno = null;
             chave_acesso = Md_01_00.md_01_00.chave_mdfe;
 
-            if (!System.IO.File.Exists(caminho + "\\envio\\" + Md_01_00.md_01_00.chave_mdfe + ".xml"))
+            if (!System.IO.File.Exists(caminho + "/envio/" + Md_01_00.md_01_00.chave_mdfe + ".xml"))
             {
                 string xml_ = Md_01_00.md_01_00.dtMDFe.Rows[0]["descricao"].ToString();
-                System.IO.StreamWriter SW = System.IO.File.CreateText(caminho + "\\envio\\" + Md_01_00.md_01_00.chave_mdfe + ".xml");
+                System.IO.StreamWriter SW = System.IO.File.CreateText(caminho + "/envio/" + Md_01_00.md_01_00.chave_mdfe + ".xml");
                 SW.Write(xml_);
                 SW.Close();
             }
@@ -1340,7 +1340,7 @@ namespace Welralio.classes
                                 case "100":
                                     #region Atualiza as informações da tabela de calculos.
 
-                                    arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\retorno\\" + mdfe_gerando.ToString().PadLeft(9, '0') + "-rec.xml";
+                                    arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/retorno/" + mdfe_gerando.ToString().PadLeft(9, '0') + "-rec.xml";
                                     ProtocolaXML(resultado, arquivo);
 
                                     Md_01_00.md_01_00.ErroEnvio = "";
@@ -1360,7 +1360,7 @@ namespace Welralio.classes
 
                                     RetRecepcao(recibo);
 
-                                    arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\retorno\\" + mdfe_gerando.ToString().PadLeft(9, '0') + "-rec.xml";
+                                    arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/retorno/" + mdfe_gerando.ToString().PadLeft(9, '0') + "-rec.xml";
                                     resultado = new DataSet();
                                     resultado.Clear();
                                     resultado.ReadXml(arquivo);
@@ -1484,7 +1484,7 @@ namespace Welralio.classes
         #region GravarXmlRetorno
         private void GravarXmlRetorno(string pFinalArqEnvio, string pFinalArqRetorno)
         {
-            vArqXMLRetorno = vPastaXMLRetorno + "\\" + ExtrairNomeArq(vXmlNfeDadosMsg, pFinalArqEnvio) + pFinalArqRetorno;
+            vArqXMLRetorno = vPastaXMLRetorno + "/" + ExtrairNomeArq(vXmlNfeDadosMsg, pFinalArqEnvio) + pFinalArqRetorno;
             System.IO.StreamWriter vArqRetorno = System.IO.File.CreateText(vArqXMLRetorno);
             vArqRetorno.Write(vStrXmlRetorno);
             vArqRetorno.Close();
@@ -1637,7 +1637,7 @@ namespace Welralio.classes
         public void GravarArqErroServico(string pFinalArqEnvio, string pFinalArqErro, string cErro)
         {
             MoveArqErro(vXmlNfeDadosMsg);
-            string arqerr = path_ + "mdfe\\erros\\" + ExtrairNomeArq(vXmlNfeDadosMsg, pFinalArqEnvio) + pFinalArqErro;
+            string arqerr = path_ + "mdfe/erros/" + ExtrairNomeArq(vXmlNfeDadosMsg, pFinalArqEnvio) + pFinalArqErro;
             StreamWriter SW_2 = System.IO.File.CreateText(arqerr);
             SW_2.Write(cErro);
             SW_2.Close();
@@ -1649,9 +1649,9 @@ namespace Welralio.classes
         {
             FileInfo fi = new FileInfo(cArquivo);
 
-            if (System.IO.Directory.Exists(path_ + "mdfe\\erros"))
+            if (System.IO.Directory.Exists(path_ + "mdfe/erros"))
             {
-                string tFinal = path_ + "mdfe\\erros\\" + ExtrairNomeArq(cArquivo, ".xml") + ".xml";
+                string tFinal = path_ + "mdfe/erros/" + ExtrairNomeArq(cArquivo, ".xml") + ".xml";
                 if (File.Exists(tFinal))
                 {
                     FileInfo fin = new FileInfo(tFinal);
@@ -1680,7 +1680,7 @@ namespace Welralio.classes
 
             for (int i = 0; i < pPastaArq.Length; i++)
             {
-                Inicio = pPastaArq.IndexOf("\\", i);
+                Inicio = pPastaArq.IndexOf("/", i);
                 if (Inicio > 0)
                 {
                     i = Inicio;
@@ -1786,7 +1786,7 @@ namespace Welralio.classes
             XmlNFeStatus.Append("<xServ>STATUS</xServ>");
             XmlNFeStatus.Append("</consStatServMDFe>");
 
-            string vArqErro = vPastaXMLEnvio + "\\" + DateTime.Now.ToString("yyyyMMddThhmmss") + "-ped-sta.xml";
+            string vArqErro = vPastaXMLEnvio + "/" + DateTime.Now.ToString("yyyyMMddThhmmss") + "-ped-sta.xml";
             System.IO.StreamWriter SW_2 = System.IO.File.CreateText(vArqErro);
             SW_2.Write(XmlNFeStatus.ToString());
             SW_2.Close();
@@ -1801,14 +1801,14 @@ namespace Welralio.classes
             FileInfo fi = new FileInfo(cArquivo);
             if (cOpcao == "M")
             {
-                string cAnomes = caminho_ + "\\" + DateTime.Now.ToString("yyyyMM");
+                string cAnomes = caminho_ + "/" + DateTime.Now.ToString("yyyyMM");
                 if (!Directory.Exists(cAnomes))
                 {
                     Directory.CreateDirectory(cAnomes);
                 }
                 if (Directory.Exists(cAnomes))
                 {
-                    string tFinal = cAnomes + "\\" + ExtrairNomeArq(cArquivo, ".xml") + ".xml";
+                    string tFinal = cAnomes + "/" + ExtrairNomeArq(cArquivo, ".xml") + ".xml";
                     if (File.Exists(tFinal))
                     {
                         FileInfo fin = new FileInfo(tFinal);
@@ -1906,13 +1906,13 @@ namespace Welralio.classes
             XmlDocument doc1 = new XmlDocument();
             XmlDocument doc2 = new XmlDocument();
 
-            arquivo = caminho_ + "\\" + chave_ + "-procMDFe.xml";
+            arquivo = caminho_ + "/" + chave_ + "-procMDFe.xml";
 
             doc_xml.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><mdfeProc xmlns=\"http://www.portalfiscal.inf.br/mdfe\" versao=\"3.00\"></mdfeProc>");
 
             try
             {
-                doc1.Load(caminho_ + "\\" + chave_ + ".xml");
+                doc1.Load(caminho_ + "/" + chave_ + ".xml");
                 System.Xml.XmlNode mdfe = doc_xml.ImportNode(doc1.DocumentElement, true);
                 doc_xml.DocumentElement.AppendChild(mdfe);
 
@@ -1928,7 +1928,7 @@ namespace Welralio.classes
                     doc_xml.Save(WriteXmlEnviaNFe);
                     WriteXmlEnviaNFe.Close();
 
-                    FileInfo fi = new FileInfo(caminho_ + "\\" + chave_ + ".xml");
+                    FileInfo fi = new FileInfo(caminho_ + "/" + chave_ + ".xml");
                     if (fi.Exists)
                         fi.Delete();
                    
@@ -1961,7 +1961,7 @@ namespace Welralio.classes
                     break;
                 }
 
-                string arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\retorno\\" + numero_recibo.PadLeft(15, '0') + "-pro-rec.xml";
+                string arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/retorno/" + numero_recibo.PadLeft(15, '0') + "-pro-rec.xml";
                 DataSet resultado = new DataSet();
                 resultado.ReadXml(arquivo);
 
@@ -1994,7 +1994,7 @@ namespace Welralio.classes
 
                                     RetRecepcao(recibo);
 
-                                    arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\retorno\\" + recibo.PadLeft(15, '0') + "-pro-rec.xml";
+                                    arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/retorno/" + recibo.PadLeft(15, '0') + "-pro-rec.xml";
                                     resultado = new DataSet();
                                     resultado.Clear();
                                     resultado.ReadXml(arquivo);
@@ -2082,7 +2082,7 @@ namespace Welralio.classes
             estrutura_retorno += "</protMDFe>";
 
             //Copia XML autorizado para a Pasta enviados
-            string cAno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\enviados\\" + DateTime.Now.ToString("yyyyMM");
+            string cAno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/enviados/" + DateTime.Now.ToString("yyyyMM");
             this.MontaXLM_enviados_protocolo(cAno, dts_temp.Tables["infProt"].Rows[0]["chMDFe"].ToString());
 
             FileInfo fi = new FileInfo(arq_retorno);
@@ -2116,12 +2116,12 @@ namespace Welralio.classes
             vXml += pedNFe;
             vXml += "</enviMDFe>";
 
-            string arq_xml = path_ + "mdfe\\lotes\\" + numero_lote.ToString().PadLeft(15, '0') + "-env-lot.xml";
+            string arq_xml = path_ + "mdfe/lotes/" + numero_lote.ToString().PadLeft(15, '0') + "-env-lot.xml";
             System.IO.StreamWriter SW_2 = System.IO.File.CreateText(arq_xml);
             SW_2.Write(vXml);
             SW_2.Close();
 
-            vXmlNfeDadosMsg = vPastaXMLLotes + "\\" + numero_lote.ToString().PadLeft(15, '0') + "-env-lot.xml";
+            vXmlNfeDadosMsg = vPastaXMLLotes + "/" + numero_lote.ToString().PadLeft(15, '0') + "-env-lot.xml";
         }
         #endregion
         #region EnvioSincrono
@@ -2132,7 +2132,7 @@ namespace Welralio.classes
 
             vXmlNfeDadosMsg = string_xml;
 
-            vXmlNfeDadosMsg = vPastaXMLEnvio + "\\" + Md_01_00.md_01_00.numero_mdfe.ToString().PadLeft(9, '0') + "-env-sinc.xml";
+            vXmlNfeDadosMsg = vPastaXMLEnvio + "/" + Md_01_00.md_01_00.numero_mdfe.ToString().PadLeft(9, '0') + "-env-sinc.xml";
             System.IO.StreamWriter SW_2 = System.IO.File.CreateText(vXmlNfeDadosMsg);
             SW_2.Write(string_xml);
             SW_2.Close();
@@ -2144,8 +2144,8 @@ namespace Welralio.classes
 
             if (acessa_sefaz("RECEPCAOSYNC", "-env-sinc", "-rec", "N"))
             {
-                MoveDeleteArq(vPastaXMLEnviados, vPastaXMLEnvio + "\\" + chave_acesso + ".xml", "M");
-                DeletarArqXMLErro(vPastaXMLErro + "\\", Md_01_00.md_01_00.numero_mdfe.ToString().PadLeft(9, '0'), "ENVIO");
+                MoveDeleteArq(vPastaXMLEnviados, vPastaXMLEnvio + "/" + chave_acesso + ".xml", "M");
+                DeletarArqXMLErro(vPastaXMLErro + "/", Md_01_00.md_01_00.numero_mdfe.ToString().PadLeft(9, '0'), "ENVIO");
             }
 
             else
@@ -2178,8 +2178,8 @@ namespace Welralio.classes
 
             if (acessa_sefaz("RECEPCAO", "-env-lot", "-rec", "N"))
             {
-                MoveDeleteArq(vPastaXMLEnviados, vPastaXMLEnvio + "\\" + chave_acesso + ".xml", "M");
-                DeletarArqXMLErro(vPastaXMLErro + "\\", Md_01_00.md_01_00.numero_mdfe.ToString().PadLeft(9, '0'), "ENVIO");
+                MoveDeleteArq(vPastaXMLEnviados, vPastaXMLEnvio + "/" + chave_acesso + ".xml", "M");
+                DeletarArqXMLErro(vPastaXMLErro + "/", Md_01_00.md_01_00.numero_mdfe.ToString().PadLeft(9, '0'), "ENVIO");
                 MoveDeleteArq(vPastaXMLLotes, vXmlNfeDadosMsg, "M");
                 DeletarArqXMLErro(vPastaXMLErro, numero_lote.ToString().PadLeft(15, '0'), "LOTE");
             }
@@ -2193,7 +2193,7 @@ namespace Welralio.classes
 
         private void MoveArquivo(string xChave)
         {
-            DirectoryInfo di = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\enviados");
+            DirectoryInfo di = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/enviados");
 
             FileInfo[] rgFiles = di.GetFiles("*.xml", SearchOption.AllDirectories);
             if (rgFiles.Length != 0)
@@ -2203,7 +2203,7 @@ namespace Welralio.classes
                     if (fi.Name.Length == 52)
                     {
                         if (xChave.Substring(25, 9).PadLeft(9, '0') == fi.Name.Substring(25, 9).PadLeft(9, '0'))
-                            fi.MoveTo(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\erros\\mdfes\\" + fi.Name);
+                            fi.MoveTo(AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/erros/mdfes/" + fi.Name);
                     }
                 }
             }
@@ -2240,7 +2240,7 @@ namespace Welralio.classes
             //Montar string XML
             string XmlRetRecepcao = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><consReciMDFe versao=\"3.00\" xmlns=\"http://www.portalfiscal.inf.br/mdfe\"><tpAmb>" + vAmbiente.ToString() + "</tpAmb><nRec>" + recibo_ + "</nRec></consReciMDFe>";
 
-            string vArqErro = vPastaXMLEnvio + "\\" + recibo_ + "-ped-rec.xml";
+            string vArqErro = vPastaXMLEnvio + "/" + recibo_ + "-ped-rec.xml";
             System.IO.StreamWriter SW_2 = System.IO.File.CreateText(vArqErro);
             SW_2.Write(XmlRetRecepcao);
             SW_2.Close();
@@ -2631,7 +2631,7 @@ namespace Welralio.classes
         /// </summary>
         private string CriarArqXMLEvento(string xChave, string conteudo, string tipo_evento)
         {
-            string vArqErro = this.vPastaXMLEnvio + "\\" + xChave + "_" + tipo_evento + ".xml";
+            string vArqErro = this.vPastaXMLEnvio + "/" + xChave + "_" + tipo_evento + ".xml";
             System.IO.StreamWriter SW_2 = System.IO.File.CreateText(vArqErro);
             SW_2.Write(conteudo);
             SW_2.Close();
@@ -2794,10 +2794,10 @@ namespace Welralio.classes
                             xmlFinal += "</procEventoMDFe>";
 
                             mensagem = dts_temp.Tables["infEvento"].Rows[0]["xMotivo"].ToString().Trim();
-                            caminho = vPastaXMLEnvio + "\\" + numero_evento + "-" + ".xml";
+                            caminho = vPastaXMLEnvio + "/" + numero_evento + "-" + ".xml";
                             doc_.Save(caminho);
 
-                            System.IO.StreamWriter SW_2 = System.IO.File.CreateText(vPastaXMLEnviados + "\\" + DateTime.Now.ToString("yyyyMM") + "\\" + vArqXMLRetorno + ".xml");
+                            System.IO.StreamWriter SW_2 = System.IO.File.CreateText(vPastaXMLEnviados + "/" + DateTime.Now.ToString("yyyyMM") + "/" + vArqXMLRetorno + ".xml");
 
                             SW_2.Write(xmlFinal);
                             SW_2.Close();
@@ -2805,7 +2805,7 @@ namespace Welralio.classes
                             try
                             {
                                 System.IO.File.Delete(caminho);
-                                System.IO.File.Delete(vPastaXMLEnvio + "\\" + vArqXMLRetorno + ".xml");
+                                System.IO.File.Delete(vPastaXMLEnvio + "/" + vArqXMLRetorno + ".xml");
                                 System.IO.File.Delete(this.vArqXMLRetorno);
                             }
                             catch { }
@@ -2842,7 +2842,7 @@ namespace Welralio.classes
         {
             string XmlEstatus = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><consSitMDFe xmlns=\"http://www.portalfiscal.inf.br/mdfe\" versao=\"3.00\"><tpAmb>" + vAmbiente.ToString() + "</tpAmb><xServ>CONSULTAR</xServ><chMDFe>" + xChave.Trim() + "</chMDFe></consSitMDFe>";
 
-            string vArqErro = vPastaXMLEnvio + "\\" + xChave.Trim() + "-ped-sit.xml";
+            string vArqErro = vPastaXMLEnvio + "/" + xChave.Trim() + "-ped-sit.xml";
             System.IO.StreamWriter SW_2 = System.IO.File.CreateText(vArqErro);
             SW_2.Write(XmlEstatus);
             SW_2.Close();
@@ -2881,7 +2881,7 @@ namespace Welralio.classes
 
             try
             {
-                string arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe\\retorno\\" + mdfe_.ToString() + "-sit.xml";
+                string arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/retorno/" + mdfe_.ToString() + "-sit.xml";
 
                 XmlDocument doc_mdfe = new XmlDocument();
                 doc_mdfe.Load(arquivo);

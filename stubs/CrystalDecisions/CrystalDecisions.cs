@@ -55,10 +55,23 @@ namespace CrystalDecisions.CrystalReports.Engine
     {
         public Database Database { get; } = new Database();
         public DataDefinition DataDefinition { get; } = new DataDefinition();
+        public Subreports Subreports { get; } = new Subreports();
+        public DataTable Dados { get; private set; }
 
+        public void SetDataSource(DataTable dados) { Dados = dados; }
         public void Close() { }
         public void Dispose() { }
     }
 
     public class ReportClass : ReportDocument { }
+
+    // Sub-relatórios, por posição ou por nome
+    public class Subreports
+    {
+        private readonly List<ReportDocument> itens = new List<ReportDocument>();
+        private readonly Dictionary<string, ReportDocument> nomes = new Dictionary<string, ReportDocument>();
+
+        public ReportDocument this[int i] { get { while (itens.Count <= i) itens.Add(new ReportDocument()); return itens[i]; } }
+        public ReportDocument this[string nome] { get { ReportDocument r; if (!nomes.TryGetValue(nome, out r)) nomes[nome] = r = new ReportDocument(); return r; } }
+    }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data;
 using padrao;
-using comandos.comandos_banco;
 using System.Windows.Forms;
 using nota;
 
@@ -36,7 +35,7 @@ namespace Welralio.classes.CIOT
             {
                 int pontoI = telefone.IndexOf('(') + 1;
                 int pontoF = telefone.IndexOf(')') - 1;
-                ddd = telefone.Substring(pontoI, pontoF).Trim();
+                ddd = telefone.Substring(pontoI, pontoF - pontoI + 1).Trim();
                 pontoI = telefone.IndexOf(')') + 1;
                 numero = telefone.Substring(pontoI);
             }
@@ -70,7 +69,7 @@ namespace Welralio.classes.CIOT
             if(tipo_login == 1)
             {
                 System.Security.Cryptography.X509Certificates.X509Certificate2Collection colecao;
-                System.Security.Cryptography.X509Certificates.X509Store store = new System.Security.Cryptography.X509Certificates.X509Store("MY",System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
+                System.Security.Cryptography.X509Certificates.X509Store store = new System.Security.Cryptography.X509Certificates.X509Store("My",System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
                 store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.OpenExistingOnly);
                 colecao = store.Certificates;
 
@@ -1535,7 +1534,7 @@ namespace Welralio.classes.CIOT
             if (dtConfiguracoes.Rows.Count > 0)
             {
                 string[] aux = dtConfiguracoes.Rows[0]["campo_string"].ToString().Split('|');
-                if (aux.Length > 1)
+                if (aux.Length > 4)
                 {
                     tipo_login = Convert.ToInt32(aux[2]);
                     Usuario = aux[3];

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+
+namespace padrao
+{
+    // Utilitários usados pelo MDF-e (Welralio.classes.mdfe)
+    public static partial class utilitarios
+    {
+        // Só os dígitos do texto ("12.345-6" -> "123456")
+        public static string RetornaNumeros(string texto)
+        {
+            return new string((texto ?? "").Where(char.IsDigit).ToArray());
+        }
+
+        // Remove (sem deixar espaço) cada caractere que não é letra, dígito ou espaço
+        public static string RemoverCaracteresEspeciais2(string texto)
+        {
+            return new string((texto ?? "").Where(c => char.IsLetterOrDigit(c) || c == ' ').ToArray());
+        }
+
+        // Compacta o texto em GZip (UTF-8) e o devolve em base64, como pede a recepção síncrona da SEFAZ
+        public static string CompressGZip(string texto, object opcoes = null)
+        {
+            using (var saida = new MemoryStream())
+            {
+                using (var gz = new GZipStream(saida, CompressionMode.Compress))
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(texto);
+                    gz.Write(bytes, 0, bytes.Length);
+                }
+                return Convert.ToBase64String(saida.ToArray());
+            }
+        }
+    }
+}
