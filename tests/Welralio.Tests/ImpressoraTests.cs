@@ -134,7 +134,7 @@ namespace Welralio.Tests
             int empresa = Properties.Settings.Default.SettingEmpresa;
             long cliente = cs.RetornaScalar("INSERT INTO diversos (nome, cgc_cic) VALUES ('MARIA DA SILVA', '12345678909') RETURNING record_id");
             cs.RetornaUpdate(new List<string> {
-                "INSERT INTO diversos (record_id, nome, cgc_cic) VALUES (" + empresa + ", 'PADARIA CENTRAL LTDA', '61099008000141') ON CONFLICT DO NOTHING",
+                "INSERT INTO diversos (record_id, nome, cgc_cic) VALUES (" + empresa + ", 'PADARIA CENTRAL LTDA', '61099008000141') ON CONFLICT (record_id) DO UPDATE SET nome = EXCLUDED.nome, cgc_cic = EXCLUDED.cgc_cic",
                 "DELETE FROM diversos_juridica WHERE empresa_id = " + empresa,
                 "INSERT INTO diversos_juridica (empresa_id, nome_fantasia, inscricao_estadual) VALUES (" + empresa + ", 'PADARIA CENTRAL', '111111111111')",
                 "INSERT INTO diversos_enderecos (empresa_id, tipo_endereco, endereco, numero_imovel, bairro, cidade, estado) VALUES (" + cliente + ", 1, 'RUA DAS FLORES', '45', 'CENTRO', 'BLUMENAU', 'SC')",
