@@ -65,6 +65,7 @@ namespace nota
             dtIdDocAntEle = Tabela("emiDocAnt_Id", "chCTe"),
             dtCNPJAut = Tabela("cnpj"),
             dtCTe = Tabela("nota", "nrocomum", "status"),
+            dtCTeXML = Tabela("descricao"),
             dtDadosIBSCBS = Tabela("codigo", "ind_credito_presumido"),
             dtIBSCBS = Tabela("cst", "cClassTrib", "vBC_gIBSCBS", "pIBSUF", "pIBSMun", "pCBS", "pDifIBSCBS", "vDifIBSCBS", "vDevTrib", "pRedAliq",
                 "pAliqEfet", "pRedAliqCBS", "pAliqEfetCBS", "vIBSUF", "vIBSMun", "vCBS", "cCredPres", "pCredPres", "vCredPres", "vCredPresCondSus",
@@ -82,20 +83,25 @@ namespace nota
             cp_01_00 = this;
         }
 
+        // Enter no número: o formulário recarrega o CT-e; aqui só há o estado já preenchido
+        public void txtCTe_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+        }
+
         // Comandos que estornam o financeiro do CT-e cancelado; este módulo não lança financeiro do CT-e, então nada a estornar
         public IEnumerable<string> EstornaFinanceiroCTe(int nrocomum, int nota)
         {
             return new List<string>();
         }
 
-        private static ComboBox Combo(params string[] itens)
+        internal static ComboBox Combo(params string[] itens)
         {
             ComboBox cb = new ComboBox();
             cb.Items.AddRange(itens);
             return cb;
         }
 
-        private static DataTable Tabela(params string[] colunas)
+        internal static DataTable Tabela(params string[] colunas)
         {
             DataTable dt = new DataTable();
             foreach (string c in colunas)
@@ -104,10 +110,93 @@ namespace nota
         }
     }
 
-    // Formulário do CT-e Simplificado: só o ambiente, lido pelo DACTE
+    // Formulário do CT-e Simplificado: só os membros que Welralio.classes.cte.cte_simplificado lê e grava
     public class Cp_06_00 : Form
     {
         public static Cp_06_00 cp_06_00;
-        public RadioButton rbHomo = new RadioButton();
+
+        public TextBox txtAdicionalFrete = new TextBox(), txtAliqICMS = new TextBox(), txtAliqIntUFFim = new TextBox(), txtAliqInterUF = new TextBox(),
+            txtBCIcmsUfFim = new TextBox(), txtBase = new TextBox(), txtCFOP = new TextBox(), txtCIOT = new TextBox(), txtCTe = new TextBox(),
+            txtCaracteristicaServ = new TextBox(), txtCaracteristicaTransp = new TextBox(), txtChaveAcesso = new TextBox(),
+            txtDimensaoAereo = new TextBox(), txtICMSCombPobreza = new TextBox(), txtIdNavio = new TextBox(), txtJustificativaContingencia = new TextBox(),
+            txtMinutaAereo = new TextBox(), txtNatOp = new TextBox(), txtNroControleAqua = new TextBox(), txtObs = new TextBox(),
+            txtOutrasCaracteristicas = new TextBox(), txtPercRedBase = new TextBox(), txtProdutoPred = new TextBox(), txtRNTRC = new TextBox(),
+            txtSerie = new TextBox(), txtTotalPrestServico = new TextBox(), txtValCarga = new TextBox(), txtValCred = new TextBox(),
+            txtValICMS = new TextBox(), txtValICMSCombPobreza = new TextBox(), txtValICMSPartFim = new TextBox(), txtValIcmsPartInicio = new TextBox(),
+            txtValReceber = new TextBox(), txtValTarifaAereo = new TextBox(), txtValorPrestacaoAqua = new TextBox(), txtvCargaAverb = new TextBox();
+
+        // Combos lidos pelo texto: os itens começam pelo código ("01 - ...")
+        public ComboBox cbCidadeEnvioCTe = new ComboBox(), cbClasseAereo = new ComboBox(), cbOrientacao = new ComboBox(), cbRetira = new ComboBox(),
+            cbTipoCTE = new ComboBox(), cbTipoEmissao = new ComboBox(), cbTipoServico = new ComboBox(), cbTipoTransp = new ComboBox(),
+            cbTomador = new ComboBox(), cbUFEnvioCTe = new ComboBox(), cbUFFim = new ComboBox(), cbUFInicio = new ComboBox(), cbVersaoCte = new ComboBox();
+
+        // Lido pela posição: os itens na ordem em que o código os trata
+        public ComboBox cbCodSitTrib = Cp_01_00.Combo("00", "20", "40", "41", "51", "60", "90", "90 - Outra UF", "SN");
+
+        public RadioButton rbHomo = new RadioButton(), rbProducao = new RadioButton();
+        public CheckBox ckPrestServTransp = new CheckBox();
+        public DateTimePicker dtEmissao = new DateTimePicker(), dtPrevEntregaAereo = new DateTimePicker();
+
+        public DataRow drEmitente, drTomador;
+
+        public DataTable dtEntregas = Cp_01_00.Tabela("nItem", "id_entrega", "cMunIni", "xMunIni", "cMunFim", "xMunFim", "vPrest", "vRec"),
+            dtComponentesPrest = Cp_01_00.Tabela("item_entrega", "xNome", "vComp"),
+            dtNotas = Cp_01_00.Tabela("item_entrega", "id_nota", "chave_acesso", "PIN", "dPrev"),
+            dtUnidCarga = Cp_01_00.Tabela("item_entrega", "id_nota", "sequencial", "tpUnidCarga", "idUnidCarga", "qtdRat"),
+            dtnLacre = Cp_01_00.Tabela("item_entrega", "id_nota", "sequencial_uc", "nLacre"),
+            dtinfUnidTransp = Cp_01_00.Tabela("item_entrega", "id_nota", "sequencial", "tpUnidTransp", "idUnidTransp"),
+            dtlacUnidTransp = Cp_01_00.Tabela("item_entrega", "id_nota", "sequencial_ut", "nLacre"),
+            dtEmiDocAnt = Cp_01_00.Tabela("item_entrega", "chCTe", "tpPrest", "sequencial"),
+            dtNotaParcial = Cp_01_00.Tabela("item_entrega", "sequencial_nfe_ant", "chNFe"),
+            dtCNPJAut = Cp_01_00.Tabela("cnpj"),
+            dtCTe = Cp_01_00.Tabela("nota", "nrocomum", "status"),
+            dtCTeXML = Cp_01_00.Tabela("descricao"),
+            dtErros = Cp_01_00.Tabela("linha", "coluna", "descricao", "conhecimento"),
+            dtFinanceiro = Cp_01_00.Tabela("parcela", "vencimento", "valor"),
+            dtQtdCarga = Cp_01_00.Tabela("cod_unid_medido", "unid_medida", "qtd_carga");
+
+        public bool cte_existente;
+        public int numero_cte, codigo_municipio_envio;
+        public int RegimeTributario { get; set; } = 3;
+        public string chave_cte, caminho_xml, MeuXML;
+
+        public Cp_06_00()
+        {
+            cp_06_00 = this;
+        }
+
+        // Este módulo não lança financeiro do CT-e, então nada a estornar
+        public IEnumerable<string> EstornaFinanceiroCTe(int nrocomum, int nota)
+        {
+            return new List<string>();
+        }
+
+        // Enter no número: o formulário recarrega o CT-e; aqui só há o estado já preenchido
+        public void txtCTe_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+        }
+    }
+
+    // Monitor de arquivos do CT-e: a lista que o envio e o cancelamento mandam recarregar
+    public class Cp_02_00 : Form
+    {
+        public static Cp_02_00 cp_02_00 = new Cp_02_00();
+        public ComboBox cbTipoMonitoracao = Cp_01_00.Combo("Enviados", "Cancelados");   // o código escolhe o primeiro
+
+        // Recarrega a lista de arquivos do monitor aberto; sem monitor aberto, nada a recarregar
+        public void CarregarArquivos(int tipo)
+        {
+        }
+    }
+
+    // Monitor de arquivos do CT-e Simplificado
+    public class Cp_06_02 : Form
+    {
+        public static Cp_06_02 cp_06_02 = new Cp_06_02();
+
+        // Recarrega a lista de arquivos do monitor aberto; sem monitor aberto, nada a recarregar
+        public void CarregarArquivos(int tipo)
+        {
+        }
     }
 }

@@ -65,5 +65,21 @@ namespace nota
                 vResultadoString = "Problemas ao assinar o XML: " + ex.Message;
             }
         }
+
+        // Código IBGE da capital da UF: os dois primeiros dígitos são o cUF
+        public int codigo_municipio(string uf)
+        {
+            switch (uf)
+            {
+                case "AC": return 1200401; case "AL": return 2704302; case "AP": return 1600303; case "AM": return 1302603;
+                case "BA": return 2927408; case "CE": return 2304400; case "DF": return 5300108; case "ES": return 3205309;
+                case "GO": return 5208707; case "MA": return 2111300; case "MT": return 5103403; case "MS": return 5002704;
+                case "MG": return 3106200; case "PA": return 1501402; case "PB": return 2507507; case "PR": return 4106902;
+                case "PE": return 2611606; case "PI": return 2211001; case "RJ": return 3304557; case "RN": return 2408102;
+                case "RS": return 4314902; case "RO": return 1100205; case "RR": return 1400100; case "SC": return 4205407;
+                case "SP": return 3550308; case "SE": return 2800308; case "TO": return 1721000;
+                default: return 0;
+            }
+        }
     }
 }

@@ -10,6 +10,18 @@ namespace padrao
     // Utilitários usados pelo CT-e (Welralio.classes.conhecimento_eletronico)
     public static partial class utilitarios
     {
+        // CT-e 4.00: o XML vai compactado em gzip e em base64 no corpo do SOAP
+        public static string CompressGZip(string texto, System.Text.Encoding codificacao)
+        {
+            byte[] dados = (codificacao ?? System.Text.Encoding.UTF8).GetBytes(texto);
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (System.IO.Compression.GZipStream gz = new System.IO.Compression.GZipStream(ms, System.IO.Compression.CompressionMode.Compress))
+                    gz.Write(dados, 0, dados.Length);
+                return System.Convert.ToBase64String(ms.ToArray());
+            }
+        }
+
         // Corta o texto no tamanho máximo do campo
         public static string VerificaTamanho(string texto, int tamanho)
         {

@@ -842,7 +842,7 @@ namespace Welralio.classes
 
         public void localiza_certificado()
         {
-            var x509Store = new X509Store("MY", StoreLocation.CurrentUser);
+            var x509Store = new X509Store("My", StoreLocation.CurrentUser);
             x509Store.Open(OpenFlags.OpenExistingOnly);
             var x509Certificate2Collection = x509Store.Certificates;
 
@@ -883,6 +883,7 @@ namespace Welralio.classes
                               "</soap12:Body>" +
                               "</soap12:Envelope>";
             string resultado = ConectaWebServiceNacional(url, cteCab);
+            if (!resultado.TrimStart().StartsWith("<")) return resultado; // falha na conexão: o texto do erro
 
             DataSet myDSetC = new DataSet();
             System.Xml.XmlTextReader myXmlTextReaderC = new System.Xml.XmlTextReader(new StringReader(resultado));
@@ -980,7 +981,7 @@ namespace Welralio.classes
                     string motivo = myDSetC2.Tables["infProt"].Rows[0]["xMotivo"].ToString().Replace("Rejeição: Duplicidade de CT-e", "");
                     int indexI = motivo.IndexOf('[');
                     int indexF = motivo.IndexOf(']');
-                    motivo = motivo.Substring(indexI, indexF).Replace("[", "").Replace("]", "").Replace("nProt:", "").Trim();
+                    motivo = motivo.Substring(indexI, indexF - indexI).Replace("[", "").Replace("]", "").Replace("nProt:", "").Trim();
                     string chave_ = myDSetC2.Tables["infProt"].Rows[0]["chCTe"].ToString();
                     string XMLS = XMLCTE;
                     string arquivoProtocolo_ = "";
@@ -1144,7 +1145,7 @@ namespace Welralio.classes
             string url = RetornaWebService(cUF.ToString(), versao_xml, "5");
             int nota = Convert.ToInt32(Cp_01_00.cp_01_00.dtCTe.Rows[0]["nota"]);
 
-            evento(chave_acesso, 0, "110111", justificativa, Properties.Settings.Default.SettingCnpj, protocolo_cte, ambiente);
+            evento(chave_acesso, 1, "110111", justificativa, Properties.Settings.Default.SettingCnpj, protocolo_cte, ambiente);
 
             string CTe = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" +
                                      "<soap12:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"" +
@@ -1158,6 +1159,7 @@ namespace Welralio.classes
                                      "</soap12:Envelope>";
 
             string retorno = ConectaWebServiceNacional(url, CTe);
+            if (!retorno.TrimStart().StartsWith("<")) { MessageBox.Show(retorno, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Information); return; }
             DataSet myDSetC = new DataSet();
             System.Xml.XmlTextReader myXmlTextReaderC = new System.Xml.XmlTextReader(new StringReader(retorno));
             myDSetC.ReadXml(myXmlTextReaderC);
@@ -1265,7 +1267,7 @@ namespace Welralio.classes
                 string id = "ID";
                 id += tpEvento;
                 id += chave_acesso.Trim();
-                id += (0).ToString().PadLeft(3, '0');
+                id += nSeqEvento.ToString().PadLeft(3, '0');
 
                 mensagem = padrao.utilitarios.RemoverAcentos(mensagem);
 
@@ -1334,8 +1336,8 @@ namespace Welralio.classes
                 string strCaminhoEve = CriarArqXMLEvento(chave_acesso, x, tpEvento);
                 vXMLStringAssinado = assinar_xml(strCaminhoEve, "infEvento");
 
-                if (oDadosNfe.vResultado != 0)
-                    msg = "Problemas ao assinar XML !!! " + oDadosNfe.vResultadoString;
+                if (nf_e.vResultado != 0)
+                    msg = "Problemas ao assinar XML !!! " + nf_e.vResultadoString;
                 else
                 {
                     ///
@@ -1372,7 +1374,7 @@ namespace Welralio.classes
         {
             try
             {
-                var x509Store = new X509Store("MY", StoreLocation.CurrentUser);
+                var x509Store = new X509Store("My", StoreLocation.CurrentUser);
                 x509Store.Open(OpenFlags.OpenExistingOnly);
                 var x509Certificate2Collection = x509Store.Certificates;
                 //Como procurar o certificado pelo seu nome
@@ -1407,7 +1409,7 @@ namespace Welralio.classes
             int amb = Cp_01_00.cp_01_00.rbHomo.Checked ? 2 : 1;
             int cUF = Convert.ToInt32(nf_e.codigo_municipio(Cp_01_00.cp_01_00.drEmitente["estado"].ToString()).ToString().Substring(0, 2));
 
-            evento(chave_cte, 0, "110110", "", Properties.Settings.Default.SettingCnpj, "", amb.ToString());
+            evento(chave_cte, 1, "110110", "", Properties.Settings.Default.SettingCnpj, "", amb.ToString());
 
 
             string CTe = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" +

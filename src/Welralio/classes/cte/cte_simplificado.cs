@@ -97,11 +97,11 @@ namespace Welralio.classes.cte
 
         public string chave_inutilizacao = "";
 
-        public string vPastaXMLEnvio = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\simplificado\\envio";
-        public string vPastaXMLEnviados = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "cte\\simplificado\\enviados", Settings.Default.SettingCnpj);
-        public string vPastaXMLRetorno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\simplificado\\retorno";
-        public string vPastaXMLErro = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\simplificado\\erros";
-        public string vPastaXMLLotes = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\simplificado\\lotes";
+        public string vPastaXMLEnvio = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/simplificado/envio";
+        public string vPastaXMLEnviados = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "cte/simplificado/enviados", Settings.Default.SettingCnpj);
+        public string vPastaXMLRetorno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/simplificado/retorno";
+        public string vPastaXMLErro = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/simplificado/erros";
+        public string vPastaXMLLotes = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/simplificado/lotes";
 
         private string vArqXMLRetorno = "";
 
@@ -174,11 +174,11 @@ namespace Welralio.classes.cte
                 }
             }
 
-            if (!Directory.Exists(@"CTe\simplificado\envio"))
-                Directory.CreateDirectory(@"CTe\envio");
+            if (!Directory.Exists(vPastaXMLEnvio))
+                Directory.CreateDirectory(vPastaXMLEnvio);
 
-            if (!Directory.Exists(@"CTe\simplificado\envio\temp"))
-                Directory.CreateDirectory(@"CTe\simplificado\envio\temp");
+            if (!Directory.Exists(vPastaXMLEnvio + "/temp"))
+                Directory.CreateDirectory(vPastaXMLEnvio + "/temp");
 
 
             //Verificando se chave de acesso ainda não foi gerada
@@ -207,11 +207,11 @@ namespace Welralio.classes.cte
             //Criando o XML que será gravado
             var nome_arquivo = chave_acesso.Trim() + "_cte.xml";
             var vArqXML = AppDomain.CurrentDomain.BaseDirectory.ToString() +
-                                @"CTe\simplificado\envio\" + nome_arquivo;
+                                @"cte/simplificado/envio/" + nome_arquivo;
 
             if (!cria_arquivo)
                 vArqXML = AppDomain.CurrentDomain.BaseDirectory.ToString() +
-                               @"CTe\simplificado\envio\temp\" + nome_arquivo;
+                               @"cte/simplificado/envio/temp/" + nome_arquivo;
 
             XmlTextWriter writer = new XmlTextWriter(vArqXML, Encoding.UTF8);
 
@@ -695,11 +695,11 @@ namespace Welralio.classes.cte
 
             if (Cp_06_00.cp_06_00.cbVersaoCte.Text == "4.00")
             {
-                pasta_schema = @"cte\schemasCteSimp_400";
+                pasta_schema = @"cte/schemasCteSimp_400";
             }
 
             Cp_06_00.cp_06_00.dtErros.Rows.Clear();
-            ValidarXML(vArqXML, AppDomain.CurrentDomain.BaseDirectory.ToString() + pasta_schema + "\\" + arq_schema);
+            ValidarXML(vArqXML, AppDomain.CurrentDomain.BaseDirectory.ToString() + pasta_schema + "/" + arq_schema);
 
 
             StreamReader r = new StreamReader(vArqXML);
@@ -944,7 +944,7 @@ namespace Welralio.classes.cte
         {
             try
             {
-                X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
+                X509Store store = new X509Store("My", StoreLocation.CurrentUser);
                 store.Open(OpenFlags.OpenExistingOnly);
                 X509Certificate2Collection scollection = store.Certificates;
                 X509Certificate2Collection fcollection = (X509Certificate2Collection)scollection.Find(X509FindType.FindBySubjectDistinguishedName, Settings.Default.certificado_nfe, false);
@@ -1104,7 +1104,7 @@ namespace Welralio.classes.cte
 
         public string ConsultaStatus(int uf, string versao_xml, string ambiente)
         {
-            string url = comunicacao_cte_principal.RetornaWebService(uf.ToString(), versao_xml, "4");
+            string url = RetornaWebService(uf.ToString(), versao_xml, "4");
             versao_xml = Cp_06_00.cp_06_00.cbVersaoCte.Text;
 
             string xml_cons =
@@ -1184,7 +1184,7 @@ namespace Welralio.classes.cte
 
         public void localiza_certificado()
         {
-            X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
+            X509Store store = new X509Store("My", StoreLocation.CurrentUser);
             store.Open(OpenFlags.OpenExistingOnly);
             X509Certificate2Collection scollection = store.Certificates;
             X509Certificate2Collection fcollection = (X509Certificate2Collection)scollection.Find
@@ -1638,6 +1638,7 @@ namespace Welralio.classes.cte
             dttomador.Merge(sql1.CarregaDiversos(" AND d.record_id in (" + string.Join(",", dadosCTe.id_tomador, dadosCTe.id_emitente) + ")", new List<string>() { "1" }));          
 
             DataView dv = new DataView(dttomador);
+            dv.RowFilter = "record_id = " + dadosCTe.id_tomador;
 
             dtcentrocusto.Merge(dv.ToTable(), true, MissingSchemaAction.Add);
             if (dtcentrocusto.Rows.Count > 0)
@@ -2063,15 +2064,15 @@ namespace Welralio.classes.cte
             ambiente_cte = nota.Cp_06_00.cp_06_00.rbHomo.Checked ? 2 : 1;
             versao_xml = nota.Cp_06_00.cp_06_00.cbVersaoCte.Text;
             
-            string strPastaArquivos = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\simplificado";
+            string strPastaArquivos = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/simplificado";
             bool retorno = true;
             string _Chave = Cp_06_00.cp_06_00.txtChaveAcesso.Text;
             var cod_mun = Convert.ToInt32(nf_e.codigo_municipio(nota.Cp_06_00.cp_06_00.drEmitente["estado"].ToString()).ToString().Substring(0, 2));
 
-            if (!File.Exists(strPastaArquivos + "\\envio\\" + nota.Cp_06_00.cp_06_00.chave_cte + ".xml"))
+            if (!File.Exists(strPastaArquivos + "/envio/" + nota.Cp_06_00.cp_06_00.chave_cte + ".xml"))
             {
                 var xml = nota.Cp_06_00.cp_06_00.dtCTeXML.Rows[0]["descricao"].ToString();
-                StreamWriter SW_2 = File.CreateText(strPastaArquivos + "\\envio\\" + _Chave + ".xml");
+                StreamWriter SW_2 = File.CreateText(strPastaArquivos + "/envio/" + _Chave + ".xml");
                 SW_2.Write(xml);
                 SW_2.Close();
             }
@@ -2079,7 +2080,7 @@ namespace Welralio.classes.cte
             conhecimento_gerando = Cp_06_00.cp_06_00.numero_cte;
             
             //Preenche a Variável do Objeto
-            var _XMLString = XmlToString(strPastaArquivos + "\\envio\\" +
+            var _XMLString = XmlToString(strPastaArquivos + "/envio/" +
               nota.Cp_06_00.cp_06_00.chave_cte + ".xml");
             _XMLString = _XMLString.Replace("<?xml version=\"1.0\" encoding=\"utf-8\"?>", "");
 
@@ -2111,7 +2112,7 @@ namespace Welralio.classes.cte
                         var nProt = MyDataSet_.Tables["infProt"].Rows[0]["xMotivo"].ToString().Replace("Rejeição: Duplicidade de CT-e", "");
                         var inicio_ = nProt.IndexOf('[');
                         var fim_ = nProt.IndexOf(']');
-                        nProt = nProt.Substring(inicio_, fim_).Replace("[", "").Replace("]", "").Replace("nProt:", "").Trim();
+                        nProt = nProt.Substring(inicio_, fim_ - inicio_).Replace("[", "").Replace("]", "").Replace("nProt:", "").Trim();
                         var chaveAcesso = MyDataSet_.Tables["infProt"].Rows[0]["chCTe"].ToString();
                         string _MsgAssinada = _XMLString;
                         string _MontaNFe;
@@ -2258,13 +2259,13 @@ namespace Welralio.classes.cte
             System.Xml.XmlDocument doc_arquivo = new System.Xml.XmlDocument();
             System.Xml.XmlDocument retorno_cte = new System.Xml.XmlDocument();
 
-            caminho = caminho_ + "\\" + chave_ + "-procCTe.xml";
+            caminho = caminho_ + "/" + chave_ + "-procCTe.xml";
             xmldoc.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><cteProc xmlns=\"http://www.portalfiscal.inf.br/cte\" versao=\"4.00\"></cteProc>");
 
             try
             {
                 //CTe
-                var arquivo_temp = AppDomain.CurrentDomain.BaseDirectory + "cte\\simplificado\\envio\\" + chave_ + ".xml";
+                var arquivo_temp = AppDomain.CurrentDomain.BaseDirectory + "cte/simplificado/envio/" + chave_ + ".xml";
 
                 doc_arquivo.Load(arquivo_temp);
                 var cte = xmldoc.ImportNode(doc_arquivo.DocumentElement, true);
@@ -2288,7 +2289,7 @@ namespace Welralio.classes.cte
                     if (fi.Exists)
                         fi.Delete();
 
-                    fi = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + "cte\\simplificado\\envio\\" + chave_ + "_cte.xml");
+                    fi = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + "cte/simplificado/envio/" + chave_ + "_cte.xml");
                     if (fi.Exists)
                         fi.Delete();
 
@@ -2319,7 +2320,7 @@ namespace Welralio.classes.cte
 
             var numero_nota = Convert.ToInt32(Cp_06_00.cp_06_00.dtCTe.Rows[0]["nota"]);
 
-            evento(chave_acesso, 0, "110111", justificativa, Settings.Default.SettingCnpj, protocolo_cte, ambiente);
+            evento(chave_acesso, 1, "110111", justificativa, Settings.Default.SettingCnpj, protocolo_cte, ambiente);
 
             var xml_total = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap12:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soap12=\"http://www.w3.org/2003/05/soap-envelope\"><soap12:Body><cteDadosMsg xmlns=\"http://www.portalfiscal.inf.br/cte/wsdl/CTeRecepcaoEventoV4\">" + vXMLStringAssinado.Replace("<?xml version=\"1.0\" encoding=\"utf-8\"?>", "") + "</cteDadosMsg></soap12:Body></soap12:Envelope>";
             string Retorno1 = ConectaWebServiceNacional(strUri, xml_total);
@@ -2464,7 +2465,7 @@ namespace Welralio.classes.cte
 
                 idLote += tpEvento;
                 idLote += chave_acesso.Trim();
-                idLote += "0".ToString().PadLeft(3, '0');
+                idLote += nSeqEvento.ToString().PadLeft(3, '0');
 
                 mensagem = utilitarios.RemoverAcentos(mensagem);
 
@@ -2516,8 +2517,8 @@ namespace Welralio.classes.cte
                 var DestinoXML = CriarArqXMLEvento(chave_acesso, conteudoxml, tpEvento);
                 vXMLStringAssinado = assinar_xml_canc(DestinoXML, "infEvento");
                 
-                if (nf_eletronico.vResultado != 0)
-                    Retorno = "Problemas ao assinar XML !!! " + nf_eletronico.vResultadoString;
+                if (nf_e.vResultado != 0)
+                    Retorno = "Problemas ao assinar XML !!! " + nf_e.vResultadoString;
                 else
                 {
                     conteudoxml = conteudoxml.Replace("<?xml version=\"1.0\" encoding=\"utf-8\"?>", "").Replace("<?xml version=\"1.0\" encoding=\"UTF-8\"?>", "");
@@ -2546,7 +2547,7 @@ namespace Welralio.classes.cte
         {
             CaminhoExiste(vPastaXMLEnvio);
 
-            string cArq = vPastaXMLEnvio + "\\" + xChave + "_" + evento + "-procEventoCTe.xml";
+            string cArq = vPastaXMLEnvio + "/" + xChave + "_" + evento + "-procEventoCTe.xml";
 
             vArqXMLRetorno = cArq;
 
@@ -2567,7 +2568,7 @@ namespace Welralio.classes.cte
         {
             try
             {
-                X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
+                X509Store store = new X509Store("My", StoreLocation.CurrentUser);
                 store.Open(OpenFlags.OpenExistingOnly);
                 X509Certificate2Collection scollection = store.Certificates;
                 X509Certificate2Collection fcollection = (X509Certificate2Collection)scollection.Find(X509FindType.FindBySubjectDistinguishedName, Settings.Default.certificado_nfe, false);
