@@ -17,7 +17,7 @@ namespace Welralio.Tests
         const int Marca = 992;   // empresa_id das linhas de teste
         const string Cnpj = "11222333000181";
 
-        static DataRow Parte(string nome, string cnpj, string cidade, string codigo, string uf)
+        internal static DataRow Parte(string nome, string cnpj, string cidade, string codigo, string uf)
         {
             var dt = new DataTable();
             foreach (var c in new[] { "bairro", "cep", "cgc_cic", "cidade", "codigo_municipio", "endereco", "estado", "fantasia", "inscricao_estadual",
@@ -26,16 +26,22 @@ namespace Welralio.Tests
             return dt.Rows.Add("Centro", "01001000", cnpj, cidade, codigo, "Rua " + nome, uf, nome, "123456789", nome, "10", "", "1", "1133334444", "");
         }
 
-        // Um CT-e rodoviário normal de SP para SC, pago pelo remetente, com uma NF-e
-        static Cp_01_00 Preencher(string modelo = "57 - CT-e")
+        // A empresa emitente de teste, com o último número do conhecimento no parâmetro dado
+        internal static void Emitente(int marca, int item, int ultimo)
         {
             Ambiente.Preparar();
-            Settings.Default.SettingEmpresa = Marca;
+            Settings.Default.SettingEmpresa = marca;
             Settings.Default.SettingCnpj = Cnpj;
             Settings.Default.certificado_nfe = "CN=Welralio Teste CTe";
             var cs = new comandos_sql();
-            cs.RetornaUpdate("DELETE FROM empresa_parametro WHERE empresa_id = " + Marca);
-            cs.RetornaUpdate("INSERT INTO empresa_parametro (empresa_id, item, campo_valor) VALUES (" + Marca + ", 34, 41)");
+            cs.RetornaUpdate("DELETE FROM empresa_parametro WHERE empresa_id = " + marca);
+            cs.RetornaUpdate("INSERT INTO empresa_parametro (empresa_id, item, campo_valor) VALUES (" + marca + ", " + item + ", " + ultimo + ")");
+        }
+
+        // Um CT-e rodoviário normal de SP para SC, pago pelo remetente, com uma NF-e
+        static Cp_01_00 Preencher(string modelo = "57 - CT-e")
+        {
+            Emitente(Marca, 34, 41);
 
             var f = new Cp_01_00();
             f.cbModeloCTe.Text = modelo;
@@ -126,7 +132,7 @@ namespace Welralio.Tests
             Assert.Equal(soma % 11 < 2 ? 0 : 11 - soma % 11, chave[43] - '0');
         }
 
-        static bool Verifica(XmlDocument doc)
+        internal static bool Verifica(XmlDocument doc)
         {
             var assinado = new SignedXml(doc);
             assinado.LoadXml((XmlElement)doc.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
