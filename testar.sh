@@ -18,7 +18,7 @@ python3 stubs/nfse_servidor.py 8795 & nfse=$!
 trap 'kill $cep $smtp $gtin $imagens $nfse 2>/dev/null' EXIT
 db/cria_banco.sh welralio_teste >/dev/null 2>&1 || { echo "falha ao criar o banco"; echo "0 passed, 1 failed"; exit 1; }
 saida=$(mktemp)
-xvfb-run -a dotnet test tests/Welralio.Tests 2>&1 | tee "$saida"
+xvfb-run -a dotnet test tests/Welralio.Tests "$@" 2>&1 | tee "$saida"
 status=${PIPESTATUS[0]}
 linha=$(grep -E "(Passed|Failed)!" "$saida" | tail -1)
 passou=$(sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' <<<"$linha")
