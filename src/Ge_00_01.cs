@@ -385,7 +385,7 @@ namespace Welralio
             ConfigurationSection appSettings = conf.GetSection("connectionStrings");
             if (appSettings != null)
             {
-                if (!appSettings.IsReadOnly() && Type.GetType("Mono.Runtime") == null)
+                if (!appSettings.IsReadOnly())
                 {
                     appSettings.SectionInformation.ProtectSection("DataProtectionConfigurationProvider");
                     appSettings.SectionInformation.ForceSave = true;
@@ -395,7 +395,7 @@ namespace Welralio
             ConfigurationSection appSettings2 = conf.GetSection("userSettings/Welralio.Properties.Settings");
             if (appSettings2 != null)
             {
-                if (!appSettings2.IsReadOnly() && Type.GetType("Mono.Runtime") == null)
+                if (!appSettings2.IsReadOnly())
                 {
                     appSettings2.SectionInformation.ProtectSection("DataProtectionConfigurationProvider");
                     appSettings2.SectionInformation.ForceSave = true;
