@@ -87,7 +87,7 @@ namespace Welralio.classes
                             case "3":
                                 dados.tomador = "Destinatário"; break;
                             case "4":
-                                dados.tomador = "Outros"; break;
+                                dados.tomador = "Outro"; break;
 
                         }
 
@@ -717,7 +717,7 @@ namespace Welralio.classes
                                 //nota acumulada do cte
                                 case ("infNFe"):
                                     DataRow rowInf = dados.dtNotas.NewRow();
-                                    rowInf["nota"] = elinf.GetElementsByTagName("chave")[0].InnerText.Substring(26, 9);
+                                    rowInf["nota"] = elinf.GetElementsByTagName("chave")[0].InnerText.Substring(25, 9);
                                     rowInf["chave_acesso"] = elinf.GetElementsByTagName("chave")[0].InnerText;
                                     dados.dtNotas.Rows.Add(rowInf);
                                     break;
@@ -736,11 +736,11 @@ namespace Welralio.classes
                                     row["nota"] = elinf.GetElementsByTagName("nDoc")[0].InnerText;
                                     row["data_emissao"] = elinf.GetElementsByTagName("dEmi")[0].InnerText;
                                     row["vBC"] = elinf.GetElementsByTagName("vBC")[0].InnerText;
-                                    row["vICMS"] = elinf.GetElementsByTagName("vICMS")[0].InnerText;
-                                    row["vBCST"] = elinf.GetElementsByTagName("vBCST")[0].InnerText;
-                                    row["vST"] = elinf.GetElementsByTagName("vST")[0].InnerText;
-                                    row["vNF"] = elinf.GetElementsByTagName("vNF")[0].InnerText;
-                                    row["vProd"] = elinf.GetElementsByTagName("vProd")[0].InnerText;
+                                    row["vICMS"] = elinf.GetElementsByTagName("vICMS")[0].InnerText.Replace(".", ",");
+                                    row["vBCST"] = elinf.GetElementsByTagName("vBCST")[0].InnerText.Replace(".", ",");
+                                    row["vST"] = elinf.GetElementsByTagName("vST")[0].InnerText.Replace(".", ",");
+                                    row["vNF"] = elinf.GetElementsByTagName("vNF")[0].InnerText.Replace(".", ",");
+                                    row["vProd"] = elinf.GetElementsByTagName("vProd")[0].InnerText.Replace(".", ",");
                                     row["nCFOP"] = elinf.GetElementsByTagName("nCFOP")[0].InnerText;
                                     row["nPeso"] = elinf.GetElementsByTagName("nPeso")[0].InnerText;
                                     dados.dtNotas.Rows.Add(row);
@@ -751,7 +751,7 @@ namespace Welralio.classes
                                         try
                                         {
                                             DataRow rowOut = dados.dtNotas.NewRow();                                            
-                                            rowOut["nDoc"] = index + 1;
+                                            rowOut["nDoc"] = elinf.GetElementsByTagName("nDoc")[index].InnerText;
                                             rowOut["data_emissao"] = elinf.GetElementsByTagName("dEmi")[index].InnerText;
                                             rowOut["vNF"] = elinf.GetElementsByTagName("vDocFisc")[index].InnerText.Replace(".",",");
                                             rowOut["descOutros"] = elinf.GetElementsByTagName("descOutros")[index].InnerText;
