@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -6,6 +7,7 @@ using CrystalDecisions.CrystalReports.Engine;
 using MessagingToolkit.QRCode.Codec;
 using nota;
 using Welralio.classes;
+using Welralio.classes.cte;
 using Xunit;
 
 namespace Welralio.Tests
@@ -151,6 +153,34 @@ namespace Welralio.Tests
             DataRow cabeca = Tabela(r, "nota").Rows[0];
             Assert.Equal("43|800|800", string.Join("|", cabeca["nota"], cabeca["valor_servico"], cabeca["valor_receber"]));
             ChaveEQr(r, d.chave_acesso, "banco");
+        }
+
+        // CT-e Simplificado: o DACTE pelos participantes do banco (MontaDacte) e pelo emitente do XML (MontaDacteXML); o quadro do
+        // tomador traz só o tomador, mesmo com a empresa (record_id = empresa_id) entre as linhas lidas
+        [Fact]
+        public void Dacte_do_simplificado_traz_o_emitente_o_tomador_e_o_qr()
+        {
+            var f = CteSimplificadoTests.Preencher();
+            var simp = new cte_simplificado(2, "4.00");
+            simp.GeraXMLConhecimento400(true);
+            var d = new DadosCTe { chave_acesso = f.chave_cte, numero_cte = "8", serie = "1", modelo_cte = "57", situacao = "AUTORIZADO", data_emissao = "15/03/2026 10:30:00",
+                previsao_entrega = "16/03/2026", valor_mercadoria = "25000", valor_prest_servico = "500,50", valor_receber = "500,50", valorBase = "500,50",
+                aliquota_icms = "12", valor_icms = "60,06", valor_red_base = "0", dtSeguro = new DataTable(), dtNotas = new DataTable(), dtQtdCarga = new DataTable() };
+            d.endereco_emitente = new EnderecoDiversos { nome = "TRANSPORTADORA TESTE", cnpj = "11222333000181", ie = "123456789", endereco = "RUA DA EMPRESA", numero_imovel = "10",
+                cidade = "SAO PAULO", uf = "SP" };
+            d.id_emitente = Participante("TRANSPORTADORA TESTE", "11222333000181", 993);
+            d.id_tomador = Participante("REMETENTE LTDA", "44555666000199");
+
+            foreach (var (monta, endereco) in new (Func<object>, string)[] { (() => simp.MontaDacte(1, false, d), "RUA TRANSPORTADORA TESTE, 10 CEP: 01001-000"),
+                                                                             (() => simp.MontaDacteXML(1, false, d), "RUA DA EMPRESA, 10") })
+            {
+                var r = (Cp_06_11)monta();
+                Assert.Equal("TRANSPORTADORA TESTE|CNPJ: 11.222.333/0001-81 IE: 123456789|" + endereco,
+                    Parametro(r, "nome_empresa") + "|" + Parametro(r, "cnpj_ie_emit") + "|" + Parametro(r, "endereco_empresa"));
+                Assert.Equal("REMETENTE LTDA", string.Join(",", Tabela(r, "centro_custo").Rows.Cast<DataRow>().Select(t => t["nome"])));
+                Assert.Equal("8|500,5", Tabela(r, "nota").Rows[0]["nota"] + "|" + Tabela(r, "nota").Rows[0]["valor_servico"]);
+                ChaveEQr(r, f.chave_cte, "banco");
+            }
         }
     }
 }

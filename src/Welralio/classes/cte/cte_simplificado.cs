@@ -1846,8 +1846,11 @@ namespace Welralio.classes.cte
 
             dt_tomador.Merge(sql1.CarregaDiversos(" AND d.record_id in (" + string.Join(",", lst_entidades) + ") ", new List<string>() { "1" }));            
 
-            dt_centro_custo.Merge(dt_tomador, true, MissingSchemaAction.Add);
-            dtemitente_f.Merge(dt_tomador, true, MissingSchemaAction.Add);
+            DataView dv = new DataView(dt_tomador);
+            dv.RowFilter = "record_id = " + dadosCTe.id_tomador;
+
+            dt_centro_custo.Merge(dv.ToTable(), true, MissingSchemaAction.Add);
+            dtemitente_f = dt_tomador.Clone();
 
             DataRow dtemitente_r = dtemitente_f.NewRow();
             dtemitente_r["cgc_cic"] = utilitarios.RetornaMascaraCPFCNPJ(dadosCTe.endereco_emitente.cnpj);
@@ -1965,6 +1968,7 @@ namespace Welralio.classes.cte
                 dtemitente_j.Columns.Add("logotipo", typeof(byte[]));
             }
             catch { }
+            dtemitente_j.Rows.Add(dtemitente_j.NewRow());
 
             string ambiente = nota.Cp_06_00.cp_06_00.rbHomo.Checked ? "2" : "1";
             var codigoqrcode = QrCodeEstado(dadosCTe.endereco_emitente.uf, ambiente) + "?chCTe=" + dadosCTe.chave_acesso + "&tpAmb=" + ambiente;
