@@ -16,7 +16,7 @@ namespace Welralio.Tests
     public class CteDacteTests
     {
         // O XML gerado e assinado, dentro de um cteProc com o protocolo de autorização
-        internal static string Autorizado(Cp_01_00 f)
+        static string Autorizado(Cp_01_00 f)
         {
             new conhecimento_eletronico().GeraXMLConhecimento400(true);
             string arquivo = Path.Combine(Path.GetTempPath(), f.chave_cte + "-procCTe.xml");
@@ -27,7 +27,7 @@ namespace Welralio.Tests
         }
 
         // Um participante em diversos, com inscrição estadual e endereço de tipo 1; record_id dado ou da sequência
-        internal static string Participante(string nome, string cnpj, int id = 0)
+        static string Participante(string nome, string cnpj, int id = 0)
         {
             var cs = new comandos_sql();
             if (id > 0)
@@ -41,17 +41,17 @@ namespace Welralio.Tests
             return id.ToString();
         }
 
-        internal static DataTable Tabela(ReportDocument r, string nome) => r.Database.Tables[nome].Dados;
+        static DataTable Tabela(ReportDocument r, string nome) => r.Database.Tables[nome].Dados;
 
-        internal static object Parametro(ReportDocument r, string nome) => r.DataDefinition.ParameterFields[nome].CurrentValues[0];
+        static object Parametro(ReportDocument r, string nome) => r.DataDefinition.ParameterFields[nome].CurrentValues[0];
 
         // O código de barras (Code-128C da fonte: início, pares de dígitos, verificador, fim) volta à chave; o QR é o da consulta
         // da SEFAZ-SP em homologação, na coluna logotipo da tabela dada
-        internal static void ChaveEQr(ReportDocument r, string chave, string tabela_qr)
+        static void ChaveEQr(ReportDocument r, string chave, string tabela_qr)
         {
             string barras = (string)Parametro(r, "chave_acesso_barra");
             int[] pares = barras.Substring(1, 23).Select(c => c == 128 ? 0 : c <= 126 ? c - 32 : c - 100).ToArray();
-            Assert.Equal("Í" + "Î", barras.Substring(0, 1) + barras.Substring(24));
+            Assert.Equal("ÍÎ", barras.Substring(0, 1) + barras.Substring(24));
             Assert.Equal(chave, string.Concat(pares.Take(22).Select(p => p.ToString("00"))));
             Assert.Equal((105 + pares.Take(22).Select((p, i) => p * (i + 1)).Sum()) % 103, pares[22]);
 
