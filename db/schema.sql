@@ -181,10 +181,18 @@ CREATE TABLE sispag (
     empresa_id int4, nome text, vencimento timestamp, valor numeric, remessa int4, data timestamp, tipo text, modelo text, banco text, agencia text, conta text, acrescimo numeric, desconto numeric, valor_pago numeric, pendente boolean, retorno_erro boolean, baixado boolean, ocorrencia text, titulo int4, cliente_id int4, nosso_numero text, linha_digitavel text, codigo_barra text, carteira text, ag_codcedente text, codigo_barra_num text
 );
 
--- Notas de serviço (NFS-e, modelo_nota = 12): gravadas pelo envio e pelo cancelamento (NFsePortoBelo.cs, estorno.cs)
+-- Notas de serviço (NFS-e, modelo_nota = 12): gravadas pelo envio e pelo cancelamento (NFsePortoBelo.cs, estorno.cs);
+-- CT-e (uso 11) e CT-e Simplificado (uso 37): chave, protocolo e cancelamento gravados pela SEFAZ (comunicacao_cte.cs, cte_simplificado.cs)
 CREATE TABLE nota (
     record_id serial PRIMARY KEY,
-    empresa_id int4, modelo_nota int4, nota int4, numero int4, status boolean, protocolo_nfe text, resposta_situacao text, motivo_erro_retorno_nfe text
+    empresa_id int4, modelo_nota int4, nota int4, numero int4, status boolean, protocolo_nfe text, resposta_situacao text, motivo_erro_retorno_nfe text,
+    uso int4, nfe_chave_acesso text, motivo_cancelamento text
+);
+
+-- XML autorizado do CT-e (tipo_nota 14) e do Simplificado (33): percentual 2 = autorizado (descricao = cteProc), 3 = cancelado
+CREATE TABLE nota_calculos (
+    record_id serial PRIMARY KEY,
+    empresa_id int4, tipo_nota int4, numero int4, percentual int4, descricao text
 );
 
 CREATE TABLE nota_item (

@@ -60,6 +60,15 @@ namespace Welralio.classes
             CaminhoExiste(pasta);
             File.WriteAllText(Path.Combine(pasta, "110110" + ds.Tables["infEvento"].Rows[0]["chCTe"].ToString() + "-cce.xml"), conteudo);
         }
+
+        // Endereço de um serviço da SEFAZ do CT-e: a chave "SefazCTe" do config, quando existe, troca o servidor e mantém o caminho
+        internal static string EnderecoSefaz(string endereco)
+        {
+            string servidor = ConfigurationManager.AppSettings["SefazCTe"];
+            if (string.IsNullOrEmpty(servidor) || string.IsNullOrEmpty(endereco))
+                return endereco;
+            return servidor.TrimEnd('/') + new Uri(endereco).PathAndQuery;
+        }
     }
 }
 

@@ -507,7 +507,7 @@ namespace Welralio.classes
 
             DataRow[] linha = dtEnderecoWebService.Select("uf = '" + uf + "' and ambiente = '" + ambiente + "' and versao = '" + versao + "' AND tipo = '" + tipo + "'");
             if (linha.Length > 0)
-                return linha[0]["endereco"].ToString();
+                return EnderecoSefaz(linha[0]["endereco"].ToString());
             else return "";
         }
 

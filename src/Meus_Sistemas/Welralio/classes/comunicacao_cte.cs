@@ -73,7 +73,7 @@ namespace Welralio.classes
             tipoAmbiente = Cp_01_00.cp_01_00.rbHomo.Checked ? 2 : 1;
             DataRow[] selectRows = dtEnderecoWebService.Select("uf = '" + uf + "' and ambiente = '" + tipoAmbiente + "' and versao = '" + versao + "' AND tipo = '" + tipo + "'");
             if (selectRows.Length != 0)
-                return selectRows[0]["endereco"].ToString();
+                return conhecimento_eletronico.EnderecoSefaz(selectRows[0]["endereco"].ToString());
             else
                 return "";
         }

@@ -1582,7 +1582,7 @@ namespace Welralio.classes.cte
                 "' and ambiente = '" + ambiente_cte.ToString() + "' and versao = '" +
                 versao + "' AND tipo = '" + tipo + "'");
             if (row.Length > 0)
-                return row[0]["endereco"].ToString();
+                return conhecimento_eletronico.EnderecoSefaz(row[0]["endereco"].ToString());
             else return "";
         }
 
