@@ -39,7 +39,7 @@ namespace Welralio.Tests
         }
 
         // Um CT-e rodoviário normal de SP para SC, pago pelo remetente, com uma NF-e
-        static Cp_01_00 Preencher(string modelo = "57 - CT-e")
+        internal static Cp_01_00 Preencher(string modelo = "57 - CT-e")
         {
             Emitente(Marca, 34, 41);
 

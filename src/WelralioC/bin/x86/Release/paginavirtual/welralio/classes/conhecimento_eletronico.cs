@@ -312,7 +312,7 @@ namespace Welralio.classes
             for (int i = 0; i < pPastaArq.Length; i++)
             {
                 Inicio = pPastaArq.IndexOf("/", i);
-                if (Inicio > 0)
+                if (Inicio >= 0)
                 {
                     i = Inicio;
                     Fim = Inicio + 1;
@@ -425,7 +425,7 @@ namespace Welralio.classes
             StreamWriter sw = File.CreateText(arquivoxml);
             sw.Write(cabecalho);
             sw.Close();
-            vXmlNfeDadosMsg = vPastaXMLLotes + @"\" + numero_lote.ToString().PadLeft(15, '0') + "-env-lot.xml";
+            vXmlNfeDadosMsg = vPastaXMLLotes + "/" + numero_lote.ToString().PadLeft(15, '0') + "-env-lot.xml";
         }
 
 
