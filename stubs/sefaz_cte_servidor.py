@@ -119,10 +119,10 @@ def autoriza(bruto):
     with trava:
         if chave in cancelados:
             return prot(chave, "218", "Rejeição: CT-e já está cancelado na base de dados da SEFAZ", amb)
+        digval = raiz.find(".//{%s}DigestValue" % DSIG).text.strip()
         if chave in autorizados:
             n, dh, _ = autorizados[chave]
-            return prot(chave, "204", "Rejeição: Duplicidade de CT-e [nProt:%s][dhAut:%s]" % (n, dh), amb)
-        digval = raiz.find(".//{%s}DigestValue" % DSIG).text.strip()
+            return prot(chave, "204", "Rejeição: Duplicidade de CT-e [nProt:%s][dhAut:%s]" % (n, dh), amb, digval=digval)
         autorizados[chave] = (protocolo(chave), agora(), digval)
     return prot(chave, "100", "Autorizado o uso do CT-e", amb, *autorizados[chave])
 

@@ -15,7 +15,7 @@ namespace Welralio.Tests
         const string Cnpj = "11222333000181";   // o emitente de CteTests.Parte
 
         // Um CT-e Simplificado rodoviário de SP com duas entregas, pago pelo remetente
-        static Cp_06_00 Preencher()
+        internal static Cp_06_00 Preencher()
         {
             CteTests.Emitente(Marca, 110, 7);
 

@@ -24,11 +24,11 @@ namespace Welralio.classes
         public X509Certificate2 oCertificado { get; set; }
         private DataTable dtEnderecoWebService = new DataTable();
         public int conhecimento_gerando = 0;
-        public string vPastaXMLEnvio = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\envio";
-        public string vPastaXMLEnviados = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "cte\\enviados", Properties.Settings.Default.SettingCnpj);
-        public string vPastaXMLRetorno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\retorno";
-        public string vPastaXMLErro = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\erros";
-        public string vPastaXMLLotes = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\lotes";
+        public string vPastaXMLEnvio = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/envio";
+        public string vPastaXMLEnviados = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "cte/enviados", Properties.Settings.Default.SettingCnpj);
+        public string vPastaXMLRetorno = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/retorno";
+        public string vPastaXMLErro = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/erros";
+        public string vPastaXMLLotes = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/lotes";
         comandos_sql ConsultaSQL = new comandos_sql();
         public int Empresa = Properties.Settings.Default.SettingEmpresa;
         public int tipoAmbiente = 2;
@@ -922,17 +922,17 @@ namespace Welralio.classes
             int cUF = Convert.ToInt32(nf_e.codigo_municipio(Cp_01_00.cp_01_00.drEmitente["estado"].ToString()).ToString().Substring(0, 2));
 
             //verifica se o xml está na pasta se não estiver cria o xml na pasta
-            if (!File.Exists(sPath + "\\envio\\" + Cp_01_00.cp_01_00.chave_cte + ".xml"))
+            if (!File.Exists(sPath + "/envio/" + Cp_01_00.cp_01_00.chave_cte + ".xml"))
             {
                 string CTE = Cp_01_00.cp_01_00.dtCTeXML.Rows[0]["descricao"].ToString();
-                StreamWriter oF = File.CreateText(sPath + "\\envio\\" + NomeArqXml + ".xml");
+                StreamWriter oF = File.CreateText(sPath + "/envio/" + NomeArqXml + ".xml");
                 oF.Write(CTE);
                 oF.Close();
             }
 
             conhecimento_gerando = Cp_01_00.cp_01_00.numero_cte;
 
-            XMLCTE = XmlToString(sPath + "\\envio\\" + Cp_01_00.cp_01_00.chave_cte + ".xml");
+            XMLCTE = XmlToString(sPath + "/envio/" + Cp_01_00.cp_01_00.chave_cte + ".xml");
             XMLCTE = XMLCTE.Replace("<?xml version=\"1.0\" encoding=\"utf-8\"?>", "");
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
@@ -1091,12 +1091,13 @@ namespace Welralio.classes
             XmlDocument docXmlProc = new XmlDocument();
             XmlDocument docXMLEnv = new XmlDocument();
             XmlDocument docXMLRet = new XmlDocument();
-            strArqXml = caminho_ + "\\" + chave_ + "-procCTe" + ".xml";
+            strArqXml = caminho_ + "/" + chave_ + "-procCTe" + ".xml";
+            CaminhoExiste(caminho_);
             docXmlProc.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><cteProc xmlns=\"http://www.portalfiscal.inf.br/cte\" versao=\"4.00\"></cteProc>");
             try
             {
                 //o arquivo de envio do CTe fica salvo na pasta envio que é de onde ele foi recuperado 
-                string strArqCTe = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\envio\\" + chave_ + ".xml";
+                string strArqCTe = AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/envio/" + chave_ + ".xml";
                 docXMLEnv.Load(strArqCTe);
                 XmlNode cte = docXmlProc.ImportNode(docXMLEnv.DocumentElement, true);
                 docXmlProc.DocumentElement.AppendChild(cte);
@@ -1117,7 +1118,7 @@ namespace Welralio.classes
                     linhaParaApagar = new FileInfo(strArqCTe);
                     if (linhaParaApagar.Exists)
                         linhaParaApagar.Delete();
-                    linhaParaApagar = new FileInfo(AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte\\envio\\" + chave_ + "_cte.xml");
+                    linhaParaApagar = new FileInfo(AppDomain.CurrentDomain.BaseDirectory.ToString() + "cte/envio/" + chave_ + "_cte.xml");
                     if (linhaParaApagar.Exists)
                         linhaParaApagar.Delete();
                     return XMLS;
@@ -1174,7 +1175,7 @@ namespace Welralio.classes
                     {
                         XmlDocument docProcEventoCTe = new XmlDocument();
                         docProcEventoCTe.LoadXml(retorno.Trim());
-                        string retEvento = docProcEventoCTe.DocumentElement.ChildNodes[0].OuterXml;
+                        string retEvento = docProcEventoCTe.GetElementsByTagName("infEvento")[0].OuterXml;
                         ///
                         /// Monta arquivo de retorno do evento com o protocolo
                         /// 
@@ -1356,7 +1357,7 @@ namespace Welralio.classes
         private string CriarArqXMLEvento(string xChave, string conteudo, string evento)
         {
             CaminhoExiste(vPastaXMLEnvio);
-            string caminho = vPastaXMLEnvio + "\\" + xChave + "_" + evento + "-procEventoCTe" + ".xml";
+            string caminho = vPastaXMLEnvio + "/" + xChave + "_" + evento + "-procEventoCTe" + ".xml";
             vArqXMLRetorno = caminho;
             StreamWriter SW_2 = File.CreateText(caminho);
             SW_2.Write(conteudo);
@@ -1435,7 +1436,7 @@ namespace Welralio.classes
                 {
                     XmlDocument docProcEventoCTe = new XmlDocument();
                     docProcEventoCTe.LoadXml(retorno.Trim());
-                    string retEvento = docProcEventoCTe.DocumentElement.ChildNodes[0].OuterXml;
+                    string retEvento = docProcEventoCTe.GetElementsByTagName("infEvento")[0].OuterXml;
 
                     string arquivoProtocolo = "";
                     arquivoProtocolo = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?>";

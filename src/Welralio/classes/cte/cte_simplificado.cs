@@ -2260,6 +2260,7 @@ namespace Welralio.classes.cte
             System.Xml.XmlDocument retorno_cte = new System.Xml.XmlDocument();
 
             caminho = caminho_ + "/" + chave_ + "-procCTe.xml";
+            CaminhoExiste(caminho_);
             xmldoc.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><cteProc xmlns=\"http://www.portalfiscal.inf.br/cte\" versao=\"4.00\"></cteProc>");
 
             try
@@ -2347,7 +2348,7 @@ namespace Welralio.classes.cte
                     {
                         System.Xml.XmlDocument xmldoc = new System.Xml.XmlDocument();
                         xmldoc.LoadXml(Retorno1.Trim());
-                        var result_XmlTodos = xmldoc.DocumentElement.ChildNodes[0].OuterXml;
+                        var result_XmlTodos = xmldoc.GetElementsByTagName("infEvento")[0].OuterXml;
                         var result_XmlFinal = "";
 
                         result_XmlFinal = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?>";
