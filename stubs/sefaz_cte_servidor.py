@@ -234,7 +234,7 @@ class Servico(BaseHTTPRequestHandler):
         else:           # CT-e compactado (gzip + base64)
             dados = msg.text.strip()
         retorno = responder(servico, dados, cuf)
-        resultado = LEGADOS.get(servico, "cte") + "Result" if servico in LEGADOS else "cteResultMsg"
+        resultado = LEGADOS[servico] + "Result" if servico in LEGADOS else "cteResultMsg"
         resposta = ('<?xml version="1.0" encoding="utf-8"?>'
                     '<soap12:Envelope xmlns:soap12="http://www.w3.org/2003/05/soap-envelope"><soap12:Body>'
                     '<%s xmlns="%s">%s</%s></soap12:Body></soap12:Envelope>' % (resultado, ns, retorno, resultado)).encode("utf-8")
