@@ -1582,7 +1582,7 @@ namespace Welralio.classes.cte
                 "' and ambiente = '" + ambiente_cte.ToString() + "' and versao = '" +
                 versao + "' AND tipo = '" + tipo + "'");
             if (row.Length > 0)
-                return row[0]["endereco"].ToString();
+                return conhecimento_eletronico.EnderecoSefaz(row[0]["endereco"].ToString());
             else return "";
         }
 
@@ -2264,6 +2264,7 @@ namespace Welralio.classes.cte
             System.Xml.XmlDocument retorno_cte = new System.Xml.XmlDocument();
 
             caminho = caminho_ + "/" + chave_ + "-procCTe.xml";
+            CaminhoExiste(caminho_);
             xmldoc.LoadXml("<?xml version=\"1.0\" encoding=\"UTF-8\"?><cteProc xmlns=\"http://www.portalfiscal.inf.br/cte\" versao=\"4.00\"></cteProc>");
 
             try
@@ -2351,7 +2352,7 @@ namespace Welralio.classes.cte
                     {
                         System.Xml.XmlDocument xmldoc = new System.Xml.XmlDocument();
                         xmldoc.LoadXml(Retorno1.Trim());
-                        var result_XmlTodos = xmldoc.DocumentElement.ChildNodes[0].OuterXml;
+                        var result_XmlTodos = xmldoc.GetElementsByTagName("infEvento")[0].OuterXml;
                         var result_XmlFinal = "";
 
                         result_XmlFinal = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?>";
