@@ -207,3 +207,9 @@ CREATE TABLE tabelasitens (
     record_id serial PRIMARY KEY,
     tabela_id int4, item int4, descricao text
 );
+
+-- Cálculos dos documentos (MDF-e: tipo_nota = 12; percentual 3 autorizado, 2 cancelado, 4 encerrado; descricao = mdfeProc)
+CREATE TABLE nota_calculos (
+    record_id serial PRIMARY KEY,
+    empresa_id int4, tipo_nota int4, numero int4, uso int4, nome_calculo text, percentual int4, descricao text
+);
