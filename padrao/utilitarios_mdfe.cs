@@ -6,9 +6,16 @@ using System.Text;
 
 namespace padrao
 {
-    // Utilitários usados pelo MDF-e (Welralio.classes.mdfe)
+    // Utilitários usados pelo MDF-e (Welralio.classes.mdfe) e pelo CIOT (e_frete_ciot)
     public static partial class utilitarios
     {
+        // Endereço do serviço: com a chave dada no arquivo de configuração (um servidor local), o mesmo caminho nesse servidor
+        public static string EnderecoServico(string chave, string url)
+        {
+            string servidor = System.Configuration.ConfigurationManager.AppSettings[chave];
+            return servidor == null ? url : servidor + new Uri(url).PathAndQuery;
+        }
+
         // Só os dígitos do texto ("12.345-6" -> "123456")
         public static string RetornaNumeros(string texto)
         {

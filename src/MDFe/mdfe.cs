@@ -122,6 +122,7 @@ namespace Welralio.classes
         public mdfe()
         {
             dtErros = Md_01_00.md_01_00.dtErrosXML.Copy();
+            vUF = this.RetornaCodigoEstado(Md_01_00.md_01_00.lblUFEmitente.Text);
 
             oCertificado = this.pega_certificado();
         }
@@ -564,7 +565,7 @@ namespace Welralio.classes
                     xml_objeto_local.WriteElementString("nVoo", Md_01_00.md_01_00.txtNroVoo.Text);
                     xml_objeto_local.WriteElementString("cAerEmb", Md_01_00.md_01_00.txtAerodromoEmb.Text.Trim());
                     xml_objeto_local.WriteElementString("cAerDes", Md_01_00.md_01_00.txtAerodromoDest.Text.Trim());
-                    xml_objeto_local.WriteElementString("dVoo", Md_01_00.md_01_00.dtDataVoo.Value.Date.ToString("dd/MM/yyyy"));
+                    xml_objeto_local.WriteElementString("dVoo", Md_01_00.md_01_00.dtDataVoo.Value.Date.ToString("yyyy-MM-dd"));
                     xml_objeto_local.WriteEndElement();
                 }
                 else if (Md_01_00.md_01_00.modal_id == 3) // Aquaviário
@@ -1001,7 +1002,7 @@ namespace Welralio.classes
         {
             X509Store store = new X509Store("My", StoreLocation.CurrentUser);
 
-            store.Open(OpenFlags.OpenExistingOnly);
+            store.Open(OpenFlags.ReadOnly);
 
             X509Certificate2Collection collection = (X509Certificate2Collection)store.Certificates;
             X509Certificate2Collection collection1 = (X509Certificate2Collection)collection.Find(X509FindType.FindBySubjectDistinguishedName, Welralio.Properties.Settings.Default.certificado_nfe, false);
@@ -1170,7 +1171,7 @@ namespace Welralio.classes
                 DataRow row_ = dtDocumentos.NewRow();
                 row_["tipoDoc"] = "MDFe";
                 row_["nDoc"] = string.IsNullOrEmpty(Md_01_00.md_01_00.dtMDFeDocs.Rows[i]["mdfe"].ToString()) ? "0" : Md_01_00.md_01_00.dtMDFeDocs.Rows[i]["mdfe"].ToString();
-                row_["chave"] = Md_01_00.md_01_00.dtMDFe.Rows[i]["chMDFe"];
+                row_["chave"] = Md_01_00.md_01_00.dtMDFeDocs.Rows[i]["chMDFe"];
                 row_["nota"] = String.IsNullOrEmpty(Md_01_00.md_01_00.txtMDFe.Text.Trim()) ? "0" : Md_01_00.md_01_00.txtMDFe.Text.Trim();
 
                 dtDocumentos.Rows.Add(row_);
@@ -1205,7 +1206,7 @@ namespace Welralio.classes
 
             oDacte.DataDefinition.ParameterFields["chave_acesso_barra"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(codigo_barras));
             oDacte.DataDefinition.ParameterFields["chave_acesso_barra"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(codigo_barras));
-            oDacte.DataDefinition.ParameterFields["situacao_mdfe"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros("Cancelado"));
+            oDacte.DataDefinition.ParameterFields["situacao_mdfe"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(row["nrocomum"].ToString() == "2" ? "Cancelado" : ""));
 
             oDacte.DataDefinition.ParameterFields["qrcode"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(!Md_01_00.md_01_00.ckQRCode.Checked));
 
@@ -1303,7 +1304,7 @@ namespace Welralio.classes
 
             ColocaConfigClassMDFe();
 
-            string xml = XmlToString(caminho + @"\envio\" + Md_01_00.md_01_00.chave_mdfe + ".xml");
+            string xml = XmlToString(caminho + "/envio/" + Md_01_00.md_01_00.chave_mdfe + ".xml");
 
             xml = xml.Replace("<?xml version=\"1.0\" encoding=\"utf-8\"?>", "");
 
@@ -1360,7 +1361,7 @@ namespace Welralio.classes
 
                                     RetRecepcao(recibo);
 
-                                    arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/retorno/" + mdfe_gerando.ToString().PadLeft(9, '0') + "-rec.xml";
+                                    arquivo = AppDomain.CurrentDomain.BaseDirectory.ToString() + "mdfe/retorno/" + recibo.PadLeft(15, '0') + "-pro-rec.xml";
                                     resultado = new DataSet();
                                     resultado.Clear();
                                     resultado.ReadXml(arquivo);
@@ -1681,7 +1682,7 @@ namespace Welralio.classes
             for (int i = 0; i < pPastaArq.Length; i++)
             {
                 Inicio = pPastaArq.IndexOf("/", i);
-                if (Inicio > 0)
+                if (Inicio >= 0)
                 {
                     i = Inicio;
                     Final = Inicio + 1;
@@ -1762,9 +1763,9 @@ namespace Welralio.classes
             this.wsStatusMDFeCabeca.versaoDados = cVersaoDados;
 
             if (vAmbiente == 1)
-                this.wsStatusMDFe.Url = "https://mdfe.svrs.rs.gov.br/ws/MDFeStatusServico/MDFeStatusServico.asmx ";
+                this.wsStatusMDFe.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe.svrs.rs.gov.br/ws/MDFeStatusServico/MDFeStatusServico.asmx");
             else
-                this.wsStatusMDFe.Url = "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeStatusServico/MDFeStatusServico.asmx";
+                this.wsStatusMDFe.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeStatusServico/MDFeStatusServico.asmx");
 
             if (acessa_sefaz("STATUS", "-ped-sta", "-sta", "N"))
             {
@@ -2138,9 +2139,9 @@ namespace Welralio.classes
             SW_2.Close();
             
             if (vAmbiente == 1)
-                wsRecSincrona.Url = "https://mdfe.svrs.rs.gov.br/ws/MDFeRecepcaoSinc/MDFeRecepcaoSinc.asmx";
+                wsRecSincrona.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe.svrs.rs.gov.br/ws/MDFeRecepcaoSinc/MDFeRecepcaoSinc.asmx");
             else
-                wsRecSincrona.Url = "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeRecepcaoSinc/MDFeRecepcaoSinc.asmx";
+                wsRecSincrona.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeRecepcaoSinc/MDFeRecepcaoSinc.asmx");
 
             if (acessa_sefaz("RECEPCAOSYNC", "-env-sinc", "-rec", "N"))
             {
@@ -2172,9 +2173,9 @@ namespace Welralio.classes
             this.wsRecepcao.mdfeCabecMsgValue = wsRecepcaoCabeca;
 
             if (vAmbiente == 1)
-                this.wsRecepcao.Url = "https://mdfe.svrs.rs.gov.br/ws/MDFerecepcao/MDFeRecepcao.asmx";
+                this.wsRecepcao.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe.svrs.rs.gov.br/ws/MDFerecepcao/MDFeRecepcao.asmx");
             else
-                this.wsRecepcao.Url = "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFerecepcao/MDFeRecepcao.asmx";
+                this.wsRecepcao.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFerecepcao/MDFeRecepcao.asmx");
 
             if (acessa_sefaz("RECEPCAO", "-env-lot", "-rec", "N"))
             {
@@ -2222,9 +2223,9 @@ namespace Welralio.classes
             this.wsRetRecepcao.mdfeCabecMsgValue = wsRetRecepcaoCabeca;
 
             if (vAmbiente == 1)
-                this.wsRetRecepcao.Url = "https://mdfe.svrs.rs.gov.br/ws/MDFeRetRecepcao/MDFeRetRecepcao.asmx";
+                this.wsRetRecepcao.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe.svrs.rs.gov.br/ws/MDFeRetRecepcao/MDFeRetRecepcao.asmx");
             else
-                this.wsRetRecepcao.Url = "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeRetRecepcao/MDFeRetRecepcao.asmx";
+                this.wsRetRecepcao.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeRetRecepcao/MDFeRetRecepcao.asmx");
 
             if (acessa_sefaz("RET_RECEPCAO", "-ped-rec", "-pro-rec", "N"))
             {
@@ -2585,9 +2586,9 @@ namespace Welralio.classes
                     this.wsRecEvento.mdfeCabecMsgValue = wsRecEventoCabeca;
 
                     if (vAmbiente == 1)
-                        this.wsRecEvento.Url = "https://mdfe.svrs.rs.gov.br/ws/MDFeRecepcaoEvento/MDFeRecepcaoEvento.asmx";
+                        this.wsRecEvento.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe.svrs.rs.gov.br/ws/MDFeRecepcaoEvento/MDFeRecepcaoEvento.asmx");
                     else
-                        this.wsRecEvento.Url = "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeRecepcaoEvento/MDFeRecepcaoEvento.asmx";
+                        this.wsRecEvento.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeRecepcaoEvento/MDFeRecepcaoEvento.asmx");
 
 
                     if (tpEvento == "110111")
@@ -2864,9 +2865,9 @@ namespace Welralio.classes
             this.wsConsulta.mdfeCabecMsgValue = wsConsultaCabeca;
 
             if (vAmbiente == 1)
-                this.wsConsulta.Url = "https://mdfe.svrs.rs.gov.br/ws/MDFeConsulta/MDFeConsulta.asmx";
+                this.wsConsulta.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe.svrs.rs.gov.br/ws/MDFeConsulta/MDFeConsulta.asmx");
             else
-                this.wsConsulta.Url = "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeConsulta/MDFeConsulta.asmx";
+                this.wsConsulta.Url = utilitarios.EnderecoServico("url_mdfe", "https://mdfe-homologacao.svrs.rs.gov.br/ws/MDFeConsulta/MDFeConsulta.asmx");
             
 
             if (acessa_sefaz("CONSULTA", "-ped-sit", "-sit", "N"))
