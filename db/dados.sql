@@ -38,5 +38,6 @@ INSERT INTO empresa_parametro (empresa_id, item, campo_valor, campo_string, stat
 INSERT INTO pais (record_id, nome) VALUES (1058, 'BRASIL');
 INSERT INTO estados (record_id, uf, nome_estado, pais_id) VALUES
     (35, 'SP', 'SÃO PAULO', 1058), (42, 'SC', 'SANTA CATARINA', 1058), (41, 'PR', 'PARANÁ', 1058), (33, 'RJ', 'RIO DE JANEIRO', 1058);
-INSERT INTO cidades (nome_cidade, estado_id) VALUES
-    ('SAO PAULO', 35), ('CAMPINAS', 35), ('PORTO BELO', 42), ('FLORIANOPOLIS', 42), ('CURITIBA', 41), ('RIO DE JANEIRO', 33);
+INSERT INTO cidades (nome_cidade, estado_id, codigo_municipio) VALUES
+    ('SAO PAULO', 35, 3550308), ('CAMPINAS', 35, 3509502), ('PORTO BELO', 42, 4213500), ('FLORIANOPOLIS', 42, 4205407),
+    ('CURITIBA', 41, 4106902), ('RIO DE JANEIRO', 33, 3304557);

@@ -90,7 +90,7 @@ CREATE TABLE logs (
 
 CREATE TABLE pais (record_id int4 PRIMARY KEY, nome varchar(60));
 CREATE TABLE estados (record_id int4 PRIMARY KEY, uf varchar(2), nome_estado varchar(60), pais_id int4);
-CREATE TABLE cidades (record_id serial PRIMARY KEY, nome_cidade varchar(60), estado_id int4);
+CREATE TABLE cidades (record_id serial PRIMARY KEY, nome_cidade varchar(60), estado_id int4, codigo_municipio int4);
 
 -- Empresa modelo copiada pelo cadastro de teste (Me_03_00)
 CREATE TABLE empresa_grade_itens (

@@ -142,7 +142,7 @@ namespace nota.wsEFretePFServico
     public class Consignatario : Pessoa { }
     public class TomadorServico : Pessoa { }
     public class Contratado { public long CpfOuCnpj; public int RNTRC; }
-    public class Motorista { public long CpfOuCnpj; public int CNH; public Telefone Celular; }
+    public class Motorista { public long CpfOuCnpj; public long CNH; public Telefone Celular; }
     public class Veiculo { public string Placa; }
     public class Impostos { public decimal IRRF; public decimal SestSenat; public decimal INSS; public decimal ISSQN; public decimal OutrosImpostos; public string DescricaoOutrosImpostos; }
 

@@ -115,18 +115,21 @@ namespace Welralio.classes.CIOT
 
                 if (homologacao)
                 {
-                    service.Url = "https://dev.efrete.com.br/Services/LogonService.asmx"; 
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com.br/Services/LogonService.asmx"); 
                 }
                 else
                 {
-                    service.Url = "https://sistema.efrete.com/Services/LogonService.asmx";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://sistema.efrete.com/Services/LogonService.asmx");
                 }
                 
                 service.Proxy = proxy;     
                 nota.wsEfreteLogon.LoginResponse response;
                 response = service.Login(login);
                 if(response.Sucesso)
+                {
                     MessageBox.Show("Login efetuado com sucesso!", "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return true;
+                }
                 else
                 MessageBox.Show(response.Excecao.Codigo + " - " + response.Excecao.Mensagem, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                         
@@ -148,11 +151,11 @@ namespace Welralio.classes.CIOT
 
                 if (homologacao)
                 {
-                    service.Url = "https://dev.efrete.com.br/Services/MotoristasService.asmx"; 
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com.br/Services/MotoristasService.asmx"); 
                 }
                 else
                 {
-                    service.Url = "https://sistema.efrete.com/Services/MotoristasService.asmx";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://sistema.efrete.com/Services/MotoristasService.asmx");
                 }
                
                 if(tipo_login == 0)
@@ -229,11 +232,11 @@ namespace Welralio.classes.CIOT
                 
                 if(homologacao)
                 {
-                    service.Url = "https://dev.efrete.com/Services/ProprietariosService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/ProprietariosService.asmx?WSDL");
                 }
                 else
                 {
-                    service.Url = "https://sistema.efrete.com/Services/ProprietariosService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://sistema.efrete.com/Services/ProprietariosService.asmx?WSDL");
                 }
 
                 Gravar.Integrador = Integrador;
@@ -317,11 +320,11 @@ namespace Welralio.classes.CIOT
                 Gravar.Versao = 1;
                 if(homologacao)
                 {
-                    service.Url = "https://dev.efrete.com/Services/VeiculosService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/VeiculosService.asmx?WSDL");
                 }
                 else
                 {
-                    service.Url = "https://sistema.efrete.com/Services/VeiculosService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://sistema.efrete.com/Services/VeiculosService.asmx?WSDL");
                 }
 
                 veiculo.AnoFabricacao = Convert.ToInt32(padrao.Ge_52_00.ge_52_00.cbAnoFabricacao.Text);                
@@ -413,11 +416,11 @@ namespace Welralio.classes.CIOT
 
                 if (homologacao)
                 {
-                    service.Url = "https://dev.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/PefService.asmx?WSDL");
                 }
                 else
                 {
-                    service.Url = "https://sistema.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://sistema.efrete.com/Services/PefService.asmx?WSDL");
                 }
 
                 switch(Ot_01_00.ot_01_00.cbTac.SelectedIndex)
@@ -562,7 +565,7 @@ namespace Welralio.classes.CIOT
                 }
 
 
-                nota.wsEFretePFServico.Viagem[] viagens = new nota.wsEFretePFServico.Viagem[Ot_01_00.ot_01_00.dtViagens.Rows.Count];
+                nota.wsEFretePFServico.Viagem[] viagens = new nota.wsEFretePFServico.Viagem[Ot_01_00.ot_01_00.dtViagens.Select().Length];
               
 
                 nota.wsEFretePFServico.Viagem viagem = new nota.wsEFretePFServico.Viagem();
@@ -593,7 +596,7 @@ namespace Welralio.classes.CIOT
                             vValores.OutrosCreditos = Convert.ToDecimal(Ot_01_00.ot_01_00.dtViagens.Rows[i]["OutrosCreditos"]);
                             vValores.JustificativaOutrosCreditos = Ot_01_00.ot_01_00.dtViagens.Rows[i]["JustificativaOutrosCreditos"].ToString();
                             vValores.Seguro = Convert.ToDecimal(Ot_01_00.ot_01_00.dtViagens.Rows[i]["Seguro"]);
-                            vValores.OutrosCreditos = Convert.ToDecimal(Ot_01_00.ot_01_00.dtViagens.Rows[i]["OutrosDebitos"]);
+                            vValores.OutrosDebitos = Convert.ToDecimal(Ot_01_00.ot_01_00.dtViagens.Rows[i]["OutrosDebitos"]);
                             vValores.JustificativaOutrosDebitos = Ot_01_00.ot_01_00.dtViagens.Rows[i]["JustificativaOutrosDebitos"].ToString();
                             vValores.JustificativaOutrosDebitos = Ot_01_00.ot_01_00.dtViagens.Rows[i]["JustificativaOutrosDebitos"].ToString();
                             viagem.Valores = vValores;
@@ -777,7 +780,7 @@ namespace Welralio.classes.CIOT
                 nota.wsEFretePFServico.Telefones mTelefones = new nota.wsEFretePFServico.Telefones();
 
                 mMotorista.CpfOuCnpj = Convert.ToInt64(drMotorista["cgc_cic"]);
-                mMotorista.CNH = Convert.ToInt32(drMotorista["cnh"]);
+                mMotorista.CNH = Convert.ToInt64(drMotorista["cnh"]);
                 string[] auxMotorista = PegaTelefone(drMotorista["fone"].ToString()).Split('|');
                 
                 if (!string.IsNullOrEmpty(auxMotorista[0]))
@@ -1029,7 +1032,7 @@ namespace Welralio.classes.CIOT
 
 
 
-                nota.wsEFretePFServico.Veiculo[] veiculos = new nota.wsEFretePFServico.Veiculo[100];
+                nota.wsEFretePFServico.Veiculo[] veiculos = new nota.wsEFretePFServico.Veiculo[Ot_01_00.ot_01_00.dtVeiculos.Select().Length];
                 nota.wsEFretePFServico.Veiculo veiculo2 = new nota.wsEFretePFServico.Veiculo();
 
                 if (Ot_01_00.ot_01_00.dtVeiculos.Rows.Count > 0)
@@ -1041,26 +1044,28 @@ namespace Welralio.classes.CIOT
                             veiculo2 = new nota.wsEFretePFServico.Veiculo();
                             veiculo2.Placa = Ot_01_00.ot_01_00.dtVeiculos.Rows[i]["placa"].ToString();
 
-                            veiculos[i] = veiculo2;
+                            veiculos[veiculos.Count(v => v != null)] = veiculo2;
                         }
                     }
                 }
 
 
 
-                nota.wsEFretePFServico.Pagamento[] pagament = new nota.wsEFretePFServico.Pagamento[Ot_01_00.ot_01_00.dtPagamentos.Rows.Count];
+                nota.wsEFretePFServico.Pagamento[] pagament = new nota.wsEFretePFServico.Pagamento[Ot_01_00.ot_01_00.dtPagamentos.Select().Length];
                 nota.wsEFretePFServico.Pagamento pagamento = new nota.wsEFretePFServico.Pagamento();
                 nota.wsEFretePFServico.InformacoesBancarias infBanc = new nota.wsEFretePFServico.InformacoesBancarias();
 
                 int cont = 0;
                 for (int i = 0; i < Ot_01_00.ot_01_00.dtPagamentos.Rows.Count; i++)
                 {
+                    if (Ot_01_00.ot_01_00.dtPagamentos.Rows[i].RowState == DataRowState.Deleted)
+                        continue;
                     pagamento = new nota.wsEFretePFServico.Pagamento();
                     infBanc = new nota.wsEFretePFServico.InformacoesBancarias();
                     pagamento.IdPagamentoCliente = Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["IdPagamentoCliente"].ToString();
                     pagamento.DataDeLiberacao = Convert.ToDateTime(Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["DataDeLiberacao"]);
                     pagamento.Valor = Convert.ToDecimal(Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["Valor"].ToString());
-                    switch (Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["IdPagamentoCliente"].ToString())
+                    switch (Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["TipoPagamento"].ToString())
                     {
                         case "Tranferência Bancária":
                             pagamento.TipoPagamento = nota.wsEFretePFServico.TipoPagamento.TransferenciaBancaria;
@@ -1158,11 +1163,11 @@ namespace Welralio.classes.CIOT
                 service.ClientCertificates.Add(oCertificado);
                 if(homologacao)
                 {
-                    service.Url = "https://dev.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/PefService.asmx?WSDL");
                 }
                 else
                 {
-                    service.Url = "https://sistema.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://sistema.efrete.com/Services/PefService.asmx?WSDL");
                 }
                 
                 response = service.CancelarOperacaoTransporte(request);
@@ -1190,11 +1195,11 @@ namespace Welralio.classes.CIOT
                 service.ClientCertificates.Add(oCertificado);
                 if (homologacao)
                 {
-                    service.Url = "https://dev.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/PefService.asmx?WSDL");
                 }
                 else
                 {
-                    service.Url = "https://sistema.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://sistema.efrete.com/Services/PefService.asmx?WSDL");
                 }
                 response = service.ObterOperacaoTransportePdf(request);
 
@@ -1221,11 +1226,11 @@ namespace Welralio.classes.CIOT
 
                 if(homologacao)
                 {
-                    service.Url = "https://dev.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/PefService.asmx?WSDL");
                 }
                 else
                 {
-                    service.Url = "https://sistema.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://sistema.efrete.com/Services/PefService.asmx?WSDL");
                 }
 
 
@@ -1262,7 +1267,7 @@ namespace Welralio.classes.CIOT
                             pagamento.IdPagamentoCliente = Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["IdPagamentoCliente"].ToString();
                             pagamento.DataDeLiberacao = Convert.ToDateTime(Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["DataDeLiberacao"]);
                             pagamento.Valor = Convert.ToDecimal(Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["Valor"].ToString());
-                            switch (Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["IdPagamentoCliente"].ToString())
+                            switch (Ot_01_00.ot_01_00.dtPagamentos.Rows[i]["TipoPagamento"].ToString())
                             {
                                 case "Tranferência Bancária":
                                     pagamento.TipoPagamento = nota.wsEFretePFServico.TipoPagamento.TransferenciaBancaria;
@@ -1397,7 +1402,7 @@ namespace Welralio.classes.CIOT
                             vValores.OutrosCreditos = Convert.ToDecimal(Ot_01_00.ot_01_00.dtViagens.Rows[i]["OutrosCreditos"]);
                             vValores.JustificativaOutrosCreditos = Ot_01_00.ot_01_00.dtViagens.Rows[i]["JustificativaOutrosCreditos"].ToString();
                             vValores.Seguro = Convert.ToDecimal(Ot_01_00.ot_01_00.dtViagens.Rows[i]["Seguro"]);
-                            vValores.OutrosCreditos = Convert.ToDecimal(Ot_01_00.ot_01_00.dtViagens.Rows[i]["OutrosDebitos"]);
+                            vValores.OutrosDebitos = Convert.ToDecimal(Ot_01_00.ot_01_00.dtViagens.Rows[i]["OutrosDebitos"]);
                             vValores.JustificativaOutrosDebitos = Ot_01_00.ot_01_00.dtViagens.Rows[i]["JustificativaOutrosDebitos"].ToString();
                             vValores.JustificativaOutrosDebitos = Ot_01_00.ot_01_00.dtViagens.Rows[i]["JustificativaOutrosDebitos"].ToString();
                             viagem2.Valores = vValores;
@@ -1501,11 +1506,11 @@ namespace Welralio.classes.CIOT
                 service.ClientCertificates.Add(oCertificado);
                 if(homologacao)
                 {
-                    service.Url = "https://dev.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/PefService.asmx?WSDL");
                 }
                 else
                 {
-                    service.Url = "https://sistema.efrete.com/Services/PefService.asmx?WSDL";
+                    service.Url = utilitarios.EnderecoServico("url_efrete", "https://sistema.efrete.com/Services/PefService.asmx?WSDL");
                 }
 
                 response = service.AdicionarViagem(request);
