@@ -112,6 +112,30 @@ namespace Welralio.Tests
         }
 
         [Fact]
+        public void Reenvio_de_mdfe_autorizado_protocola_pelo_recibo()
+        {
+            var f = Preencher();
+            var m = Autorizar(f);
+            f.dtMDFe.Rows.Add(f.MeuXML, "3", f.chave_mdfe);   // o XML gravado em nota_calculos, que o reenvio regrava em envio/
+            File.Delete(Procolo(f));
+            using (new Caixas()) Assert.True(m.EnviaMDFeSefaz());
+
+            Assert.Contains("<cStat>100</cStat>", File.ReadAllText(Procolo(f)));
+            Assert.Equal(3, Convert.ToInt32(Calculo()["percentual"]));
+        }
+
+        [Fact]
+        public void Modal_aereo_leva_a_data_do_voo_no_formato_do_esquema()
+        {
+            var f = Preencher();
+            f.cbModal.SelectedIndex = 1; f.modal_id = 2;
+            f.dtDataVoo.Value = new DateTime(2026, 3, 15);
+            new mdfe("SP").CriaXML(false);
+
+            Assert.Contains("<dVoo>2026-03-15</dVoo>", f.MeuXML);
+        }
+
+        [Fact]
         public void Mdfe_alterado_depois_de_assinado_e_recusado()
         {
             var f = Preencher();
