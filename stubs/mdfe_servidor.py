@@ -31,7 +31,7 @@ trava = threading.Lock()
 
 
 def agora():
-    return datetime.now().strftime("%Y-%m-%dT%H:%M:%S-03:00")
+    return datetime.now().astimezone().isoformat(timespec="seconds")
 
 
 def numero(prefixo, texto):
