@@ -183,14 +183,14 @@ namespace Welralio.Tests
         {
             var f = Preencher();
             var m = Autorizar(f);
-            int emails = Directory.GetFiles("/tmp/welralio_emails").Length;
+            var antes = Directory.GetFiles("/tmp/welralio_emails");
             using (var caixas = new Caixas())
             {
                 new mdfe().cancelar_mdfe(1, 42, f.chave_mdfe, Protocolo(f), "CARGA DESISTIDA PELO CONTRATANTE", 0);
                 Assert.Contains("MDF-e cancelado com sucesso pelo SEFAZ!", caixas.Mensagens);
             }
             Assert.Equal(2, Convert.ToInt32(Calculo()["percentual"]));
-            Assert.Equal(emails + 1, Directory.GetFiles("/tmp/welralio_emails").Length);
+            Assert.Contains(Directory.GetFiles("/tmp/welralio_emails").Except(antes).Select(File.ReadAllText), t => t.Contains("MDF-e Cancelado com sucesso!"));
         }
 
         [Fact]
@@ -271,9 +271,8 @@ namespace Welralio.Tests
 
             Assert.True(m.EnviarEmail("", "Contratante@Cliente.example", "MDF-e 42", "Segue o MDF-e", new[] { arquivo }));
 
-            string eml = File.ReadAllText(Directory.GetFiles("/tmp/welralio_emails").Except(antes).Single());
+            string eml = Directory.GetFiles("/tmp/welralio_emails").Except(antes).Select(File.ReadAllText).Single(t => t.Contains(f.chave_mdfe + ".xml"));
             Assert.Contains("contratante@cliente.example", eml);
-            Assert.Contains(f.chave_mdfe + ".xml", eml);
         }
 
         [Fact]
