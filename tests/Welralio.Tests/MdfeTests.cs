@@ -68,6 +68,16 @@ namespace Welralio.Tests
             Assert.True(CteTests.Verifica(doc));
         }
 
+        [Fact]
+        public void Placa_fora_do_padrao_aparece_em_dtErros()
+        {
+            var f = Preencher();
+            f.txtPlacaRodo.Text = "ABC-1234";
+            new mdfe("SP").CriaXML(true);
+
+            Assert.Contains(f.dtErrosXML.Rows.Cast<DataRow>(), r => r["descricao"].ToString().Contains("placa"));
+        }
+
         // O MDF-e gerado, com a sua linha em nota_calculos (como o formulário grava), enviado à SEFAZ pela recepção síncrona
         static mdfe Autorizar(Md_01_00 f)
         {
