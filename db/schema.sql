@@ -90,7 +90,7 @@ CREATE TABLE logs (
 
 CREATE TABLE pais (record_id int4 PRIMARY KEY, nome varchar(60));
 CREATE TABLE estados (record_id int4 PRIMARY KEY, uf varchar(2), nome_estado varchar(60), pais_id int4);
-CREATE TABLE cidades (record_id serial PRIMARY KEY, nome_cidade varchar(60), estado_id int4);
+CREATE TABLE cidades (record_id serial PRIMARY KEY, nome_cidade varchar(60), estado_id int4, codigo_municipio int4);
 
 -- Empresa modelo copiada pelo cadastro de teste (Me_03_00)
 CREATE TABLE empresa_grade_itens (
@@ -214,4 +214,10 @@ CREATE TABLE empresa_grupo (
 CREATE TABLE tabelasitens (
     record_id serial PRIMARY KEY,
     tabela_id int4, item int4, descricao text
+);
+
+-- Cálculos dos documentos (MDF-e: tipo_nota = 12; percentual 3 autorizado, 2 cancelado, 4 encerrado; descricao = mdfeProc)
+CREATE TABLE nota_calculos (
+    record_id serial PRIMARY KEY,
+    empresa_id int4, tipo_nota int4, numero int4, uso int4, nome_calculo text, percentual int4, descricao text
 );
