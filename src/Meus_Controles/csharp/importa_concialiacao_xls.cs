@@ -41,9 +41,9 @@ namespace Welralio.classes
                     while (!string.IsNullOrEmpty(Convert.ToString(((Excel.Range)Sheet.Cells[i, 7]).Value).Trim().Replace(".", "/")))
                     {
                         string data = Convert.ToString(((Excel.Range)Sheet.Cells[i, 7]).Value).Trim().Replace(".", "/");
-                        string valor = Convert.ToString(((Excel.Range)Sheet.Cells[i, 14]).Value);
-                        string desconto = Convert.ToString(((Excel.Range)Sheet.Cells[i, 15]).Value);
-                        string valor_final = Convert.ToString(((Excel.Range)Sheet.Cells[i, 21]).Value);
+                        double valor = Convert.ToDouble(((Excel.Range)Sheet.Cells[i, 14]).Value);
+                        double desconto = Convert.ToDouble(((Excel.Range)Sheet.Cells[i, 15]).Value);
+                        double valor_final = Convert.ToDouble(((Excel.Range)Sheet.Cells[i, 21]).Value);
                         string complemento = Convert.ToString(((Excel.Range)Sheet.Cells[i, 11]).Value).Trim() + " - "
                             + Convert.ToString(((Excel.Range)Sheet.Cells[i, 10]).Value).Trim() + " - "
                             + "AUT: " + Convert.ToString(((Excel.Range)Sheet.Cells[i, 19]).Value).Trim();
