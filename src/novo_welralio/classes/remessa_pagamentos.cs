@@ -55,7 +55,7 @@ namespace Welralio.classes
                 cabecalho.Append("".PadRight(10, ' '));
                 cabecalho.Append("1");
                 cabecalho.Append(DateTime.Now.Date.ToString("ddMMyyyy"));
-                cabecalho.Append(DateTime.Now.ToString("hhmmss").ToString());
+                cabecalho.Append(DateTime.Now.ToString("HHmmss").ToString());
                 cabecalho.Append("".PadRight(9, ' '));
                 cabecalho.Append("00000");
                 cabecalho.Append("".PadRight(69, ' '));
@@ -82,7 +82,7 @@ namespace Welralio.classes
 
                 cabecalho.Append("001");
                 cabecalho.Append("0000");
-                cabecalho.Append(" ");
+                cabecalho.Append("0");
                 cabecalho.Append("".PadRight(9, ' '));
                 cabecalho.Append((cnpj_emitente.Length == 11 ? 1 : 2).ToString());
                 cabecalho.Append(cnpj_emitente.PadLeft(14, '0'));
@@ -97,7 +97,7 @@ namespace Welralio.classes
                 cabecalho.Append("".PadRight(10, ' '));
                 cabecalho.Append("1");
                 cabecalho.Append(DateTime.Now.Date.ToString("ddMMyyyy"));
-                cabecalho.Append(DateTime.Now.ToString("hhmmss").ToString());
+                cabecalho.Append(DateTime.Now.ToString("HHmmss").ToString());
                 cabecalho.Append(sequencia_remessa.ToString().PadLeft(6, '0'));
                 cabecalho.Append("030");
                 cabecalho.Append("0".PadLeft(5, '0'));
@@ -133,7 +133,7 @@ namespace Welralio.classes
                 switch (cs_titulo.Tipo_Pagamento)
                 {
                     case 14:
-                        if (cs_titulo.Cod_instr_cancelada == "1")
+                        if (cs_titulo.Cod_instr_cancelada == "01")
                         {
                             if (dadosCliente.Nome_cliente.ToString() == this.nome_emitente.ToString())
                                 forma_pagamento = "01";
@@ -220,7 +220,7 @@ namespace Welralio.classes
                 switch (cs_titulo.Tipo_Pagamento)
                 {
                     case 14:
-                        if (cs_titulo.Cod_instr_cancelada == "1")
+                        if (cs_titulo.Cod_instr_cancelada == "01")
                         {
                             forma_pagamento = "01";
                         }
@@ -328,7 +328,7 @@ namespace Welralio.classes
                 cabecalho.Append(this.sequencia_remessa.ToString().PadLeft(5, '0'));
                 cabecalho.Append("0".PadLeft(5, '0'));
                 cabecalho.Append(DateTime.Now.ToString("yyyyMMdd"));
-                cabecalho.Append(DateTime.Now.ToString("hhmmss"));
+                cabecalho.Append(DateTime.Now.ToString("HHmmss"));
                 cabecalho.Append("".PadLeft(5, ' '));
                 cabecalho.Append("".PadLeft(3, ' '));
                 cabecalho.Append("".PadLeft(5, ' '));
@@ -382,9 +382,9 @@ namespace Welralio.classes
                 }
 
                 segmento_a_e.Append("341");
-                segmento_a_e.Append(this.sequencia_remessa.ToString().PadRight(4, ' '));
+                segmento_a_e.Append("0001");
                 segmento_a_e.Append("3");
-                segmento_a_e.Append(cont_registros.ToString().PadRight(5, ' '));
+                segmento_a_e.Append(cont_registros.ToString().PadLeft(5, '0'));
                 segmento_a_e.Append(tipo_segmento);
                 segmento_a_e.Append(cstitulo.Tipo_ocorrencia.ToString().PadRight(3, '0'));
 
@@ -485,7 +485,7 @@ namespace Welralio.classes
                 else if (cstitulo.Tipo_Pagamento == 16)
                     forma_pagamento = "700";
                 else
-                    dig_verificador_barras_funcionalidade = "000";
+                    forma_pagamento = "000";
 
                 segmento_a_e_G.Append("001");
                 segmento_a_e_G.Append(cont_lote.ToString().PadLeft(4, '0'));
@@ -494,10 +494,10 @@ namespace Welralio.classes
                 segmento_a_e_G.Append((tipo_segmento));
                 if (tipo_segmento == "A")
                 {
-                    segmento_a_e_G.Append((cstitulo.Tipo_ocorrencia.ToString().PadLeft(1, '0')));
+                    segmento_a_e_G.Append(Convert.ToInt16(cstitulo.Tipo_ocorrencia).ToString());
                     segmento_a_e_G.Append("00");
                     segmento_a_e_G.Append((forma_pagamento));
-                    segmento_a_e_G.Append((banco_fornecedor.ToString().PadLeft(3, '0')));
+                    segmento_a_e_G.Append((banco_fornecedor.Banco_selecionado.PadLeft(3, '0')));
                     segmento_a_e_G.Append((banco_fornecedor.Agencia_selecionada.ToString().PadLeft(5, '0')));
                     segmento_a_e_G.Append((banco_fornecedor.Dac_agencia_selecionada.PadLeft(1, ' ')));
                     segmento_a_e_G.Append((banco_fornecedor.Conta_selecionada.ToString().PadLeft(12, '0')));
@@ -508,7 +508,7 @@ namespace Welralio.classes
                     segmento_a_e_G.Append((cstitulo.Vencimento.ToString("ddMMyyyy")));
                     segmento_a_e_G.Append("BRL");
                     segmento_a_e_G.Append(("0".ToString().PadLeft(15, '0')));
-                    segmento_a_e_G.Append((cstitulo.Valor.ToString("n2").Replace(",", ".").PadLeft(15, '0')));
+                    segmento_a_e_G.Append((cstitulo.Valor.ToString("n2").Replace(",", "").Replace(".", "").PadLeft(15, '0')));
                     segmento_a_e_G.Append(("0".PadLeft(20, ' ')));
                     segmento_a_e_G.Append(("0".PadLeft(8, '0')));
                     segmento_a_e_G.Append(("0".PadLeft(15, '0')));
@@ -522,16 +522,16 @@ namespace Welralio.classes
                 {
                     segmento_a_e_G.Append(" ");
                     segmento_a_e_G.Append("00");
-                    segmento_a_e_G.Append((banco_fornecedor.ToString().PadLeft(3, '0')));
+                    segmento_a_e_G.Append((banco_fornecedor.Banco_selecionado.PadLeft(3, '0')));
                     segmento_a_e_G.Append((dig_verificador_barras_funcionalidade));
                     segmento_a_e_G.Append((vencimento_funcionalidade));
-                    segmento_a_e_G.Append((cstitulo.Valor.ToString("n2").Replace(",", ".").PadLeft(15, '0')));
+                    segmento_a_e_G.Append((cstitulo.Valor.ToString("n2").Replace(",", "").Replace(".", "").PadLeft(15, '0')));
                     segmento_a_e_G.Append((cod_barras_bloquet));
                     segmento_a_e_G.Append((dados.Cnpj_cliente.Length == 11 ? 1 : 2));
                     segmento_a_e_G.Append((dados.Cnpj_cliente.PadLeft(15, '0')));
                     segmento_a_e_G.Append((dados.Nome_cliente.Length > 30 ? dados.Nome_cliente.Substring(0, 30) : dados.Nome_cliente.PadRight(30, ' ')));
                     segmento_a_e_G.Append((cstitulo.Vencimento.ToString("ddMMyyyy")));
-                    segmento_a_e_G.Append((cstitulo.Valor.ToString("n2").Replace(",", ".").PadLeft(15, '0')));
+                    segmento_a_e_G.Append((cstitulo.Valor.ToString("n2").Replace(",", "").Replace(".", "").PadLeft(15, '0')));
                     segmento_a_e_G.Append("BRL");
                     segmento_a_e_G.Append(("0".ToString().PadLeft(15, '0')));
                     segmento_a_e_G.Append((cstitulo.Seu_numero.PadRight(15, ' ')));
@@ -595,7 +595,7 @@ namespace Welralio.classes
                         break;
                     case 17:
                         codigo_forma = "31";
-                        instrucao = cstitulo.Cod_instrucao1.ToString().Substring(10, 5) + cstitulo.Cod_instrucao1.ToString().Substring(10, 10) + cstitulo.Cod_instrucao1.ToString().Substring(21, 10) + cstitulo.Cod_instrucao1.ToString().Substring(32, 1) + cstitulo.Cod_instrucao1.ToString().Substring(3, 1) + "".PadRight(13, ' ');
+                        instrucao = cstitulo.Cod_instrucao1.ToString().Substring(4, 5) + cstitulo.Cod_instrucao1.ToString().Substring(10, 10) + cstitulo.Cod_instrucao1.ToString().Substring(21, 10) + cstitulo.Cod_instrucao1.ToString().Substring(32, 1) + cstitulo.Cod_instrucao1.ToString().Substring(3, 1) + "".PadRight(13, ' ');
                         break;
                 }
 
@@ -610,10 +610,10 @@ namespace Welralio.classes
                 detalhe_desconto_cpf_dois.Append(banco_fornecedor.Agencia_selecionada.PadLeft(5, '0'));
                 detalhe_desconto_cpf_dois.Append(banco_fornecedor.Dac_agencia_selecionada);
                 detalhe_desconto_cpf_dois.Append(banco_fornecedor.Conta_selecionada.PadLeft(13, '0'));
-                detalhe_desconto_cpf_dois.Append(banco_fornecedor.Dac_conta_selecionado);
+                detalhe_desconto_cpf_dois.Append(banco_fornecedor.Dac_conta_selecionado.PadRight(2, ' '));
                 detalhe_desconto_cpf_dois.Append(cstitulo.Seu_numero.PadRight(16, ' '));
                 detalhe_desconto_cpf_dois.Append(configuracoes_banco.Carteira_selecionada.PadLeft(3, '0'));
-                detalhe_desconto_cpf_dois.Append(cstitulo.Nosso_numero.PadRight(11, ' '));
+                detalhe_desconto_cpf_dois.Append(cstitulo.Nosso_numero.PadRight(12, ' '));
                 detalhe_desconto_cpf_dois.Append("0".PadRight(15, ' '));
                 detalhe_desconto_cpf_dois.Append(cstitulo.Vencimento.ToString("yyyyMMdd"));
                 detalhe_desconto_cpf_dois.Append(cstitulo.Emissao.ToString("yyyyMMdd"));
@@ -701,12 +701,12 @@ namespace Welralio.classes
             {
                 StringBuilder trailer_lote = new StringBuilder();
                 trailer_lote.Append("001");
-                trailer_lote.Append(cod_lote.ToString().PadRight(4, ' '));
+                trailer_lote.Append(cod_lote.ToString().PadLeft(4, '0'));
                 trailer_lote.Append("5");
                 trailer_lote.Append("".PadRight(9, ' '));
                 trailer_lote.Append(qtdLote.ToString().PadLeft(6, '0'));
                 trailer_lote.Append(valor_lote.ToString("n2").Replace(",", "").Replace(".", "").PadLeft(18, '0'));
-                trailer_lote.Append("0".ToString().PadRight(18, ' '));
+                trailer_lote.Append("0".ToString().PadRight(18, '0'));
                 trailer_lote.Append("".PadRight(171, ' '));
                 trailer_lote.Append("".PadRight(10, ' '));
 
@@ -761,7 +761,6 @@ namespace Welralio.classes
                 trailler.Append("".PadRight(9, ' '));
                 trailler.Append(qtd_lotes.ToString().PadLeft(6, '0'));
                 trailler.Append((cont_registros).ToString().PadLeft(6, '0'));
-                trailler.Append("0".PadLeft(5, '0'));
                 trailler.Append("".ToString().PadLeft(211, ' '));
 
                 if (trailler.Length != 240)
