@@ -33,7 +33,7 @@ namespace Welralio.classes
                     break;
 
                 case "104":
-                    pega_mensagem_movimento_Caixa(1);
+                    pega_mensagem_movimento_Caixa(layout);
                     monta_ocorrencias_Caixa(ocorrencia, layout);
                     break;
 
@@ -92,7 +92,7 @@ namespace Welralio.classes
             }
             else if (layout == 2)
             {
-                if (cod_movimento == "02" || cod_movimento == "03" || cod_movimento == "09" || cod_movimento == "10" || cod_movimento == "24" || cod_movimento == "27" || cod_movimento == "28" || cod_movimento == "30" || cod_movimento == "32" || cod_movimento == "35")
+                if (cod_movimento == "02" || cod_movimento == "03" || cod_movimento == "09" || cod_movimento == "10" || cod_movimento == "24" || cod_movimento == "27" || cod_movimento == "30" || cod_movimento == "32" || cod_movimento == "35")
                 {
                     arr_ocorrencia.Add("01Código do Banco Inválido");
                     arr_ocorrencia.Add("02Código do Registro Detalhe Inválido");
