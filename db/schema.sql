@@ -178,7 +178,7 @@ CREATE TABLE produtos_receita (
 
 CREATE TABLE sispag (
     record_id serial PRIMARY KEY,
-    empresa_id int4, nome text, vencimento timestamp, valor numeric, remessa int4, data timestamp, tipo text, modelo text, banco text, agencia text, conta text, acrescimo numeric, desconto numeric, valor_pago numeric, pendente boolean, retorno_erro boolean, baixado boolean, ocorrencia text, titulo int4, cliente_id int4, nosso_numero text, linha_digitavel text, codigo_barra text, carteira text, ag_codcedente text, codigo_barra_num text
+    empresa_id int4, nome text, vencimento timestamp, valor numeric, remessa int4, data timestamp, tipo text, modelo text, banco text, agencia text, conta text, acrescimo numeric, desconto numeric, valor_pago numeric, pendente boolean, retorno_erro boolean, baixado boolean, ocorrencia text, titulo int4, cliente_id int4, nosso_numero text, linha_digitavel text, codigo_barra text, carteira text, ag_codcedente text, codigo_barra_num text, pedido int4, nota int4, qr_code_pix text, qr_code_url text
 );
 
 -- Notas de serviço (NFS-e, modelo_nota = 12): gravadas pelo envio e pelo cancelamento (NFsePortoBelo.cs, estorno.cs)

@@ -4,6 +4,12 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Net;
+using System.Security;
+using System.Security.Cryptography;
+using System.Text;
 using Welralio.Properties;
 
 namespace Welralio.classes.Banco
@@ -18,7 +24,7 @@ namespace Welralio.classes.Banco
         public BoletoAPICaixa()
 		{
             url_consulta = "https://barramento.caixa.gov.br/sibar/ConsultaCobrancaBancaria/Boleto";
-            url_inserir_boleto = "https://barramento.caixa.gov.br/sibar/ManutencaoCobrancaBancaria/Boleto/Externo";
+            url_inserir_boleto = System.Configuration.ConfigurationManager.AppSettings["url_inserir_boleto"] ?? "https://barramento.caixa.gov.br/sibar/ManutencaoCobrancaBancaria/Boleto/Externo";
         }
 
 
@@ -52,9 +58,9 @@ namespace Welralio.classes.Banco
 
                 dtTituto.Rows[0]["codigo_barra_num"] = dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["CODIGO_BARRAS"].ToString();
                 dtTituto.Rows[0]["codigo_barra"] = intercalado_25(dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["CODIGO_BARRAS"].ToString()).Replace("'", "''");
-                dtTituto.Rows[0]["nosso_numero"] = drTitulo["seu_numero"].ToString();
+                dtTituto.Rows[0]["nosso_numero"] = dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["NOSSO_NUMERO"].ToString();
                 dtTituto.Rows[0]["linha_digitavel"] = dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(0, 5) + "." + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(5, 5) + " " + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(10, 5) + "." + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(15, 6) + " " + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(21, 5) + "." + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(26, 6) + " " + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(32, 1) + " " + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(33);
-                dtTituto.Rows[0]["ag_codcedente"] = drTitulo["seu_numero"].ToString();
+                dtTituto.Rows[0]["ag_codcedente"] = configuracoes_banco.Agencia_selecionada + "/" + configuracoes_banco.Codigo_convenio;
                 dtTituto.Rows[0]["qr_code_pix"] = dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["QRCODE"].ToString();
                 dtTituto.Rows[0]["qr_code_url"] = dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["URL_QRCODE"].ToString();
                 dtTituto.Rows[0]["imprimir"] = true;
@@ -93,14 +99,50 @@ namespace Welralio.classes.Banco
 
         DataSet TransmitirXML(DataRow drTitulo, CsConfigBanco configuracoes_banco, string diretorio)
         {
-            string resultado_http = "<soapenv:Envelope xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Body><manutencaocobrancabancaria:SERVICO_SAIDA xmlns:manutencaocobrancabancaria=\"http://caixa.gov.br/sibar/manutencao_cobranca_bancaria/boleto/externo\" xmlns:sibar_base=\"http://caixa.gov.br/sibar\"><sibar_base:HEADER><VERSAO>3.2</VERSAO><AUTENTICACAO>AUTENTICACAO_PLACEHOLDER</AUTENTICACAO><USUARIO_SERVICO>SGCBS02P</USUARIO_SERVICO><OPERACAO>INCLUI_BOLETO</OPERACAO><SISTEMA_ORIGEM>SIGCB</SISTEMA_ORIGEM><UNIDADE>1679</UNIDADE><DATA_HORA>20170503102800</DATA_HORA></sibar_base:HEADER><COD_RETORNO>00</COD_RETORNO><ORIGEM_RETORNO>MANUTENCAO_COBRANCA_BANCARIA</ORIGEM_RETORNO><MSG_RETORNO /><DADOS><CONTROLE_NEGOCIAL><ORIGEM_RETORNO>SIGCB</ORIGEM_RETORNO><COD_RETORNO>0</COD_RETORNO><MENSAGENS><RETORNO>(0) OPERACAO EFETUADA</RETORNO></MENSAGENS></CONTROLE_NEGOCIAL><INCLUI_BOLETO><CODIGO_BARRAS>10496916500000158622746425960100040000011927</CODIGO_BARRAS><LINHA_DIGITAVEL>10499999919000010004209924969869975780000100000</LINHA_DIGITAVEL><NOSSO_NUMERO>14000000099249698</NOSSO_NUMERO><URL>https://200.201.168.67:8010/ecobranca/SIGCB/imprimir/0052101/14000000009995821</URL><QRCODE>00020101021226920014br.gov.bcb.pix2570pix-qrcode-h.caixa.gov.br/api/v2/cobv/6cd570c10c8d4d2ea30704c389cf76ee52040000530398654041.005802BR5915Maria Fulano Sa6006OSASCO62070503***630478ED</QRCODE><URL_QRCODE>https://200.201.168.67:8010/ecobranca/SIGCB/imprimir/0052101/14000000009995821/qrcode</URL_QRCODE><URL>https://boletoonline.caixa.gov.br/ecobranca/SIGCB/imprimir/0999999/14000000099249698</URL></INCLUI_BOLETO></DADOS></manutencaocobrancabancaria:SERVICO_SAIDA></soapenv:Body></soapenv:Envelope>";
+            DataSet dsRetornoBoleto = new DataSet();
+            string codigo_beneficiario = configuracoes_banco.Codigo_convenio.PadLeft(7, '0');
+            DateTime vencimento = Convert.ToDateTime(drTitulo["vencimento"]);
+            string valor = Convert.ToDecimal(drTitulo["valor"]).ToString("0.00", CultureInfo.InvariantCulture);
+            decimal juros = string.IsNullOrEmpty(drTitulo["txa_mensal_juro"].ToString()) ? 0 : Convert.ToDecimal(drTitulo["txa_mensal_juro"]);
+            string documento = new string(drTitulo["cgc_cic"].ToString().Where(char.IsDigit).ToArray());
+
+            // AUTENTICACAO: SHA-256 (Base64) do beneficiário, nosso número (zero: a Caixa numera), vencimento, valor e CNPJ do beneficiário
+            string autenticacao = Convert.ToBase64String(SHA256.Create().ComputeHash(Encoding.ASCII.GetBytes(codigo_beneficiario + "0".PadLeft(17, '0')
+                + vencimento.ToString("ddMMyyyy") + valor.Replace(".", "").PadLeft(15, '0') + Settings.Default.SettingCnpj.PadLeft(14, '0'))));
+
+            string xml_envio = "<soapenv:Envelope xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:manutencaocobrancabancaria=\"http://caixa.gov.br/sibar/manutencao_cobranca_bancaria/boleto/externo\" xmlns:sibar_base=\"http://caixa.gov.br/sibar\"><soapenv:Body><manutencaocobrancabancaria:SERVICO_ENTRADA>"
+                + "<sibar_base:HEADER><VERSAO>3.2</VERSAO><AUTENTICACAO>" + autenticacao + "</AUTENTICACAO><USUARIO_SERVICO>SGCBS02P</USUARIO_SERVICO><OPERACAO>INCLUI_BOLETO</OPERACAO><SISTEMA_ORIGEM>SIGCB</SISTEMA_ORIGEM>"
+                + "<UNIDADE>" + configuracoes_banco.Agencia_selecionada + "</UNIDADE><DATA_HORA>" + DateTime.Now.ToString("yyyyMMddHHmmss") + "</DATA_HORA></sibar_base:HEADER>"
+                + "<DADOS><INCLUI_BOLETO><CODIGO_BENEFICIARIO>" + codigo_beneficiario + "</CODIGO_BENEFICIARIO><TITULO><NOSSO_NUMERO>0</NOSSO_NUMERO><NUMERO_DOCUMENTO>" + drTitulo["seu_numero"] + "</NUMERO_DOCUMENTO>"
+                + "<DATA_VENCIMENTO>" + vencimento.ToString("yyyy-MM-dd") + "</DATA_VENCIMENTO><VALOR>" + valor + "</VALOR><TIPO_ESPECIE>" + configuracoes_banco.Especie_documento + "</TIPO_ESPECIE>"
+                + "<FLAG_ACEITE>" + configuracoes_banco.Aceite + "</FLAG_ACEITE><DATA_EMISSAO>" + Convert.ToDateTime(drTitulo["emissao"]).ToString("yyyy-MM-dd") + "</DATA_EMISSAO>"
+                + "<JUROS_MORA><TIPO>" + (juros > 0 ? "TAXA_MENSAL" : "ISENTO") + "</TIPO><DATA>" + vencimento.AddDays(1).ToString("yyyy-MM-dd") + "</DATA><PERCENTUAL>" + juros.ToString("0.00", CultureInfo.InvariantCulture) + "</PERCENTUAL></JUROS_MORA>"
+                + "<VALOR_ABATIMENTO>0</VALOR_ABATIMENTO><POS_VENCIMENTO><ACAO>DEVOLVER</ACAO><NUMERO_DIAS>" + configuracoes_banco.LimiteDiasVenc + "</NUMERO_DIAS></POS_VENCIMENTO><CODIGO_MOEDA>09</CODIGO_MOEDA>"
+                + "<PAGADOR>" + (documento.Length == 11 ? "<CPF>" + documento + "</CPF><NOME>" + SecurityElement.Escape(drTitulo["nome"].ToString()) + "</NOME>" : "<CNPJ>" + documento + "</CNPJ><RAZAO_SOCIAL>" + SecurityElement.Escape(drTitulo["nome"].ToString()) + "</RAZAO_SOCIAL>") + "</PAGADOR>"
+                + "<FICHA_COMPENSACAO><MENSAGENS><MENSAGEM>" + SecurityElement.Escape(drTitulo["instrucoes1"].ToString()) + "</MENSAGEM></MENSAGENS></FICHA_COMPENSACAO></TITULO></INCLUI_BOLETO></DADOS>"
+                + "</manutencaocobrancabancaria:SERVICO_ENTRADA></soapenv:Body></soapenv:Envelope>";
+
+            string resultado_http;
+            try
+            {
+                using (WebClient http = new WebClient())
+                {
+                    http.Encoding = Encoding.UTF8;
+                    http.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
+                    http.Headers["SOAPAction"] = "INCLUI_BOLETO";
+                    resultado_http = http.UploadString(url_inserir_boleto, xml_envio);
+                }
+            }
+            catch (WebException erro)
+            {
+                erro_transmissao = erro.Message;
+                return dsRetornoBoleto;
+            }
 
             int recepcao_inicio = resultado_http.IndexOf("<DADOS>");
             int recepcao_fim = resultado_http.IndexOf("</DADOS>");
 
             string meu_xml = resultado_http.Substring(recepcao_inicio, (recepcao_fim - recepcao_inicio)+8);
-
-            DataSet dsRetornoBoleto = new DataSet();
 
             XmlTextReader xmlLeituraBoleto = new XmlTextReader(new StringReader(meu_xml));
 
