@@ -339,8 +339,8 @@ namespace Welralio.classes.Banco
             boleto.campoUtilizacaoBeneficiario = "";
             boleto.codigoModalidade = Convert.ToInt32(configuracoes_banco.Modalidade_conta);
             boleto.codigoTipoTitulo = Convert.ToInt32(configuracoes_banco.Especie_documento);
-            boleto.dataEmissao = Convert.ToDateTime(drTitulo["emissao"]).ToString();
-            boleto.dataVencimento = Convert.ToDateTime(drTitulo["vencimento"]).ToString();
+            boleto.dataEmissao = Convert.ToDateTime(drTitulo["emissao"]).ToString("dd.MM.yyyy");
+            boleto.dataVencimento = Convert.ToDateTime(drTitulo["vencimento"]).ToString("dd.MM.yyyy");
             boleto.jurosMora = juros;
             boleto.pagador = pagador;
             boleto.desconto = desconto;
