@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using Welralio.classes;
 using Xunit;
 
@@ -21,6 +24,18 @@ namespace Welralio.Tests
             var b = new busca_endereco("99999999");
             Assert.Null(b.Endereco);
             Assert.Null(b.Cidade);
+        }
+
+        [Fact]
+        public void Newsletter_chega_ao_endereco()
+        {
+            string endereco = "cliente" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@exemplo.com.br";
+            new EnviaNewsLetter(endereco);
+            string eml = Directory.GetFiles("/tmp/welralio_emails", "*.eml").Select(File.ReadAllText).Single(t => t.Contains("X-Para: <" + endereco + ">"));
+            Assert.Contains("X-De: <maladireta@welralio.example>", eml);
+            Assert.Contains("Subject: Sistema para empresas, NF-e, CT-e, SAT", eml);
+            string corpo = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(eml.Substring(eml.IndexOf("\r\n\r\n")).Trim()));
+            Assert.Contains("<p>Emissão de NF-e, CT-e e SAT.</p>", corpo);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using Npgsql;
 using padrao;
 using System;
+using System.Configuration;
 using System.Data;
 using System.Net;
 using System.Net.Mail;
@@ -20,7 +21,7 @@ namespace Welralio.classes
         {
 
             MailMessage meio_de_campanha = new MailMessage();
-            meio_de_campanha.From = new MailAddress(utilitarios.Descriptografar("dHnLy4He7A0kgjLy/P4e0VikOZCfOR2o9pVOCE/m57RNizs4tvIC2d=="), "Welnozo");
+            meio_de_campanha.From = new MailAddress(utilitarios.Descriptografar(ConfigurationManager.AppSettings["newsletter_usuario"] ?? "dHnLy4He7A0kgjLy/P4e0VikOZCfOR2o9pVOCE/m57RNizs4tvIC2d=="), "Welnozo");
             meio_de_campanha.Priority = MailPriority.Normal;
             meio_de_campanha.To.Add(email_cliente);
             meio_de_campanha.Subject = "Sistema para empresas, NF-e, CT-e, SAT";
@@ -32,15 +33,15 @@ namespace Welralio.classes
             objProxy.Credentials = new NetworkCredential();
             System.Diagnostics.Stopwatch sw = System.Diagnostics.Stopwatch.StartNew();
             WebClient wb = new WebClient();
-            wb.Proxy = objProxy;
-            string htmlCode = wb.DownloadString("http://www.vendor.example/pdv/assets/maladireta/newsletter_comercial1_new.html");
+            wb.Proxy = objProxy; wb.Encoding = Encoding.GetEncoding(1252);
+            string htmlCode = wb.DownloadString(ConfigurationManager.AppSettings["newsletter_modelo"] ?? "http://www.vendor.example/pdv/assets/maladireta/newsletter_comercial1_new.html");
             var bytes = System.Text.Encoding.GetEncoding(1252).GetBytes(htmlCode);
             htmlCode = System.Text.Encoding.UTF8.GetString(bytes);
             meio_de_campanha.Body = htmlCode;
             meio_de_campanha.BodyEncoding = System.Text.Encoding.UTF8;
 
-            SmtpClient client1 = new SmtpClient("smtp.vendor.example", 587);
-            client1.Credentials = new NetworkCredential(utilitarios.Descriptografar("dHnLy4He7A0kgjLy/P4e0VikOZCfOR2o9pVOCE/m57RNizs4tvIC2d=="), utilitarios.Descriptografar("BkepDl9JD5RHXZ9QWCNO7l=="));
+            SmtpClient client1 = new SmtpClient(ConfigurationManager.AppSettings["smtp_servidor"] ?? "smtp.vendor.example", int.Parse(ConfigurationManager.AppSettings["smtp_porta"] ?? "587"));
+            client1.Credentials = new NetworkCredential(utilitarios.Descriptografar(ConfigurationManager.AppSettings["newsletter_usuario"] ?? "dHnLy4He7A0kgjLy/P4e0VikOZCfOR2o9pVOCE/m57RNizs4tvIC2d=="), utilitarios.Descriptografar(ConfigurationManager.AppSettings["newsletter_senha"] ?? "BkepDl9JD5RHXZ9QWCNO7l=="));
             client1.Timeout = 5000;
             try
             {
