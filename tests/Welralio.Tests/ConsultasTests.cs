@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
 using Welralio.classes;
 using Xunit;
 
@@ -36,6 +38,22 @@ namespace Welralio.Tests
             Assert.Contains("Subject: Sistema para empresas, NF-e, CT-e, SAT", eml);
             string corpo = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(eml.Substring(eml.IndexOf("\r\n\r\n")).Trim()));
             Assert.Contains("<p>Emissão de NF-e, CT-e e SAT.</p>", corpo);
+        }
+
+        // A consulta com acerto lê a página num WebBrowser escondido, que o Mono não carrega aqui (README); o captcha errado não chega lá
+        [Fact]
+        public void Receita_recusa_o_captcha_errado()
+        {
+            var r = new cnpj_cpf_receita();
+            string imagem = r.RecuperaCaptcha();
+            Assert.StartsWith("http://127.0.0.1:8785/", imagem);
+            string captcha = Regex.Match(new WebClient().DownloadString(imagem), @">(\w{6})<").Groups[1].Value;
+            Assert.Equal(6, captcha.Length);
+            // numa thread própria, como no programa: na do xunit a continuação do GET assíncrono esperaria o fim do teste
+            var consulta = new System.Threading.Thread(() => r.Consulta("11222333000181", captcha == "AAAAAA" ? "BBBBBB" : "AAAAAA")) { IsBackground = true };
+            consulta.Start();
+            Assert.True(consulta.Join(30000));
+            Assert.Equal("A imagem de validação se encontra incorreta.\nVerifique e tente novamente.", r._erro);
         }
 
         [Fact]

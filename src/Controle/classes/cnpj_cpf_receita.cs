@@ -23,8 +23,8 @@ namespace Welralio.classes
         public string retorno_cidade { get; set; }
         public string retorno_estado { get; set; }
 
-        string UrlDominio = "http://www.receita.fazenda.gov.br";
-        string UrlBase = "http://www.receita.fazenda.gov.br/pessoajuridica/cnpj/cnpjreva/";
+        static string UrlDominio = System.Configuration.ConfigurationManager.AppSettings["ReceitaFederal"] ?? "http://www.receita.fazenda.gov.br";
+        string UrlBase = UrlDominio + "/pessoajuridica/cnpj/cnpjreva/";
         string UrlGet = "cnpjreva_solicitacao2.asp";
         string UrlPost = "";
         WebProxy myProxy = new WebProxy();
@@ -40,8 +40,10 @@ namespace Welralio.classes
             myProxy.Credentials = new NetworkCredential();
         }
 
-        public string RecuperaCaptcha()
+        public string RecuperaCaptcha(bool cpf = false)
         {
+            UrlBase = UrlDominio + (cpf ? "/aplicacoes/atcta/cpf/" : "/pessoajuridica/cnpj/cnpjreva/");
+            UrlGet = cpf ? "consultapublica.asp" : "cnpjreva_solicitacao2.asp";
             cookieContainer = new CookieContainer();
             _erro = null;
             string dados;
@@ -130,7 +132,7 @@ namespace Welralio.classes
             if (cnpj_cpf.Trim().Length == 11)
             {
                 abertura_ = false;
-                UrlBase = "http://www.receita.fazenda.gov.br/aplicacoes/atcta/cpf/";
+                UrlBase = UrlDominio + "/aplicacoes/atcta/cpf/";
                 UrlGet = "consultapublica.asp";
                 UrlPost = "ConsultaPublicaExibir.asp";
 
@@ -151,7 +153,7 @@ namespace Welralio.classes
             }
             else
             {
-                UrlBase = "http://www.receita.fazenda.gov.br/pessoajuridica/cnpj/cnpjreva/";
+                UrlBase = UrlDominio + "/pessoajuridica/cnpj/cnpjreva/";
                 UrlGet = "cnpjreva_solicitacao2.asp";
                 UrlPost = "Valida.asp";
                 postData = "origem=comprovante" +
