@@ -153,13 +153,13 @@ namespace Welralio.classes
                 client.DefaultRequestHeaders.Add("ApiKey", "YOUR_API_KEY");
 
                 //Via URL
-                var formContent = new FormUrlEncodedContent(new[]
+                var formContent = new StringContent(string.Join("&", new[]
                     {
                         new KeyValuePair<string, string>("empresa_id", Empresa),
                         new KeyValuePair<string, string>("tipo", "1"),
                         new KeyValuePair<string, string>("cod_produto", codigo),
                         new KeyValuePair<string, string>("image_", base64)
-                    });
+                    }.Select(p => p.Key + "=" + System.Web.HttpUtility.UrlEncode(p.Value))), Encoding.UTF8, "application/x-www-form-urlencoded");
                 var uri = servidor + "/imagens/Produtos";
                 var response = client.PostAsync(new Uri(uri), formContent);
 
