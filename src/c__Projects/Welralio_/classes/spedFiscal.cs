@@ -406,7 +406,7 @@ namespace Welralio.classes
 
                 for (int c = 0; c < bloco0.dtServicoE.Rows.Count; c++)
                 {
-                    DataRow[] rows = bloco0.dtUnidadeMedida.Select("unidade_nro = " + bloco0.dtServicoE.Rows[c]["unidade"] + "");
+                    DataRow[] rows = bloco0.dtUnidadeMedida.Select("unidade_nro = '" + bloco0.dtServicoE.Rows[c]["unidade"] + "'");
                     if (rows.Length == 0)
                     {
                         DataRow rw = bloco0.dtUnidadeMedida.NewRow();
@@ -418,7 +418,7 @@ namespace Welralio.classes
 
                 for (int i = 0; i <= bloco0.dtProdutos.Rows.Count - 1; i++)
                 {
-                    DataRow[] rows = bloco0.dtUnidadeMedida.Select("unidade_nro = " + bloco0.dtProdutos.Rows[i]["unidade"] + "");
+                    DataRow[] rows = bloco0.dtUnidadeMedida.Select("unidade_nro = '" + bloco0.dtProdutos.Rows[i]["unidade"] + "'");
                     if (rows.Length == 0)
                     {
                         DataRow rw = bloco0.dtUnidadeMedida.NewRow();
@@ -448,7 +448,7 @@ namespace Welralio.classes
 
                 for (int i = 0; i <= bloco0.dtServicoE.Rows.Count - 1; i++)
                 {
-                    DataRow[] rows = bloco0.dtProdutos.Select("codigo = " + bloco0.dtServicoE.Rows[i]["codigo"] + "");
+                    DataRow[] rows = bloco0.dtProdutos.Select("codigo = '" + bloco0.dtServicoE.Rows[i]["codigo"] + "'");
                     if (rows.Length == 0)
                     {
                         DataRow rw = bloco0.dtProdutos.NewRow();
@@ -500,7 +500,7 @@ namespace Welralio.classes
                     linhaRegistroAux6.Add(this.ConverteTipoProduto(bloco0.dtProdutos.Rows[i]["abc"].ToString().Trim()));
                     switch (bloco0.dtProdutos.Rows[i]["tipo"].ToString().Trim())
                     {
-                        case "1": //Mercadoria
+                        case "1": default: //Mercadoria
                             linhaRegistroAux6.Add(bloco0.dtProdutos.Rows[i]["ncm"].ToString().Trim());
                             break;
                         case "3": //Serviço
@@ -679,7 +679,6 @@ namespace Welralio.classes
                 {
                     tmpCentroCusto.Clear();
                     tmpCentroCusto.Add("|0600");
-                    tmpCentroCusto.Add(bloco0.dtCentrosCusto.Rows[i]["codigo"].ToString().Trim());
                     tmpCentroCusto.Add(Convert.ToDateTime(bloco0.dtCentrosCusto.Rows[i]["data_alteracao"]).ToString("ddMMyyyy"));
                     tmpCentroCusto.Add(bloco0.dtCentrosCusto.Rows[i]["codigo"].ToString().Trim());
                     tmpCentroCusto.Add(bloco0.dtCentrosCusto.Rows[i]["nome"].ToString().Trim());
@@ -832,6 +831,7 @@ namespace Welralio.classes
                             linhaRegistroC100.Add("");
                             linhaRegistroC100.Add("");
                             linhaRegistroC100.Add("");
+                            linhaRegistroC100.Add("");
 
                         }
                         else if (blocoC.dtNotasFiscais.Rows[i]["situacao"].ToString() == "00")
@@ -870,7 +870,7 @@ namespace Welralio.classes
 
                             linhaRegistroC100.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["frete"]).ToString("n2").Replace(".", ""));
                             linhaRegistroC100.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["seguro"]).ToString("n2").Replace(".", ""));
-                            linhaRegistroC100.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["outras_despesas"]).ToString("n2"));
+                            linhaRegistroC100.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["outras_despesas"]).ToString("n2").Replace(".", ""));
                             linhaRegistroC100.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["base_icms"]).ToString("n2").Replace(".", ""));
                             linhaRegistroC100.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["valor_icms"]).ToString("n2").Replace(".", ""));
                             linhaRegistroC100.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["base_st"]).ToString("n2").Replace(".", ""));
@@ -914,7 +914,7 @@ namespace Welralio.classes
                 for (int i = 0; i <= blocoC.dtDocRef.Rows.Count - 1; i++)
                 {
                     linhaRegistroC113.Clear();
-                    linhaRegistroC113.Add("C113");
+                    linhaRegistroC113.Add("|C113");
                     linhaRegistroC113.Add(blocoC.dtDocRef.Rows[i]["informacao"].ToString());
                     linhaRegistroC113.Add(blocoC.dtDocRef.Rows[i]["tipo"].ToString());
                     linhaRegistroC113.Add(blocoC.dtDocRef.Rows[i]["tipo_emissao"].ToString());
@@ -925,7 +925,7 @@ namespace Welralio.classes
                     linhaRegistroC113.Add(blocoC.dtDocRef.Rows[i]["nota"].ToString());
                     linhaRegistroC113.Add(blocoC.dtDocRef.Rows[i]["data_emissao"].ToString());
                     qtd_blocoC++;
-                    sb.AppendLine(string.Join("|", linhaRegistroC113.ToArray()));
+                    sb.AppendLine(string.Join("|", linhaRegistroC113.ToArray()) + "|");
                 }
 
                     
@@ -934,14 +934,14 @@ namespace Welralio.classes
                 for (int i = 0; i <= blocoC.dtCupomRef.Rows.Count - 1; i++)
                 {
                     linhaRegistroC114.Clear();
-                    linhaRegistroC114.Add("C114");
+                    linhaRegistroC114.Add("|C114");
                     linhaRegistroC114.Add(blocoC.dtCupomRef.Rows[i]["COD_MOD"].ToString());
                     linhaRegistroC114.Add(blocoC.dtCupomRef.Rows[i]["ECF_FAB"].ToString());
                     linhaRegistroC114.Add(blocoC.dtCupomRef.Rows[i]["ECF_CX"].ToString());
                     linhaRegistroC114.Add(blocoC.dtCupomRef.Rows[i]["NUM_DOC"].ToString());
                     linhaRegistroC114.Add(blocoC.dtCupomRef.Rows[i]["DT_DOC"].ToString());
                     qtd_blocoC++;
-                    sb.AppendLine(string.Join("|", linhaRegistroC114.ToArray()));
+                    sb.AppendLine(string.Join("|", linhaRegistroC114.ToArray()) + "|");
                 }
                
                 // '- Coloca aqui  registro C115
@@ -949,7 +949,7 @@ namespace Welralio.classes
                 for (int i = 0; i <= blocoC.dtColeta.Rows.Count - 1; i++)
                 {
                     linhaRegistroC115.Clear();
-                    linhaRegistroC115.Add("C115");
+                    linhaRegistroC115.Add("|C115");
                     linhaRegistroC115.Add(blocoC.dtColeta.Rows[i]["IND_CARGA"].ToString());
                     linhaRegistroC115.Add(blocoC.dtColeta.Rows[i]["CNPJ_COL"].ToString());
                     linhaRegistroC115.Add(blocoC.dtColeta.Rows[i]["IE_COL"].ToString());
@@ -960,7 +960,7 @@ namespace Welralio.classes
                     linhaRegistroC115.Add(blocoC.dtColeta.Rows[i]["CPF_ENTG"].ToString());
                     linhaRegistroC115.Add(blocoC.dtColeta.Rows[i]["COD_MUN_ENTG"].ToString());
                     qtd_blocoC++;
-                    sb.AppendLine(string.Join("|", linhaRegistroC115.ToArray()));
+                    sb.AppendLine(string.Join("|", linhaRegistroC115.ToArray()) + "|");
                 }
 
                 // '- Coloca aqui registro C116
@@ -968,14 +968,14 @@ namespace Welralio.classes
                 for (int i = 0; i <= blocoC.dtCupomRef.Rows.Count - 1; i++)
                 {
                     linhaRegistroC116.Clear();
-                    linhaRegistroC116.Add("C116");
+                    linhaRegistroC116.Add("|C116");
                     linhaRegistroC116.Add("59");
                     linhaRegistroC116.Add(blocoC.dtCupomRef.Rows[i]["serie"].ToString());
                     linhaRegistroC116.Add(blocoC.dtCupomRef.Rows[i]["nfe_chave_acesso"].ToString());
                     linhaRegistroC116.Add(blocoC.dtCupomRef.Rows[i]["nota"].ToString());
                     linhaRegistroC116.Add(Convert.ToDateTime(blocoC.dtCupomRef.Rows[i]["data_emissao"]).ToString("ddMMyyyy"));
                     qtd_blocoC++;
-                    sb.AppendLine(string.Join("|", linhaRegistroC116.ToArray()));
+                    sb.AppendLine(string.Join("|", linhaRegistroC116.ToArray()) + "|");
                 }
 
                 // '- Coloca aqui  registros C120
@@ -984,14 +984,14 @@ namespace Welralio.classes
                 for (int i = 0; i <= blocoC.dtDocImport.Rows.Count - 1; i++)
                 {
                     linhaRegistroC120.Clear();
-                    linhaRegistroC120.Add("C120");
+                    linhaRegistroC120.Add("|C120");
                     linhaRegistroC120.Add("0");
                     linhaRegistroC120.Add(blocoC.dtDocImport.Rows[i]["nro_doc"].ToString());
                     linhaRegistroC120.Add(Convert.ToDecimal(blocoC.dtDocImport.Rows[i]["pis"]).ToString("n2").Replace(".", ""));
                     linhaRegistroC120.Add(Convert.ToDecimal(blocoC.dtDocImport.Rows[i]["cofins"]).ToString("n2").Replace(".", ""));
                     linhaRegistroC120.Add(blocoC.dtDocImport.Rows[i]["num_draw"].ToString());
                     qtd_blocoC++;
-                    sb.AppendLine(string.Join("|", linhaRegistroC120.ToArray()));
+                    sb.AppendLine(string.Join("|", linhaRegistroC120.ToArray()) + "|");
                 }
 
                 // '- Registro 990
@@ -1099,15 +1099,15 @@ namespace Welralio.classes
                          }
                          else
                          {
-                         tmpD100.Add("01");
+                         tmpD100.Add("00");
                          }
                          tmpD100.Add(dsXml2.Tables["ide"].Rows[0]["serie"].ToString());
                          tmpD100.Add("0");
                          tmpD100.Add(dsXml2.Tables["ide"].Rows[0]["nCT"].ToString());
                          tmpD100.Add(dsXml2.Tables["infCte"].Rows[0]["id"].ToString().Replace("CTe", ""));
-                         tmpD100.Add(Convert.ToDateTime(dsXml2.Tables["ide"].Rows[0]["dhEmi"].ToString()).ToString("dd/MM/yyyy"));
-                         tmpD100.Add(Convert.ToDateTime(dsXml2.Tables["ide"].Rows[0]["dhEmi"].ToString()).ToString("dd/MM/yyyy"));
-                         tmpD100.Add(dsXml2.Tables["ide"].Rows[0]["mod"].ToString());
+                         tmpD100.Add(Convert.ToDateTime(dsXml2.Tables["ide"].Rows[0]["dhEmi"].ToString()).ToString("ddMMyyyy"));
+                         tmpD100.Add(Convert.ToDateTime(dsXml2.Tables["ide"].Rows[0]["dhEmi"].ToString()).ToString("ddMMyyyy"));
+                         tmpD100.Add(dsXml2.Tables["ide"].Rows[0]["tpCTe"].ToString());
                          tmpD100.Add(""); 
                          tmpD100.Add(dsXml2.Tables["vPrest"].Rows[0]["vRec"].ToString().Replace(".", ","));
                          tmpD100.Add("0,00"); 
@@ -1141,7 +1141,7 @@ namespace Welralio.classes
                                 tmpD100.Add(dbICMS.ToString());
                                 tmpD100.Add(dvICMS.ToString());
                                 STR_CST_ICMS = "20";
-                                dbcISS = Convert.ToDouble(dbcISS);
+                                dbcISS = Convert.ToDouble(dsXml2.Tables["ICMS20"].Rows[0]["pICMS"].ToString().Replace(".", ","));
                             }
 
                             if (dsXml2.Tables.Contains("ICMS60") == true)
@@ -1149,7 +1149,6 @@ namespace Welralio.classes
                                 dAliqReducao = 0;
                                 dbICMS = Convert.ToDouble(dsXml2.Tables["ICMS60"].Rows[0]["vBCSTRet"].ToString().Replace(".", ","));
                                 dvICMS = Convert.ToDouble(dsXml2.Tables["ICMS60"].Rows[0]["vICMSSTRet"].ToString().Replace(".", ","));
-                                dbICMS = Convert.ToDouble(dsXml2.Tables["ICMS60"].Rows[0]["vBC"].ToString().Replace(".", ","));
                                 tmpD100.Add(dbICMS.ToString());
                                 tmpD100.Add(dvICMS.ToString());
                                 STR_CST_ICMS = "60";
@@ -1159,8 +1158,8 @@ namespace Welralio.classes
                             if (dsXml2.Tables.Contains("ICMS90") == true)
                             {
                                 dAliqReducao = 0;
-                                dbICMS = Convert.ToDouble(dsXml2.Tables["ICMS90"].Rows[0]["vBCSTRet"].ToString().Replace(".", ","));
-                                dvICMS = Convert.ToDouble(dsXml2.Tables["ICMS90"].Rows[0]["vICMSSTRet"].ToString().Replace(".", ","));
+                                dbICMS = Convert.ToDouble(dsXml2.Tables["ICMS90"].Rows[0]["vBC"].ToString().Replace(".", ","));
+                                dvICMS = Convert.ToDouble(dsXml2.Tables["ICMS90"].Rows[0]["vICMS"].ToString().Replace(".", ","));
                                 dbICMS = Convert.ToDouble(dsXml2.Tables["ICMS90"].Rows[0]["vBC"].ToString().Replace(".", ","));
                                 tmpD100.Add(dbICMS.ToString());
                                 tmpD100.Add(dvICMS.ToString());
@@ -1172,7 +1171,7 @@ namespace Welralio.classes
                             {
                                 dAliqReducao = Convert.ToDouble(dsXml2.Tables["ICMSOutraUF"].Rows[0]["pRedBCOutraUF"].ToString().Replace(".", ","));
                                 dbICMS = Convert.ToDouble(dsXml2.Tables["ICMSOutraUF"].Rows[0]["vBCOutraUF"].ToString().Replace(".", ","));
-                                dvICMS = Convert.ToDouble(dsXml2.Tables["ICMSOutraUF"].Rows[0]["vICMSSTRet"].ToString().Replace(".", ","));
+                                dvICMS = Convert.ToDouble(dsXml2.Tables["ICMSOutraUF"].Rows[0]["vICMSOutraUF"].ToString().Replace(".", ","));
                                 dbICMS = Convert.ToDouble(dsXml2.Tables["ICMSOutraUF"].Rows[0]["vBCOutraUF"].ToString().Replace(".", ","));
                                 tmpD100.Add(dsXml2.Tables["ICMSOutraUF"].Rows[0]["vBCOutraUF"].ToString().Replace(".", ","));
                                 tmpD100.Add(dsXml2.Tables["ICMSOutraUF"].Rows[0]["vICMSOutraUF"].ToString().Replace(".", ","));
@@ -1189,6 +1188,8 @@ namespace Welralio.classes
                         tmpD100.Add("0,00");
                         tmpD100.Add(""); 
                         tmpD100.Add("0");
+                        tmpD100.Add(dsXml2.Tables["ide"].Rows[0]["cMunIni"].ToString());
+                        tmpD100.Add(dsXml2.Tables["ide"].Rows[0]["cMunFim"].ToString());
                         tmpD100.Add(""); 
                     sb.AppendLine(string.Join("|", tmpD100.ToArray()));
 
@@ -1396,10 +1397,6 @@ namespace Welralio.classes
 
             contadorBackGround += 1;
 
-            if (padrao.Pa_26_00.pa_26_00.chBlocoG.Checked == true)
-            {
-            }
-            else
             {
                  //abre o bloco G sem movimento
                 List<String> tmpG001 = new List<String>();
@@ -1680,7 +1677,7 @@ namespace Welralio.classes
                                 tmpK250.Add(Convert.ToDateTime(blocoK.dtOpTerceiros.Rows[i]["emissao"]).ToString("ddMMyyyy"));
                                 tmpK250.Add(blocoK.dtOpTerceiros.Rows[i]["codigo"].ToString().Trim());
                                 tmpK250.Add(Convert.ToDouble(blocoK.dtOpTerceiros.Rows[i]["quantidade"]).ToString("n3").Replace(".","")); 
-                                sb.AppendLine(string.Join("|", tmpK250.ToArray()));
+                                sb.AppendLine(string.Join("|", tmpK250.ToArray()) + "|");
                                 qtd_blocoK +=1 ;
                                 contador +=1;
                             }
@@ -1694,12 +1691,12 @@ namespace Welralio.classes
                             for (int i = 0; i <= blocoK.dtMateriaPrimaTerceiros.Rows.Count - 1; i++)
                             {
                                 tmpK255.Clear();
-                                tmpK255.Add("K255");
                                 tmpK255.Add("");
+                                tmpK255.Add("K255");
                                 tmpK255.Add(Convert.ToDateTime(blocoK.dtMateriaPrimaTerceiros.Rows[i]["emissao"]).ToString("ddMMyyyy"));
                                 tmpK255.Add(blocoK.dtMateriaPrimaTerceiros.Rows[i]["codigo"].ToString().Trim());
                                 tmpK255.Add(Convert.ToDouble(blocoK.dtMateriaPrimaTerceiros.Rows[i]["quantidade"]).ToString("n3").Replace(".",""));                 
-                                sb.AppendLine(string.Join("|", tmpK255.ToArray()));
+                                sb.AppendLine(string.Join("|", tmpK255.ToArray()) + "|");
                                 qtd_blocoK +=1 ;
                                 contador +=1;
                             }
