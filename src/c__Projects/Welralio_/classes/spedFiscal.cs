@@ -886,10 +886,7 @@ namespace Welralio.classes
                         qtd_blocoC++;
                         contador += 1;
                         sb.AppendLine(string.Join("|", linhaRegistroC100.ToArray()));
-                    }
                     List<String> linhaRegistroC101 = new List<String>();
-                    for (int i = 0; i <= blocoC.dtNotasFiscais.Rows.Count - 1; i++)
-                    {
                         linhaRegistroC101.Clear();
                         if ((Convert.ToDouble(blocoC.dtNotasFiscais.Rows[i]["valor_fcp"]) > 0) ||
                             (Convert.ToDouble(blocoC.dtNotasFiscais.Rows[i]["valor_icms_uf_dest"]) > 0) ||
