@@ -19,6 +19,8 @@ python3 stubs/sefaz_cte_servidor.py 8796 2>/dev/null &
 python3 stubs/mdfe_servidor.py 8797 2>/dev/null &
 python3 stubs/efrete_servidor.py 8798 /tmp/welralio_efrete 2>/dev/null &
 python3 stubs/caixa_boleto_servidor.py 8799 2>/dev/null &
+python3 stubs/newsletter_servidor.py 8786 2>/dev/null &
+python3 stubs/receita_servidor.py 8785 2>/dev/null &
 dotnet build Welralio/Welralio.csproj -v q -nologo
 cd bin/Debug
 if [ -n "${DISPLAY:-}" ]; then exec mono Welralio.exe; else exec xvfb-run -a -s "-screen 0 1280x900x24" mono Welralio.exe; fi

@@ -1,7 +1,6 @@
 #!/usr/bin/env bash
 # Compila e roda os testes num checkout limpo: instala o que falta (Mono, Xvfb, PostgreSQL),
 # sobe o PostgreSQL e os substitutos de stubs/ (os servidores na 127.0.0.1 e o certificado de teste), cria o banco welralio_teste a partir de db/ e roda os testes sob xvfb-run.
-# sobe o PostgreSQL e os substitutos de stubs/ (CEP, SMTP, GTIN, imagens, NFS-e, boletos da Caixa, certificado do CT-e), cria o banco welralio_teste a partir de db/ e roda os testes sob xvfb-run.
 set -uo pipefail
 cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v pg_ctlcluster >/dev/null; then
@@ -20,7 +19,9 @@ python3 stubs/sefaz_cte_servidor.py 8796 & sefaz_cte=$!
 python3 stubs/mdfe_servidor.py 8797 & mdfe=$!
 python3 stubs/efrete_servidor.py 8798 /tmp/welralio_efrete & efrete=$!
 python3 stubs/caixa_boleto_servidor.py 8799 & caixa=$!
-trap 'kill $cep $smtp $gtin $imagens $nfse $sefaz_cte $mdfe $efrete $caixa 2>/dev/null' EXIT
+python3 stubs/newsletter_servidor.py 8786 & newsletter=$!
+python3 stubs/receita_servidor.py 8785 & receita=$!
+trap 'kill $cep $smtp $gtin $imagens $nfse $sefaz_cte $mdfe $efrete $caixa $newsletter $receita 2>/dev/null' EXIT
 db/cria_banco.sh welralio_teste >/dev/null 2>&1 || { echo "falha ao criar o banco"; echo "0 passed, 1 failed"; exit 1; }
 saida=$(mktemp)
 xvfb-run -a dotnet test tests/Welralio.Tests "$@" 2>&1 | tee "$saida"
