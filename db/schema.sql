@@ -189,12 +189,6 @@ CREATE TABLE nota (
     uso int4, nfe_chave_acesso text, motivo_cancelamento text
 );
 
--- XML autorizado do CT-e (tipo_nota 14) e do Simplificado (33): percentual 2 = autorizado (descricao = cteProc), 3 = cancelado
-CREATE TABLE nota_calculos (
-    record_id serial PRIMARY KEY,
-    empresa_id int4, tipo_nota int4, numero int4, percentual int4, descricao text
-);
-
 CREATE TABLE nota_item (
     record_id serial PRIMARY KEY,
     empresa_id int4, uso int4, item int4, atualizou_estoque boolean, situacao_tributaria text, unidade text, produto text, cfo text, cf text, tipo_produto int4, status boolean, marca text, ncm text, unidade_nro int4, icms int4, destino int4, ipi int4, estoque_id int4, quantidade numeric, ipi_percentual numeric, icms_percentual numeric, unitario numeric, desconto numeric, operacao boolean, custo boolean, nota int4, cupom int4, codigo text, decimaisq int4, decimaisu int4, cst_pis int4, aliquota_pis numeric, cst_cofins int4, aliquota_cofins numeric, r_b_icms_per numeric, r_b_icms_valor numeric, r_b_icms_s_per numeric, r_b_icms_s_valor numeric, conta_despesa int4, centro_custo int4, cliente_id int4, codigo_servico int4, pis numeric, cofins numeric, imp_vii numeric, valor_ipi numeric, modelo_nota int4, valor_icms_st numeric, total numeric, v_icms numeric, cst_ipi text, dados_issqn text, saldo numeric, qtd_estocagem numeric, diferenca numeric, serie numeric, icms_antecipado numeric, valor_difal numeric, unid_comercial text, qtde_comercial numeric, valor_comercial numeric, cst_imp_sel text, cod_class_imp_sel text, perc_imp_sel numeric, perc_imp_sel_especifico numeric, valor_imposto_seletivo numeric, cst_ibs_cbs text, cod_class_ibs_cbs text, bc_ibs_cbs numeric, perc_ibs_uf numeric, valor_ibs_uf numeric, perc_ibs_municipio numeric, valor_ibs_municipio numeric, perc_cbs numeric, valor_cbs numeric
@@ -216,7 +210,8 @@ CREATE TABLE tabelasitens (
     tabela_id int4, item int4, descricao text
 );
 
--- Cálculos dos documentos (MDF-e: tipo_nota = 12; percentual 3 autorizado, 2 cancelado, 4 encerrado; descricao = mdfeProc)
+-- Cálculos dos documentos: MDF-e (tipo_nota 12; percentual 3 autorizado, 2 cancelado, 4 encerrado; descricao = mdfeProc);
+-- CT-e (14) e Simplificado (33): percentual 2 autorizado (descricao = cteProc), 3 cancelado
 CREATE TABLE nota_calculos (
     record_id serial PRIMARY KEY,
     empresa_id int4, tipo_nota int4, numero int4, uso int4, nome_calculo text, percentual int4, descricao text
