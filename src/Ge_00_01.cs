@@ -67,6 +67,7 @@ namespace Welralio
         public Ge_00_01()
         {
             InitializeComponent();
+            bs.DataMember = dtCNPJs.TableName; // Mono: o BindingSource termina a inicialização antes do DataSet e fica sem a tabela
             dtDll.Columns.Add("arquivo", typeof(String));
             dtDll.Columns.Add("atualizar", typeof(Boolean));
             dtDll.Columns.Add("pasta_descompactar", typeof(String));

@@ -46,9 +46,9 @@ namespace Welralio.Tests
             return o.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
         }
 
-        public static void Chamar(object o, string metodo)
+        public static void Chamar(object o, string metodo, EventArgs argumentos = null)
         {
-            o.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
+            o.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, new object[] { o, argumentos ?? EventArgs.Empty });
         }
     }
 }

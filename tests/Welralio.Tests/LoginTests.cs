@@ -52,19 +52,19 @@ namespace Welralio.Tests
             {
                 using (var caixas = new Caixas())
                 {
-                    CadastrarPeloLogin(login, "11222333000181", caixas);
+                    CadastrarPeloLogin(login, "11444777000161", caixas);
 
                     Assert.Contains(caixas.Mensagens, m => m.StartsWith("Empresa implantada com sucesso"));
                     Assert.Equal(new[] { "GERENTE" }, login.combo_usuarios.Items.Cast<string>());
-                    Assert.Contains("11222333000181", Welralio.Properties.Settings.Default.cnpj_cpf_autorizado);
-                    DataTable empresa = Consulta("SELECT d.record_id, e.cidade, c.contratado, c.data_implantacao FROM diversos d, diversos_enderecos e, empresa_clientes c WHERE d.cgc_cic = '11222333000181' AND e.empresa_id = d.record_id AND c.cliente_id = d.record_id AND c.empresa_id = 1");
+                    Assert.Contains("11444777000161", Welralio.Properties.Settings.Default.cnpj_cpf_autorizado);
+                    DataTable empresa = Consulta("SELECT d.record_id, e.cidade, c.contratado, c.data_implantacao FROM diversos d, diversos_enderecos e, empresa_clientes c WHERE d.cgc_cic = '11444777000161' AND e.empresa_id = d.record_id AND c.cliente_id = d.record_id AND c.empresa_id = 1");
                     Assert.Equal("PORTO BELO", empresa.Rows[0]["cidade"]);
                     Assert.False((bool)empresa.Rows[0]["contratado"]);
                     int id = (int)empresa.Rows[0]["record_id"];
                     Assert.Equal(2, Consulta("SELECT * FROM empresa_senhas WHERE empresa_id = " + id).Rows.Count);
                     Assert.Equal(Consulta("SELECT * FROM plano WHERE empresa_id = 298595").Rows.Count, Consulta("SELECT * FROM plano WHERE empresa_id = " + id).Rows.Count);
                     Assert.Equal(6, Consulta("SELECT * FROM empresa_menu_welralio WHERE empresa_id = " + id).Rows.Count);
-                    Assert.Contains(Directory.GetFiles("/tmp/welralio_emails").Select(File.ReadAllText), t => t.Contains("11222333000181") || t.Contains("Implanta"));
+                    Assert.Contains(Directory.GetFiles("/tmp/welralio_emails").Select(File.ReadAllText), t => t.Contains("11444777000161") || t.Contains("Implanta"));
                 }
             });
         }
@@ -182,6 +182,76 @@ namespace Welralio.Tests
 
                     Assert.Contains(principal.MdiChildren, f => f.GetType().FullName == "padrao.Pa_14_00");
                     Assert.Equal("Pa_14_00", ((DataTable)Caixas.Campo(principal, "dt_historico")).Rows[0]["formulario"]);
+                }
+            });
+        }
+        [Fact]
+        public void Lista_F1_dos_cnpjs_autorizados_escolhe_a_empresa()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "77888999000181", caixas);
+                    login.txt_CgcCic.Clear();
+                    login.combo_usuarios.Items.Clear();
+                    Caixas.Chamar(login, "txt_CgcCic_PreviewKeyDown", new PreviewKeyDownEventArgs(Keys.F1));
+                    Assert.True(((Panel)Caixas.Campo(login, "pnCNPJs")).Visible);
+
+                    var pesquisa = (TextBox)Caixas.Campo(login, "txtNomePesq");
+                    pesquisa.Text = "EMPRESA 77888999000181";
+                    var grade = (DataGridView)Caixas.Campo(login, "gridCarga");
+                    Caixas.Chamar(login, "gridCarga_CellClick", new DataGridViewCellEventArgs(0, grade.CurrentRow.Index));
+                    Assert.Equal("77888999000181", login.txt_CgcCic.Text.Trim());
+                    Assert.Contains("GERENTE", login.combo_usuarios.Items.Cast<string>());
+                }
+            });
+        }
+
+        [Fact]
+        public void Instalacao_autorizada_com_a_senha_da_empresa()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "88999000000181", caixas);
+                    Welralio.Properties.Settings.Default.cnpj_cpf_autorizado = "";
+                    login.txt_CgcCic.Text = "88999000000181";
+                    login.txt_CgcCic_Validating(login.txt_CgcCic, new CancelEventArgs());
+                    Assert.True(((Panel)Caixas.Campo(login, "pnInstalacao")).Visible);
+
+                    var senha = (TextBox)Caixas.Campo(login, "txtSenhaLiberacao");
+                    senha.Text = "ERRADA";
+                    Caixas.Chamar(login, "btnAutorizaAtualizacao_Click");
+                    Assert.Equal("Senha inválida! Tente novamente!", caixas.Mensagens.Last());
+                    Assert.DoesNotContain("88999000000181", Welralio.Properties.Settings.Default.cnpj_cpf_autorizado);
+
+                    senha.Text = "WELNOZO";
+                    Caixas.Chamar(login, "btnAutorizaAtualizacao_Click");
+                    Assert.Contains("88999000000181", Welralio.Properties.Settings.Default.cnpj_cpf_autorizado);
+                    Assert.Contains("GERENTE", login.combo_usuarios.Items.Cast<string>());
+                    Assert.Contains(Directory.GetFiles("/tmp/welralio_emails").Select(File.ReadAllText), t => t.Contains("instalacao@vendor.example") && t.Contains("88999000000181"));
+                }
+            });
+        }
+
+        [Fact]
+        public void Quinta_senha_errada_grava_o_log_e_manda_o_alarme()
+        {
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "99000111000181", caixas);
+                    for (int i = 0; i < 4; i++)
+                        Entrar(login, "GERENTE", "ERRADA");
+                    Assert.Empty(Consulta("SELECT * FROM logs WHERE campos_alterados LIKE '%CNPJ:99000111000181%'").Rows);
+
+                    Entrar(login, "GERENTE", "ERRADA");
+                    Assert.StartsWith("A senha foi digitada 5x", caixas.Mensagens.Last());
+                    Assert.Contains("Senha incorreta 5x", Consulta("SELECT campos_alterados FROM logs WHERE campos_alterados LIKE '%CNPJ:99000111000181%'").Rows[0][0].ToString());
+                    Assert.Contains(Directory.GetFiles("/tmp/welralio_emails").Select(File.ReadAllText), t => t.Contains("Subject: Acesso ao sistema"));
                 }
             });
         }
