@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Sobe os substitutos de stubs/ (CEP, SMTP, GTIN, imagens, NFS-e), compila e abre o programa (janela real; sob xvfb-run quando não há tela) contra o banco welralio criado de db/.
+# Sobe os substitutos de stubs/ (CEP, SMTP, GTIN, imagens, NFS-e, atualização), compila e abre o programa (janela real; sob xvfb-run quando não há tela) contra o banco welralio criado de db/.
 # Na primeira vez (ou com --novo-banco) cria o banco. Precisa de Mono e PostgreSQL (testar.sh os instala).
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -15,6 +15,7 @@ python3 stubs/smtp_servidor.py 8725 /tmp/welralio_emails 2>/dev/null &
 python3 stubs/gtin_servidor.py 8783 2>/dev/null &
 python3 stubs/imagens_servidor.py 8784 2>/dev/null &
 python3 stubs/nfse_servidor.py 8795 2>/dev/null &
+python3 stubs/atualizacao_servidor.py 8790 /tmp/welralio_atualizacoes 2>/dev/null &
 dotnet build Welralio/Welralio.csproj -v q -nologo
 cd bin/Debug
 if [ -n "${DISPLAY:-}" ]; then exec mono Welralio.exe; else exec xvfb-run -a -s "-screen 0 1280x900x24" mono Welralio.exe; fi

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Compila e roda os testes num checkout limpo: instala o que falta (Mono, Xvfb, PostgreSQL),
-# sobe o PostgreSQL e os substitutos de stubs/ (CEP, SMTP, GTIN, imagens, NFS-e, certificado do CT-e), cria o banco welralio_teste a partir de db/ e roda os testes sob xvfb-run.
+# sobe o PostgreSQL e os substitutos de stubs/ (CEP, SMTP, GTIN, imagens, NFS-e, atualização, certificado do CT-e), cria o banco welralio_teste a partir de db/ e roda os testes sob xvfb-run.
 set -uo pipefail
 cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v pg_ctlcluster >/dev/null; then
@@ -15,7 +15,8 @@ python3 stubs/smtp_servidor.py 8725 /tmp/welralio_emails & smtp=$!
 python3 stubs/gtin_servidor.py 8783 & gtin=$!
 python3 stubs/imagens_servidor.py 8784 & imagens=$!
 python3 stubs/nfse_servidor.py 8795 & nfse=$!
-trap 'kill $cep $smtp $gtin $imagens $nfse 2>/dev/null' EXIT
+python3 stubs/atualizacao_servidor.py 8790 /tmp/welralio_atualizacoes & atualizacao=$!
+trap 'kill $cep $smtp $gtin $imagens $nfse $atualizacao 2>/dev/null' EXIT
 db/cria_banco.sh welralio_teste >/dev/null 2>&1 || { echo "falha ao criar o banco"; echo "0 passed, 1 failed"; exit 1; }
 saida=$(mktemp)
 xvfb-run -a dotnet test tests/Welralio.Tests "$@" 2>&1 | tee "$saida"

@@ -15,7 +15,7 @@ namespace padrao
     public static partial class utilitarios
     {
         // Endereço do servidor de atualização dos arquivos do programa
-        public static string endereco_servidor = "http://updates.example/";
+        public static string endereco_servidor = ConfigurationManager.AppSettings["ServidorAtualizacao"] ?? "http://updates.example/";
 
         private static readonly byte[] chave = Encoding.ASCII.GetBytes("W3lr4l10-W3ln0z0-Pr0s0lN3");
         private static readonly byte[] vetor = Encoding.ASCII.GetBytes("Welnozo8");

@@ -30,7 +30,7 @@ namespace Welralio
     {
         atualizacao at = new atualizacao();
         public bool servidor_fora_ar = false;
-        private String endereco_servidor = "http://updates.example/";
+        private String endereco_servidor = ConfigurationManager.AppSettings["ServidorAtualizacao"] ?? "http://updates.example/";
         public static Ge_00_01 Login;
         private System.Configuration.Configuration conf;
         private System.Configuration.ConnectionStringsSection con;
@@ -120,7 +120,7 @@ namespace Welralio
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 arr_datas.Add(fileName + "|" + response.LastModified.ToString().Trim());
 
-                if (System.IO.File.Exists(this.Pasta_Atualizacao + @"\datas.txt"))
+                if (System.IO.File.Exists(this.Pasta_Atualizacao + @"/datas.txt"))
                 {
                     btem = true;
                     reader = File.OpenText(Pasta_Sistema + @"//Atualizacao//datas.txt");
@@ -192,7 +192,7 @@ namespace Welralio
                     Client = new WebClient();
                     Uri URL = new Uri(endereco + fileName + "?1");
                     Client.Proxy = null;
-                    Client.DownloadFile(URL, filePath + "\\" + fileName);
+                    Client.DownloadFile(URL, filePath + "/" + fileName);
                 }
             }
             catch (Exception err)
@@ -424,11 +424,11 @@ namespace Welralio
             CriaLinhaDLL("dataset.dll.ZIP", false, Pasta_Atualizacao.FullName, 0);
             CriaLinhaDLL("requisicao.dll.ZIP", false, Pasta_Atualizacao.FullName, 0);
             CriaLinhaDLL("NpgSql4.zip", false, Pasta_Atualizacao.FullName, 1);
-            CriaLinhaDLL("schemas2.zip", false, Pasta_Sistema + @"\nota_eletronica", 1);
-            CriaLinhaDLL("schemas_ginfes.zip", false, Pasta_Sistema + @"\nota_servico", 1);
+            CriaLinhaDLL("schemas2.zip", false, Pasta_Sistema + @"/nota_eletronica", 1);
+            CriaLinhaDLL("schemas_ginfes.zip", false, Pasta_Sistema + @"/nota_servico", 1);
             CriaLinhaDLL("Microsoft.VisualBasic.PowerPacks.dll.ZIP", false, Pasta_Atualizacao.FullName, 0);
-            CriaLinhaDLL("schemas3.zip", false, Pasta_Sistema + @"\nota_eletronica", 1);
-            CriaLinhaDLL("schemas4.zip", false, Pasta_Sistema + @"\nota_eletronica", 1);
+            CriaLinhaDLL("schemas3.zip", false, Pasta_Sistema + @"/nota_eletronica", 1);
+            CriaLinhaDLL("schemas4.zip", false, Pasta_Sistema + @"/nota_eletronica", 1);
 
             CriaLinhaDLL("dllscap.zip", true, Pasta_Sistema, 1);
             CriaLinhaDLL("Newtonsoft.Json.zip", false, Pasta_Atualizacao.FullName, 1);
@@ -499,7 +499,7 @@ namespace Welralio
                         at.progressBar1.BeginInvoke((MethodInvoker)(() => at.progressBar1.Value = cont_percentual));
                         at.txt_campos.BeginInvoke((MethodInvoker)(() => at.txt_campos.Text = campos));
                     }
-                    Download(Pasta_Atualizacao.ToString() + "\\", dtDll.Rows[cont]["arquivo"].ToString());
+                    Download(Pasta_Atualizacao.ToString() + "/", dtDll.Rows[cont]["arquivo"].ToString());
                     if (servidor_fora_ar)
                         return;
                 }
@@ -507,7 +507,7 @@ namespace Welralio
             for (int cont = 0; cont < dtDll.Rows.Count; cont++)
             {
                 if (Convert.ToBoolean(dtDll.Rows[cont]["atualizar"]))
-                    descompacta((Pasta_Atualizacao.ToString() + "\\"), dtDll.Rows[cont]["arquivo"].ToString());
+                    descompacta((Pasta_Atualizacao.ToString() + "/"), dtDll.Rows[cont]["arquivo"].ToString());
             }
             tw = new StreamWriter(Pasta_Sistema + @"//Atualizacao//datas.txt", false, Encoding.UTF8);
             for (int cont = 0; cont < this.arr_datas.Count; cont++)
@@ -536,7 +536,7 @@ namespace Welralio
             }
             progressBar1.Value = 2;
             #endregion
-            System.IO.FileInfo file2 = new System.IO.FileInfo(this.Pasta_Atualizacao + @"\ProsolNet.exe");
+            System.IO.FileInfo file2 = new System.IO.FileInfo(this.Pasta_Atualizacao + @"/ProsolNet.exe");
             if (System.IO.File.Exists(file2.FullName))
             {
                 try
@@ -1273,7 +1273,7 @@ namespace Welralio
             try
             {
                 Ping pingSender = new Ping();
-                PingReply reply = pingSender.Send(endereco_servidor.Replace("http://", "").Replace("/", "").Trim());
+                PingReply reply = pingSender.Send(new Uri(endereco_servidor).Host);
                 if (reply.Status == IPStatus.Success) return true;
                 else return false;
             }
@@ -1292,7 +1292,7 @@ namespace Welralio
                 if (MessageBox.Show("Deseja realmente atualizar os arquivos?", "Atenção !!!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     tipo_atualizacao = 0;
-                    System.IO.File.Delete(AppDomain.CurrentDomain.BaseDirectory.ToString() + @"\Atualizacao\datas.txt");
+                    System.IO.File.Delete(AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/Atualizacao/datas.txt");
                     verifica_dll();
                 }
             }
@@ -1311,7 +1311,7 @@ namespace Welralio
                 if (MessageBox.Show("Deseja realmente voltar o sistema à versão anterior?", "Atenção !!!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     tipo_atualizacao = 1;
-                    System.IO.File.Delete(AppDomain.CurrentDomain.BaseDirectory.ToString() + @"\Atualizacao\datas.txt");
+                    System.IO.File.Delete(AppDomain.CurrentDomain.BaseDirectory.ToString() + @"/Atualizacao/datas.txt");
                     verifica_dll();
                 }
             }

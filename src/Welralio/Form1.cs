@@ -790,7 +790,7 @@ namespace Welralio
                 if (System.Windows.Forms.DialogResult.Yes == MessageBox.Show("Para atualizar o sistema será realizado o Logoff!\nFinalize todas as operações antes de prosseguir!" + "\n\n" + "Deseja continuar?", "ATENÇÃO!", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
                     Ge_00_01 frm = new Ge_00_01();
-                    File.Delete(AppDomain.CurrentDomain.BaseDirectory.ToString() + "\\Atualizacao\\datas.txt");
+                    File.Delete(AppDomain.CurrentDomain.BaseDirectory.ToString() + "/Atualizacao/datas.txt");
                     frm.tipo_atualizacao = 0;
                     frm.verifica_dll();
                 }

@@ -157,7 +157,7 @@ namespace Welralio.classes
                 Uri uri = new Uri(webAddr + fileName + "?1");
                 string webAddr2 = System.IO.Path.Combine(webAddr, fileName);
                 client.Proxy = null;
-                client.DownloadFile(uri, filePath + "\\" + fileName);
+                client.DownloadFile(uri, filePath + "/" + fileName);
 
                 descompacta(filePath, fileName, metodoDescompressao, pasta_descompactar);
             }
