@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Sobe os substitutos de stubs/ (CEP, SMTP, GTIN, imagens, NFS-e, atualização), compila e abre o programa (janela real; sob xvfb-run quando não há tela) contra o banco welralio criado de db/.
+# Sobe os substitutos de stubs/ (CEP, SMTP, GTIN, imagens, NFS-e, atualização, banco remoto), compila e abre o programa (janela real; sob xvfb-run quando não há tela) contra o banco welralio criado de db/.
 # Na primeira vez (ou com --novo-banco) cria o banco. Precisa de Mono e PostgreSQL (testar.sh os instala).
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -17,5 +17,9 @@ python3 stubs/imagens_servidor.py 8784 2>/dev/null &
 python3 stubs/nfse_servidor.py 8795 2>/dev/null &
 python3 stubs/atualizacao_servidor.py 8790 /tmp/welralio_atualizacoes 2>/dev/null &
 dotnet build Welralio/Welralio.csproj -v q -nologo
+dotnet build stubs/banco_servidor -v q -nologo
+conexao="database=welralio;server=127.0.0.1;port=5432;uid=welralio;pwd=welralio"
+mono bin/Debug/banco_servidor.exe 8791 "$conexao" 2>/dev/null &
+mono bin/Debug/banco_servidor.exe 8792 "$conexao" 2>/dev/null &
 cd bin/Debug
 if [ -n "${DISPLAY:-}" ]; then exec mono Welralio.exe; else exec xvfb-run -a -s "-screen 0 1280x900x24" mono Welralio.exe; fi

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Compila e roda os testes num checkout limpo: instala o que falta (Mono, Xvfb, PostgreSQL),
-# sobe o PostgreSQL e os substitutos de stubs/ (CEP, SMTP, GTIN, imagens, NFS-e, atualização, certificado do CT-e), cria o banco welralio_teste a partir de db/ e roda os testes sob xvfb-run.
+# sobe o PostgreSQL e os substitutos de stubs/ (CEP, SMTP, GTIN, imagens, NFS-e, atualização, banco remoto, certificado do CT-e), cria o banco welralio_teste a partir de db/ e roda os testes sob xvfb-run.
 set -uo pipefail
 cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v pg_ctlcluster >/dev/null; then
@@ -16,7 +16,11 @@ python3 stubs/gtin_servidor.py 8783 & gtin=$!
 python3 stubs/imagens_servidor.py 8784 & imagens=$!
 python3 stubs/nfse_servidor.py 8795 & nfse=$!
 python3 stubs/atualizacao_servidor.py 8790 /tmp/welralio_atualizacoes & atualizacao=$!
-trap 'kill $cep $smtp $gtin $imagens $nfse $atualizacao 2>/dev/null' EXIT
+dotnet build stubs/banco_servidor -v q -nologo >/dev/null
+conexao="database=welralio_teste;server=127.0.0.1;port=5432;uid=welralio;pwd=welralio"
+mono bin/Debug/banco_servidor.exe 8791 "$conexao" & banco1=$!
+mono bin/Debug/banco_servidor.exe 8792 "$conexao" & banco2=$!
+trap 'kill $cep $smtp $gtin $imagens $nfse $atualizacao $banco1 $banco2 2>/dev/null' EXIT
 db/cria_banco.sh welralio_teste >/dev/null 2>&1 || { echo "falha ao criar o banco"; echo "0 passed, 1 failed"; exit 1; }
 saida=$(mktemp)
 xvfb-run -a dotnet test tests/Welralio.Tests "$@" 2>&1 | tee "$saida"

@@ -631,6 +631,7 @@ this.btnInformes.Click += new System.EventHandler(this.pic_aberto_Click);
 // timer1
 // 
 this.timer1.Interval = 60000;
+this.timer1.Enabled = true;
 this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
 // 
 // historico_bindingSource

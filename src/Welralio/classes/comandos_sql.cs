@@ -14,11 +14,11 @@ namespace Welralio.classes
         public string connString = null;
 
         public NpgsqlConnection con = new NpgsqlConnection();
-        public string URLPrincipal = "http://ws.example";
-        public int PortaPrincipal = 5001;
+        public string URLPrincipal = System.Configuration.ConfigurationManager.AppSettings["URLPrincipal"] ?? "http://ws.example";
+        public int PortaPrincipal = int.Parse(System.Configuration.ConfigurationManager.AppSettings["PortaPrincipal"] ?? "5001");
 
-        public string URLSecundario = "http://backup.example";
-        public int PortaSecundaria = 5001;
+        public string URLSecundario = System.Configuration.ConfigurationManager.AppSettings["URLSecundario"] ?? "http://backup.example";
+        public int PortaSecundaria = int.Parse(System.Configuration.ConfigurationManager.AppSettings["PortaSecundaria"] ?? "5001");
         
         public string URLUtilizar = "";
         public Welralio.wsConectaWelnozo.conecta_prosolnet conecta = new Welralio.wsConectaWelnozo.conecta_prosolnet();
@@ -27,7 +27,7 @@ namespace Welralio.classes
         public int Timeout = 9000000;//segundos
         public comandos_sql()
         {
-            URLUtilizar = URLPrincipal;
+            URLUtilizar = URLPrincipal + ":" + PortaPrincipal.ToString();
             //Proxy
             System.Net.WebProxy p = new System.Net.WebProxy();
             p.Credentials = new System.Net.NetworkCredential();
@@ -45,7 +45,7 @@ namespace Welralio.classes
                     try
                     {
                         if (Ge_00_00.ConexaoUtilizar == 2) { throw new System.Net.Sockets.SocketException(); }
-                        HostURLToCheck = URLUtilizar.Replace("http://", "");
+                        HostURLToCheck = URLPrincipal.Replace("http://", "");
                         PortNumberToCheck = PortaPrincipal;
                         System.Net.IPAddress IPToCheck = System.Net.Dns.GetHostAddresses(HostURLToCheck)[0];
                         bool isOpen = false;
