@@ -596,7 +596,7 @@ namespace Welralio
                                 verifica_dll();
                                 Welralio.Properties.Settings.Default["DataAtualizacao"] = System.DateTime.Now.ToShortDateString();
                                 Welralio.Properties.Settings.Default.Save();
-                                Application.Exit();                                
+                                Application.Exit(); return;
                             }
                         }
                     }

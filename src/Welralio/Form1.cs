@@ -849,8 +849,9 @@ namespace Welralio
 
         private void timer2_Tick(object sender, EventArgs e)
         {
-            // Pisca o botão da versão enquanto houver atualização pendente
-            btn_versao.BackColor = btn_versao.BackColor == Color.Gainsboro ? Color.Orange : Color.Gainsboro;
+            // Há atualização pendente: o botão de atualizar aparece sobre a versão, piscando
+            panel_atualizar.Visible = true;
+            btnAtualizar.ForeColor = btnAtualizar.ForeColor == Color.DodgerBlue ? Color.OrangeRed : Color.DodgerBlue;
         }
     }
 }
