@@ -18,7 +18,7 @@ python3 stubs/nfse_servidor.py 8795 2>/dev/null &
 python3 stubs/atualizacao_servidor.py 8790 /tmp/welralio_atualizacoes 2>/dev/null &
 dotnet build Welralio/Welralio.csproj -v q -nologo
 dotnet build stubs/banco_servidor -v q -nologo
-conexao="database=welralio;server=127.0.0.1;port=5432;uid=welralio;pwd=welralio"
+conexao="database=welralio;server=127.0.0.1;port=5432;uid=welralio;pwd=welralio;Pooling=False"
 mono bin/Debug/banco_servidor.exe 8791 "$conexao" 2>/dev/null &
 mono bin/Debug/banco_servidor.exe 8792 "$conexao" 2>/dev/null &
 cd bin/Debug

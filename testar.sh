@@ -17,7 +17,7 @@ python3 stubs/imagens_servidor.py 8784 & imagens=$!
 python3 stubs/nfse_servidor.py 8795 & nfse=$!
 python3 stubs/atualizacao_servidor.py 8790 /tmp/welralio_atualizacoes & atualizacao=$!
 dotnet build stubs/banco_servidor -v q -nologo >/dev/null
-conexao="database=welralio_teste;server=127.0.0.1;port=5432;uid=welralio;pwd=welralio"
+conexao="database=welralio_teste;server=127.0.0.1;port=5432;uid=welralio;pwd=welralio;Pooling=False"
 mono bin/Debug/banco_servidor.exe 8791 "$conexao" & banco1=$!
 mono bin/Debug/banco_servidor.exe 8792 "$conexao" & banco2=$!
 trap 'kill $cep $smtp $gtin $imagens $nfse $atualizacao $banco1 $banco2 2>/dev/null' EXIT
