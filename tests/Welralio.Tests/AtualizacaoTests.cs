@@ -18,19 +18,22 @@ namespace Welralio.Tests
         static readonly string Datas = Path.Combine(Atualizacao, "datas.txt");
         static readonly DateTime Publicado = new DateTime(2026, 1, 5, 10, 0, 0);
 
-        // Publica cada arquivo da lista do programa com a data 'Publicado' (gzip do nome, ou zip com um .txt) e grava em
-        // datas.txt que o programa já tem todos; limpa o que uma atualização anterior deixou
+        // Publica cada arquivo da lista do programa com a data 'Publicado' (em gzip o arquivo da pasta dos testes, ou 1,2,3 se
+        // não há; ou um zip com um .txt) e grava em datas.txt que o programa já tem todos; esvazia Atualizacao/
         static Ge_00_01 Publicar()
         {
             Ambiente.Preparar();
+            foreach (string arquivo in Directory.GetFiles(Atualizacao)) File.Delete(arquivo);
             var login = new Ge_00_01();
             var datas = new System.Collections.Generic.List<string>();
             foreach (DataRow dr in ((DataTable)Caixas.Campo(login, "dtDll")).Rows)
             {
                 string nome = dr["arquivo"].ToString(), arquivo = Path.Combine(Publicacao, nome);
+                string instalado = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, nome.Replace(".ZIP", ""));
+                byte[] conteudo = File.Exists(instalado) ? File.ReadAllBytes(instalado) : new byte[] { 1, 2, 3 };
                 if (nome.EndsWith(".ZIP"))
                     using (var gzip = new GZipStream(File.Create(arquivo), CompressionMode.Compress))
-                        gzip.Write(new byte[] { 1, 2, 3 }, 0, 3);
+                        gzip.Write(conteudo, 0, conteudo.Length);
                 else
                     using (var zip = new Ionic.Zip.ZipFile())
                     {
@@ -39,7 +42,6 @@ namespace Welralio.Tests
                     }
                 File.SetLastWriteTime(arquivo, Publicado);
                 datas.Add(nome + "|" + Publicado);
-                File.Delete(Path.Combine(Atualizacao, Path.ChangeExtension(nome, ".txt")));
             }
             File.WriteAllLines(Datas, datas);
             return login;
@@ -115,7 +117,18 @@ namespace Welralio.Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(Atualizacao, "os.dll")));
             Assert.Equal("copiado", File.ReadAllText(Path.Combine(copia, "leia-me.txt")));
             Assert.DoesNotContain(new[] { "QRCode.zip", "os.dll.ZIP", "leia-me.txt" }, n => File.Exists(Path.Combine(Atualizacao, n)));
-            File.Delete(Path.Combine(Atualizacao, "os.dll"));
+        }
+
+        [Fact]
+        public void Download_arquivos_baixa_do_mesmo_servidor_e_descompacta()
+        {
+            Publicar();
+            using (var caixas = new Caixas())
+            {
+                new download_arquivos().Download(Atualizacao, "os.dll.ZIP", "", 0, Atualizacao);
+                Assert.Empty(caixas.Mensagens);
+            }
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(Atualizacao, "os.dll")));
         }
 
         [Fact]
