@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Welralio.classes;
 using Xunit;
@@ -47,6 +48,23 @@ namespace Welralio.Tests
             return login;
         }
 
+        // Roda a atualização (verifica_dll). No Mono, o WindowsFormsSynchronizationContext entrega tudo ao primeiro thread de
+        // janelas do processo (o de outro teste): a conclusão do BackgroundWorker volta a este thread por um controle dele
+        static void Atualizar()
+        {
+            var login = new Ge_00_01();
+            SynchronizationContext.SetSynchronizationContext(new NesteThread());
+            using (var caixas = new Caixas())
+                login.verifica_dll();
+        }
+
+        sealed class NesteThread : SynchronizationContext
+        {
+            readonly Control controle = new Control();
+            public NesteThread() { controle.CreateControl(); }
+            public override void Post(SendOrPostCallback d, object state) { controle.BeginInvoke(d, state); }
+        }
+
         static object Chamar(Ge_00_01 login, string metodo, params object[] argumentos)
         {
             return typeof(Ge_00_01).GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, argumentos);
@@ -58,8 +76,7 @@ namespace Welralio.Tests
             Publicar();
             string novo = Path.Combine(Atualizacao, "Newtonsoft.Json.txt");
             File.SetLastWriteTime(Path.Combine(Publicacao, "Newtonsoft.Json.zip"), Publicado.AddDays(1));
-            using (var caixas = new Caixas())
-                new Ge_00_01().verifica_dll();
+            Atualizar();
 
             Assert.True(File.Exists(novo));
             Assert.False(File.Exists(Path.Combine(Atualizacao, "Newtonsoft.Json.zip")));
@@ -68,8 +85,7 @@ namespace Welralio.Tests
             Assert.Contains("QRCode.zip|" + Publicado, File.ReadAllLines(Datas));
 
             File.Delete(novo);
-            using (var caixas = new Caixas())
-                new Ge_00_01().verifica_dll();
+            Atualizar();
             Assert.False(File.Exists(novo));
         }
 
