@@ -21,6 +21,11 @@ python3 stubs/efrete_servidor.py 8798 /tmp/welralio_efrete 2>/dev/null &
 python3 stubs/caixa_boleto_servidor.py 8799 2>/dev/null &
 python3 stubs/newsletter_servidor.py 8786 2>/dev/null &
 python3 stubs/receita_servidor.py 8785 2>/dev/null &
+python3 stubs/atualizacao_servidor.py 8790 /tmp/welralio_atualizacoes 2>/dev/null &
 dotnet build Welralio/Welralio.csproj -v q -nologo
+dotnet build stubs/banco_servidor -v q -nologo
+conexao="database=welralio;server=127.0.0.1;port=5432;uid=welralio;pwd=welralio;Pooling=False"
+mono bin/Debug/banco_servidor.exe 8791 "$conexao" 2>/dev/null &
+mono bin/Debug/banco_servidor.exe 8792 "$conexao" 2>/dev/null &
 cd bin/Debug
 if [ -n "${DISPLAY:-}" ]; then exec mono Welralio.exe; else exec xvfb-run -a -s "-screen 0 1280x900x24" mono Welralio.exe; fi

@@ -21,7 +21,12 @@ python3 stubs/efrete_servidor.py 8798 /tmp/welralio_efrete & efrete=$!
 python3 stubs/caixa_boleto_servidor.py 8799 & caixa=$!
 python3 stubs/newsletter_servidor.py 8786 & newsletter=$!
 python3 stubs/receita_servidor.py 8785 & receita=$!
-trap 'kill $cep $smtp $gtin $imagens $nfse $sefaz_cte $mdfe $efrete $caixa $newsletter $receita 2>/dev/null' EXIT
+python3 stubs/atualizacao_servidor.py 8790 /tmp/welralio_atualizacoes & atualizacao=$!
+dotnet build stubs/banco_servidor -v q -nologo >/dev/null
+conexao="database=welralio_teste;server=127.0.0.1;port=5432;uid=welralio;pwd=welralio;Pooling=False"
+mono bin/Debug/banco_servidor.exe 8791 "$conexao" & banco1=$!
+mono bin/Debug/banco_servidor.exe 8792 "$conexao" & banco2=$!
+trap 'kill $cep $smtp $gtin $imagens $nfse $sefaz_cte $mdfe $efrete $caixa $newsletter $receita $atualizacao $banco1 $banco2 2>/dev/null' EXIT
 db/cria_banco.sh welralio_teste >/dev/null 2>&1 || { echo "falha ao criar o banco"; echo "0 passed, 1 failed"; exit 1; }
 saida=$(mktemp)
 xvfb-run -a dotnet test tests/Welralio.Tests "$@" 2>&1 | tee "$saida"
