@@ -29,10 +29,16 @@ mono bin/Debug/banco_servidor.exe 8792 "$conexao" & banco2=$!
 trap 'kill $cep $smtp $gtin $imagens $nfse $sefaz_cte $mdfe $efrete $caixa $newsletter $receita $atualizacao $banco1 $banco2 2>/dev/null' EXIT
 db/cria_banco.sh welralio_teste >/dev/null 2>&1 || { echo "falha ao criar o banco"; echo "0 passed, 1 failed"; exit 1; }
 saida=$(mktemp)
-xvfb-run -a dotnet test tests/Welralio.Tests "$@" 2>&1 | tee "$saida"
-status=${PIPESTATUS[0]}
-linha=$(grep -E "(Passed|Failed)!" "$saida" | tail -1)
-passou=$(sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' <<<"$linha")
-falhou=$(sed -n 's/.*Failed: *\([0-9]*\),.*/\1/p' <<<"$linha")
+# Uma classe de testes por processo: no Mono, as janelas de um teste entregam mensagens ao primeiro thread de janelas do
+# processo, e testes de classes diferentes se prendem uns aos outros; um teste parado por 4 minutos é derrubado e falha
+dotnet build tests/Welralio.Tests -v q -nologo 2>&1 | tee "$saida" | grep -E " error " ; status=${PIPESTATUS[0]}
+if [ $# -gt 0 ]; then classes="todas"; else classes=$(ls tests/Welralio.Tests/*Tests.cs | xargs -n1 basename | sed 's/\.cs$//'); fi
+for classe in $classes; do
+    if [ "$classe" = "todas" ]; then filtro=("$@"); else filtro=(--filter "FullyQualifiedName~Welralio.Tests.$classe."); fi
+    xvfb-run -a dotnet test tests/Welralio.Tests --no-build --blame-hang-timeout 4m --blame-hang-dump-type none "${filtro[@]}" 2>&1 | tee -a "$saida"
+    [ "${PIPESTATUS[0]}" -eq 0 ] || status=1
+done
+passou=$(grep -E "(Passed|Failed)!" "$saida" | sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' | awk '{s+=$1} END {print s}')
+falhou=$(grep -E "(Passed|Failed)!" "$saida" | sed -n 's/.*Failed: *\([0-9]*\),.*/\1/p' | awk '{s+=$1} END {print s}')
 echo "${passou:-0} passed, ${falhou:-1} failed"
-[ "$status" -eq 0 ] && [ -n "$linha" ]
+[ "$status" -eq 0 ] && [ -n "$passou" ]

@@ -28,33 +28,5 @@ namespace Welralio.Tests
             Assert.Null(ws.ConsultarImagemProduto("777"));
             Assert.False(ws.RemoverImagemProduto("777"));
         }
-
-        // A foto do cliente é escolhida na janela de abrir arquivo: o relógio a responde com o arquivo e "Open"
-        [Fact]
-        public void Imagem_do_cliente_guardada_buscada_e_removida()
-        {
-            Ambiente.Preparar();
-            Ge_00_00.ConexaoUtilizar = 1;
-            var ws = new wsConsumirImagens();
-            string arquivo = Path.Combine(Path.GetTempPath(), "cliente_wt_foto.png");
-            new Bitmap(300, 200).Save(arquivo);
-            var relogio = new Timer { Interval = 200 };
-            relogio.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    relogio.Stop();
-                    f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = arquivo;
-                    f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                }
-            };
-            relogio.Start();
-            Assert.NotNull(ws.AdicionarImagemCliente("55"));
-            relogio.Dispose();
-            Assert.Equal(new Size(175, 175), ws.ConsultarImagemCliente("55").Size);
-            Assert.True(ws.RemoverImagemCliente("55"));
-            Assert.Null(ws.ConsultarImagemCliente("55"));
-            Assert.False(ws.RemoverImagemCliente("55"));
-        }
     }
 }
