@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -40,6 +41,18 @@ namespace Welralio.Tests
         }
 
         public void Dispose() { timer.Dispose(); }
+
+        // Responde a janela de abrir arquivo do Mono: o nome na caixa "File name:" e o botão Open. Ela abre na Área de
+        // Trabalho, e sem essa pasta mostra um erro e não fecha
+        public static Action<Form> Abrir(string arquivo)
+        {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+            return f =>
+            {
+                f.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = arquivo;
+                f.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            };
+        }
 
         public static object Campo(object o, string nome)
         {

@@ -28,5 +28,22 @@ namespace Welralio.Tests
             Assert.Null(ws.ConsultarImagemProduto("777"));
             Assert.False(ws.RemoverImagemProduto("777"));
         }
+
+        // A foto do cliente é escolhida na janela de abrir arquivo
+        [Fact]
+        public void Imagem_do_cliente_guardada_buscada_e_removida()
+        {
+            Ambiente.Preparar();
+            Ge_00_00.ConexaoUtilizar = 1;
+            var ws = new wsConsumirImagens();
+            string arquivo = Path.Combine(Path.GetTempPath(), "cliente_wt_foto.png");
+            new Bitmap(300, 200).Save(arquivo);
+            using (var caixas = new Caixas { Formulario = Caixas.Abrir(arquivo) })
+                Assert.NotNull(ws.AdicionarImagemCliente("55"));
+            Assert.Equal(new Size(175, 175), ws.ConsultarImagemCliente("55").Size);
+            Assert.True(ws.RemoverImagemCliente("55"));
+            Assert.Null(ws.ConsultarImagemCliente("55"));
+            Assert.False(ws.RemoverImagemCliente("55"));
+        }
     }
 }
