@@ -18,11 +18,12 @@ namespace Welralio.Tests
             if (Ge_00_00.welralio == null) Ge_00_00.welralio = new Ge_00_00();
         }
 
-        // Abre o programa como Program.Main (a janela principal abre o login no seu Load) e roda a ação na tela de login
-        public static void NoPrograma(Action<Ge_00_01> acao)
+        // Abre o programa como Program.Main (a janela principal abre o login no seu Load), roda a ação na tela de login e,
+        // fechado o login, a de naJanela na janela principal
+        public static void NoPrograma(Action<Ge_00_01> acao, Action<Ge_00_00> naJanela = null)
         {
             Exception erro = null;
-            bool feito = false, fechando = false;
+            bool feito = false, fechando = false, fechado = false;
             var t = new Thread(() =>
             {
                 Preparar();
@@ -44,9 +45,15 @@ namespace Welralio.Tests
                     else if (feito && principal.Visible && !fechando)
                     {
                         fechando = true;
-                        principal.BeginInvoke((Action)principal.Close);
+                        principal.BeginInvoke((Action)(() =>
+                        {
+                            if (naJanela != null)
+                                try { naJanela(principal); } catch (Exception ex) { erro = ex; }
+                            fechado = true;
+                            principal.Close();
+                        }));
                     }
-                    else if (fechando)
+                    else if (fechado)
                         foreach (Form f in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
                             if (f.Modal) f.Close(); // ao fechar, o gerente vê padrao.Ge_95_00
                 };

@@ -255,5 +255,50 @@ namespace Welralio.Tests
                 }
             });
         }
+
+        // O painel de configuração do gerente: e-mail do log (parâmetro 77) e de cobrança, logotipo (parâmetro 48) e as janelas
+        [Fact]
+        public void Painel_de_configuracao_grava_emails_e_logotipo_e_abre_as_janelas()
+        {
+            string logo = Path.Combine(Path.GetTempPath(), "logotipo_wt.png");
+            new System.Drawing.Bitmap(40, 20).Save(logo);
+            Ambiente.NoPrograma(login =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    CadastrarPeloLogin(login, "12123123000181", caixas);
+                    Entrar(login, "GERENTE", "WELNOZO");
+                }
+            }, principal =>
+            {
+                using (var caixas = new Caixas())
+                {
+                    string empresa = "(SELECT record_id FROM diversos WHERE cgc_cic = '12123123000181')";
+
+                    ((TextBox)Caixas.Campo(principal, "txtEmailLog")).Text = "log@empresa.com.br";
+                    Caixas.Chamar(principal, "btnSalvaEmailLog_Click");
+                    ((TextBox)Caixas.Campo(principal, "txtEmailCobranca")).Text = "cobranca@empresa.com.br";
+                    Caixas.Chamar(principal, "btnSalvaEmailCobranca_Click");
+                    Assert.Equal(new[] { "E-Mail do Log salvo com sucesso!", "E-Mail de cobrança salvo com sucesso!" }, caixas.Mensagens);
+                    Assert.Equal("log@empresa.com.br", Consulta("SELECT campo_string FROM empresa_parametro WHERE item = 77 AND empresa_id = " + empresa).Rows[0][0]);
+                    Assert.Equal(1, Consulta("SELECT * FROM diversos_contatos WHERE tipo = 7 AND descricao = 'cobranca@empresa.com.br' AND empresa_id = " + empresa).Rows.Count);
+
+                    caixas.Formulario = Caixas.Abrir(logo);
+                    Caixas.Chamar(principal, "btnLocLogotipo_Click");
+                    Assert.NotNull(Consulta("SELECT campo_byte FROM empresa_parametro WHERE item = 48 AND empresa_id = " + empresa).Rows[0][0] as byte[]);
+                    Caixas.Chamar(principal, "btnExcluiLogotipo_Click");
+                    Assert.Equal(DBNull.Value, Consulta("SELECT campo_byte FROM empresa_parametro WHERE item = 48 AND empresa_id = " + empresa).Rows[0][0]);
+
+                    Form outras = null;
+                    caixas.Formulario = f => { outras = f; f.Close(); };
+                    Caixas.Chamar(principal, "btnOutrasConfig_Click_1");
+                    Assert.Equal("Ge_01_20", outras.GetType().Name);
+                    Caixas.Chamar(principal, "btnAlterarSenha_Click");
+                    Caixas.Chamar(principal, "btn_atalhos_Click");
+                    Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.GetType().FullName == "padrao.Pa_14_00" && f.Visible);
+                    Assert.Contains(principal.MdiChildren, f => f.GetType().Name == "Ge_01_10");
+                }
+            });
+        }
     }
 }
