@@ -106,11 +106,12 @@ namespace nota
             System.IO.Directory.CreateDirectory(caminho);
         }
 
-        // Recarrega o MDF-e do número digitado (ENTER em txtMDFe): a situação e o XML gravados em nota_calculos
+        // ENTER em txtMDFe: o formulário recarrega na tela o MDF-e gravado; sem a tela, nada a recarregar
         public void txtMDFe_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
         }
 
+        // Depois de uma recusa o formulário desfaz na tela a escolha dos CT-e; sem a tela, nada a desfazer
         public void estornarCTe()
         {
         }

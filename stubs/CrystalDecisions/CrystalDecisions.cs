@@ -56,9 +56,7 @@ namespace CrystalDecisions.CrystalReports.Engine
         public Database Database { get; } = new Database();
         public DataDefinition DataDefinition { get; } = new DataDefinition();
         public Subreports Subreports { get; } = new Subreports();
-        public DataTable Dados { get; private set; }
-
-        public void SetDataSource(DataTable dados) { Dados = dados; }
+        public void SetDataSource(DataTable dados) { }
         public void Close() { }
         public void Dispose() { }
     }

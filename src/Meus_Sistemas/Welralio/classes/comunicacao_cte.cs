@@ -883,7 +883,6 @@ namespace Welralio.classes
                               "</soap12:Body>" +
                               "</soap12:Envelope>";
             string resultado = ConectaWebServiceNacional(url, cteCab);
-            if (!resultado.TrimStart().StartsWith("<")) return resultado; // falha na conexão: o texto do erro
 
             DataSet myDSetC = new DataSet();
             System.Xml.XmlTextReader myXmlTextReaderC = new System.Xml.XmlTextReader(new StringReader(resultado));
@@ -1160,7 +1159,6 @@ namespace Welralio.classes
                                      "</soap12:Envelope>";
 
             string retorno = ConectaWebServiceNacional(url, CTe);
-            if (!retorno.TrimStart().StartsWith("<")) { MessageBox.Show(retorno, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Information); return; }
             DataSet myDSetC = new DataSet();
             System.Xml.XmlTextReader myXmlTextReaderC = new System.Xml.XmlTextReader(new StringReader(retorno));
             myDSetC.ReadXml(myXmlTextReaderC);
