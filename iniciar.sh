@@ -10,6 +10,7 @@ if [ "${1:-}" = "--novo-banco" ] || ! su postgres -c "psql -lqt" | cut -d'|' -f1
     db/cria_banco.sh welralio
 fi
 bash stubs/certificado_teste.sh
+mkdir -p "$HOME/Desktop"   # a janela de abrir arquivo do Mono começa na Área de Trabalho e, sem ela, só mostra um erro
 python3 stubs/cep_servidor.py 8781 2>/dev/null &
 python3 stubs/smtp_servidor.py 8725 /tmp/welralio_emails 2>/dev/null &
 python3 stubs/gtin_servidor.py 8783 2>/dev/null &
