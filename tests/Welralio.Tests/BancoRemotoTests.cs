@@ -45,8 +45,8 @@ namespace Welralio.Tests
             File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)
                 .Replace("key=\"PortaPrincipal\" value=\"8791\"", "key=\"PortaPrincipal\" value=\"1\""));
             var dominio = AppDomain.CreateDomain("principal_fora", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            try { dominio.DoCallBack(ConsultaPeloSecundario); }
-            finally { AppDomain.Unload(dominio); }
+            // sem AppDomain.Unload: no Mono, o trabalho do pool de threads que o domínio deixou derruba o processo depois de descarregado
+            dominio.DoCallBack(ConsultaPeloSecundario);
         }
 
         static void ConsultaPeloSecundario()
