@@ -16,7 +16,7 @@ namespace nota.wsEfreteLogon
     }
 
     public class LoginRequest { public string Integrador; public int Versao; public string Usuario; public string Senha; }
-    public class LoginResponse { public bool Sucesso; public string Token; public Excecao Excecao; }
+    public class LoginResponse { public bool Sucesso; public Excecao Excecao; }
     public class Excecao { public string Codigo; public string Mensagem; }
 }
 

@@ -57,7 +57,7 @@ def responder(operacao, pedido):
     if operacao == "Login":
         if not texto(pedido, "Usuario") or not texto(pedido, "Senha"):
             return False, "", "LOGIN", "Usuário ou senha inválidos"
-        return True, "<Token>%s</Token>" % hashlib.sha1(texto(pedido, "Usuario").encode()).hexdigest(), "", ""
+        return True, "", "", ""
     if operacao == "Gravar":
         veiculo = filho(pedido, "Veiculo")
         if veiculo is not None:
