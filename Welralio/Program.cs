@@ -18,7 +18,15 @@ namespace Welralio
             CultureInfo.DefaultThreadCurrentUICulture = ptBR;
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Ge_00_00());
+            Ge_00_00 principal = new Ge_00_00();
+            // Mono: Application.Exit fecha as janelas, mas os laços de mensagens abertos não terminam e o login e a janela
+            // principal, já fechados, ainda são mostrados (ObjectDisposedException): terminados os handlers, o programa termina, como no .NET
+            principal.Disposed += (s, e) =>
+            {
+                Application.Idle += (s2, e2) => Environment.Exit(0);
+                Application.ThreadException += (s2, e2) => Environment.Exit(0);
+            };
+            try { Application.Run(principal); } catch (ObjectDisposedException) when (principal.IsDisposed) { }
         }
     }
 }

@@ -79,6 +79,7 @@ namespace Welralio
             panel_senha.Left = this.Width / 2 - panel_senha.Width / 2;
             panel_progresso.Left = this.Width / 2 - panel_progresso.Width / 2;
             pnInstalacao.Left = this.Width / 2 - pnInstalacao.Width / 2;
+            panel_senha_autorizacao.Left = this.Width / 2 - panel_senha_autorizacao.Width / 2;
         }
 
         private void primeiro_acesso()
@@ -353,10 +354,6 @@ namespace Welralio
         }
         private void acessando_sistema()
         {
-            if (gera_log)
-            {
-                log_.Inserir("INSERT", "", 0, "", this.Name, "LOGIN SISTEMA", "Usuário = " + combo_usuarios.Text + " | Data: " + System.DateTime.Now.ToString() + "| Versão Sistema = " + Ge_00_00.welralio.btn_versao.Text);
-            }
             comandos_sql cs = new comandos_sql();
             dt_empresa_senhas.Rows.Clear();
             dt_empresa_senhas.Merge(cs.RetornaDataSet("SELECT * FROM empresa_senhas WHERE empresa_id = " + Empresa.ToString() + " AND usuario = '" + combo_usuarios.Text.Replace("'", "''") + "'").Tables[0], true, MissingSchemaAction.Add);
@@ -373,6 +370,11 @@ namespace Welralio
             Settings.Default["SettingUsuario"] = combo_usuarios.Text;
             Settings.Default["SettingEmpresa"] = dt_diversos.Rows[0]["record_id"];
             Settings.Default.Save();
+            VerificaLog(); // o log do login vai para a empresa e o usuário deste login
+            if (gera_log)
+            {
+                log_.Inserir("INSERT", "", 0, "", this.Name, "LOGIN SISTEMA", "Usuário = " + combo_usuarios.Text + " | Data: " + System.DateTime.Now.ToString() + "| Versão Sistema = " + Ge_00_00.welralio.btn_versao.Text);
+            }
 
             try
             {
@@ -610,6 +612,7 @@ namespace Welralio
                 this.panel_progresso.Visible = false;
                 this.Refresh();
                 this.txt_CgcCic.Text = Welralio.Properties.Settings.Default.SettingCnpj;
+                txt_CgcCic_Validating(this.txt_CgcCic, new CancelEventArgs()); // Mono: o foco abaixo vale, e os usuários do CNPJ salvo não seriam carregados
                 this.txt_senha.Focus();
                 if (Ge_00_00.welralio.Verifica_versao() == false)
                 {

@@ -707,7 +707,7 @@ this.panel_config.ForeColor = System.Drawing.Color.Navy;
 this.panel_config.largura_borda = 1;
 this.panel_config.Location = new System.Drawing.Point(430, 69);
 this.panel_config.Name = "panel_config";
-this.panel_config.Size = new System.Drawing.Size(300, 294);
+this.panel_config.Size = new System.Drawing.Size(300, 440);
 this.panel_config.TabIndex = 1102;
 this.panel_config.Visible = false;
 // 

@@ -19,15 +19,15 @@ namespace Welralio.Tests
         }
 
         // Abre o programa como Program.Main (a janela principal abre o login no seu Load), roda a ação na tela de login e,
-        // fechado o login, a de naJanela na janela principal
-        public static void NoPrograma(Action<Ge_00_01> acao, Action<Ge_00_00> naJanela = null)
+        // fechado o login, a de naJanela na janela principal; cnpj é o CNPJ salvo por um login anterior
+        public static void NoPrograma(Action<Ge_00_01> acao, Action<Ge_00_00> naJanela = null, string cnpj = "")
         {
             Exception erro = null;
             bool feito = false, fechando = false, fechado = false;
             var t = new Thread(() =>
             {
                 Preparar();
-                Welralio.Properties.Settings.Default.SettingCnpj = ""; // como na primeira abertura: o login começa sem CNPJ
+                Welralio.Properties.Settings.Default.SettingCnpj = cnpj; // "": como na primeira abertura, o login começa sem CNPJ
                 var principal = new Ge_00_00();
                 var relogio = new System.Windows.Forms.Timer { Interval = 100 };
                 relogio.Tick += (s, e) =>

@@ -101,8 +101,22 @@ namespace Welralio.Tests
                     Assert.Contains(principal.dt_menus_itens.Rows.Cast<DataRow>(), r => r["programa"].ToString() == "Pa_14_00");
                     Assert.Equal("22333444000181", Welralio.Properties.Settings.Default.SettingCnpj);
                     Assert.NotNull(Consulta("SELECT ultimo_acesso FROM empresa_senhas e, diversos d WHERE d.cgc_cic = '22333444000181' AND e.empresa_id = d.record_id AND usuario = 'GERENTE'").Rows[0][0] as DateTime?);
+                    Assert.Equal(1, Consulta("SELECT * FROM logs l, diversos d WHERE d.cgc_cic = '22333444000181' AND l.empresa_id = d.record_id AND l.usuario = 'GERENTE' AND l.campo_principal = 'LOGIN SISTEMA'").Rows.Count);
                 }
             });
+        }
+
+        // Num segundo início o login já traz o CNPJ e o usuário salvos: basta digitar a senha
+        [Fact]
+        public void Segundo_inicio_entra_digitando_so_a_senha()
+        {
+            Ambiente.NoPrograma(login => { using (var caixas = new Caixas()) CadastrarPeloLogin(login, "23456789000195", caixas); });
+            Welralio.Properties.Settings.Default.SettingUsuario = "GERENTE";
+            Ambiente.NoPrograma(login =>
+            {
+                ((TextBox)Caixas.Campo(login, "txt_senha")).Text = "WELNOZO";
+                Caixas.Chamar(login, "btnLogin_Click");
+            }, principal => Assert.Equal("EMPRESA 23456789000195", principal.Text), "23456789000195");
         }
 
         [Fact]
