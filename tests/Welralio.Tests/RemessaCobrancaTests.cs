@@ -95,6 +95,7 @@ namespace Welralio.Tests
                     Assert.Equal((i + 1).ToString().PadLeft(6, '0'), linhas[i].Substring(394));
                 Assert.Equal("0000000123456", linhas[1].Substring(126, 13));   // valor do título, posições 127-139
                 Assert.Equal("100224", linhas[1].Substring(120, 6));          // vencimento, posições 121-126
+                Assert.Equal("100124", linhas[1].Substring(150, 6));          // emissão, posições 151-156
             }
             else
             {

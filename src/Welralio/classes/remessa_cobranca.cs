@@ -1054,7 +1054,7 @@ namespace Welralio.classes
                 reg1.Append(configuracoes_banco.Agencia_selecionada.Trim().PadLeft(5, '0'));
                 reg1.Append(configuracoes_banco.Especie_documento);
                 reg1.Append(configuracoes_banco.Aceite);
-                reg1.Append(cstitulo.Vencimento.ToString("ddMMyy"));
+                reg1.Append(cstitulo.Emissao.ToString("ddMMyy"));
                 reg1.Append(cstitulo.Cod_instrucao1);
                 reg1.Append(cstitulo.Cod_instrucao2);
                 reg1.Append(financ_cliente.Valor_juros.Replace(",", "").Replace(".", "").Trim().PadLeft(13, '0'));
