@@ -24,9 +24,9 @@ namespace Welralio.Tests
                 Cod_desconto = "0", Valor_desconto = "0,00", Cod_protesto = "3", Dias_protesto = 0, cod_baixa = "1", dias_baixa = 30, dias_multa = 1 };
         }
 
-        public static csDados_Clientes Pagador(string tipo_inscricao)
+        public static csDados_Clientes Pagador(string tipo_inscricao, string inscricao = "12345678000199")
         {
-            return new csDados_Clientes { Tipo_inscricao = tipo_inscricao, Cnpj_cliente = "12345678000199", Nome_cliente = "JOSÉ DA SILVA COMÉRCIO",
+            return new csDados_Clientes { Tipo_inscricao = tipo_inscricao, Cnpj_cliente = inscricao, Nome_cliente = "JOSÉ DA SILVA COMÉRCIO",
                 Endereco_cliente = "RUA DAS FLORES", Numero_imovel_cliente = "100", Cidade_cliente = "SÃO PAULO", Estado_cliente = "SP",
                 Cep_cliente = "01234567", Bairro_cliente = "CENTRO", Complemento_cliente = "" };
         }
@@ -109,6 +109,14 @@ namespace Welralio.Tests
             }
         }
     
+        [Fact]
+        public void Pagador_pessoa_fisica_sai_no_detalhe_400_com_o_cpf_do_titulo_e_zeros_a_esquerda()
+        {
+            var cpf = Pagador("01", "52998224725");
+            // tipo e número de inscrição do pagador, posições 219-234
+            Assert.Equal("0100052998224725", Remessa("084", "09", "1234567").detalhe_uniprime_400(Titulo("00001234567"), Financeiro(), cpf, 2).Substring(218, 16));
+        }
+
         [Fact]
         public void Titulo_invalido_fica_fora_e_o_motivo_vai_para_erros_remessa()
         {

@@ -1384,8 +1384,8 @@ namespace Welralio.classes
                 reg1.Append(financ_cliente.Cod_desconto == "3" || financ_cliente.Cod_desconto == "4" || financ_cliente.Cod_desconto == "5" ? financ_cliente.Valor_desconto.Replace(",", "").Replace(".", "").Trim().PadLeft(13, '0') : "0".PadLeft(13, '0'));
                 reg1.Append("".PadLeft(13, ' '));
                 reg1.Append("0".PadLeft(13, '0'));
-                reg1.Append(tipo_inscricao_emitente.PadLeft(2, '0'));
-                reg1.Append(cnpj_emitente.PadLeft(14, '0'));
+                reg1.Append(dados.Tipo_inscricao.PadLeft(2, '0'));
+                reg1.Append(dados.Cnpj_cliente.PadLeft(14, '0'));
                 reg1.Append(dados.Nome_cliente.ToString().Length > 40 ? dados.Nome_cliente.ToString().Substring(0, 30) : padrao.utilitarios.RemoverAcentos(dados.Nome_cliente.PadRight(40, ' ').ToString()));
                 reg1.Append(dados.Endereco_cliente.Length > 40 ? padrao.utilitarios.RemoverAcentos(dados.Endereco_cliente.Substring(0, 40)) : padrao.utilitarios.RemoverAcentos(dados.Endereco_cliente).PadRight(40, ' '));
                 reg1.Append("".PadLeft(12, ' '));
