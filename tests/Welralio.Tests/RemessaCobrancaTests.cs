@@ -114,6 +114,7 @@ namespace Welralio.Tests
         {
             var cpf = Pagador("01", "52998224725");
             // tipo e número de inscrição do pagador, posições 219-234
+            Assert.Equal("0100052998224725", Remessa("001", "17-019", "1234567").detalhe_banco_do_brasil_400(Titulo("12345670000001234"), Financeiro(), cpf, 2).Substring(218, 16));
             Assert.Equal("0100052998224725", Remessa("084", "09", "1234567").detalhe_uniprime_400(Titulo("00001234567"), Financeiro(), cpf, 2).Substring(218, 16));
         }
 

@@ -1160,7 +1160,7 @@ namespace Welralio.classes
                 reg1.Append("0".PadLeft(13, '0'));//IOF
                 reg1.Append("0".PadLeft(13, '0'));//Abatimento
                 reg1.Append(Dados.Tipo_inscricao.ToString().PadRight(2, ' '));
-                reg1.Append(Dados.Cnpj_cliente.ToString().PadRight(14, ' '));
+                reg1.Append(Dados.Cnpj_cliente.ToString().PadLeft(14, '0'));
                 reg1.Append(Dados.Nome_cliente.Length > 37 ? padrao.utilitarios.RemoverAcentos(padrao.utilitarios.RemoverAcentos(Dados.Nome_cliente).Substring(0, 37)) : padrao.utilitarios.RemoverAcentos(Dados.Nome_cliente.PadRight(37, ' ')));
                 reg1.Append("".PadRight(3, ' '));
                 reg1.Append(Dados.Endereco_cliente.Length > 40 ? padrao.utilitarios.RemoverAcentos(Dados.Endereco_cliente).ToString().Substring(0, 40) : padrao.utilitarios.RemoverAcentos(Dados.Endereco_cliente).PadRight(40, ' '));
