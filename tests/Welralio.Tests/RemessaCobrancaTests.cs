@@ -58,7 +58,7 @@ namespace Welralio.Tests
                 case "bb_400": return new List<string> { r.header_banco_do_brasil_400(), r.detalhe_banco_do_brasil_400(t, f, Pagador("02"), 2), r.detalhe_banco_do_brasil_multa_400(3, f, t), r.trailer_banco_brasil_400(4) };
                 case "hsbc_400": return new List<string> { r.header_hsbc_400(), r.detalhe_hsbc_400(t, f, Pagador("02"), 2), r.trailer_HSBC_400(3) };
                 case "uniprime_400": return new List<string> { r.header_uniprime_400(), r.detalhe_uniprime_400(t, f, Pagador("02"), 2), r.trailer_Uniprime_400(3) };
-                case "itau_240": return new List<string> { r.header_itau_240(), r.header_lote_itau_240(), r.segmento_p_itau_240(t, f, 1), r.segmento_q_itau_240(t, Pagador("02"), 2), r.segmento_r_itau_240(t, f, 3), r.trailer_lote_itau_240(), r.trailer_itau_240() };
+                case "itau_240": return new List<string> { r.header_itau_240(), r.header_lote_itau_240(), r.segmento_p_itau_240(t, f, 1), r.segmento_q_itau_240(t, Pagador("02"), 2), r.segmento_r_itau_240(t, f, 3), r.trailer_lote_itau_240(4), r.trailer_itau_240(4) };
                 case "bb_240": return new List<string> { r.header_banco_do_brasil_240(), r.header_lote_banco_do_brasil_240(), r.segmentos_p_banco_do_brasil_240(t, f, 1), r.segmento_q_banco_do_brasil_240(t, Pagador("02"), 2), r.segmento_r_banco_do_brasil_240(t, f, 3), r.trailer_lote_banco_do_brasil_240(5), r.trailer_banco_do_brasil_240(7) };
                 case "caixa_240": return new List<string> { r.header_caixa_240(), r.header_lote_caixa_240(), r.segmentos_p_caixa_240(t, f, 1), r.segmento_q_caixa_240(t, Pagador("02"), 2), r.segmento_r_caixa_240(t, f, 3), r.trailer_lote_caixa_240(5), r.trailer_caixa_240(7) };
                 case "santander_240": return new List<string> { r.header_santander_240(), r.header_lote_santander_240(), r.segmento_p_santander_240(t, f, 1, 1), r.segmento_q_santander_240(t, Pagador("02"), 2, 1), r.segmento_r_santander_240(t, f, 3, 1), r.trailer_lote_santander_240(5), r.trailer_santander_240(7) };
@@ -116,6 +116,19 @@ namespace Welralio.Tests
             // tipo e número de inscrição do pagador, posições 219-234
             Assert.Equal("0100052998224725", Remessa("001", "17-019", "1234567").detalhe_banco_do_brasil_400(Titulo("12345670000001234"), Financeiro(), cpf, 2).Substring(218, 16));
             Assert.Equal("0100052998224725", Remessa("084", "09", "1234567").detalhe_uniprime_400(Titulo("00001234567"), Financeiro(), cpf, 2).Substring(218, 16));
+        }
+
+        [Fact]
+        public void Itau_240_numera_o_lote_e_a_sequencia_e_os_trailers_contam_os_registros()
+        {
+            var r = Remessa("341", "109", "123456"); var f = Financeiro(); var t1 = Titulo("12345678"); var t2 = Titulo("12345679");
+            var lote = new List<string> { r.header_lote_itau_240(), r.segmento_p_itau_240(t1, f, 1), r.segmento_q_itau_240(t1, Pagador("02"), 2), r.segmento_r_itau_240(t1, f, 3),
+                r.segmento_p_itau_240(t2, f, 4), r.segmento_q_itau_240(t2, Pagador("01", "52998224725"), 5), r.segmento_r_itau_240(t2, f, 6), r.trailer_lote_itau_240(7) };
+
+            Assert.All(lote, l => Assert.Equal("0001", l.Substring(3, 4)));                                  // lote, posições 4-7
+            Assert.Equal("00001 00002 00003 00004 00005 00006", string.Join(" ", lote.Skip(1).Take(6).Select(l => l.Substring(8, 5))));   // sequência, posições 9-13
+            Assert.Equal("000008", lote.Last().Substring(17, 6));                                            // registros do lote, posições 18-23
+            Assert.Equal("000001000010", r.trailer_itau_240(7).Substring(17, 12));                           // lotes e registros do arquivo, posições 18-29
         }
 
         [Fact]

@@ -535,7 +535,7 @@ namespace Welralio.classes
             {
                 StringBuilder reg1 = new StringBuilder();
                 reg1.Append(configuracoes_banco.Banco_selecionado.PadLeft(3,'0'));
-                reg1.Append("0".ToString().PadRight(4, ' '));
+                reg1.Append("0001");
                 reg1.Append("1");
                 reg1.Append("R");
                 reg1.Append("01");
@@ -1416,9 +1416,9 @@ namespace Welralio.classes
             {
                 StringBuilder reg1 = new StringBuilder();
                 reg1.Append(configuracoes_banco.Banco_selecionado);
-                reg1.Append("0000".ToString().PadRight(4, ' '));
+                reg1.Append("0001");
                 reg1.Append("3");
-                reg1.Append(cont_registros.ToString().PadRight(5, ' '));
+                reg1.Append(cont_registros.ToString().PadLeft(5, '0'));
                 reg1.Append("P");
                 reg1.Append("".PadRight(1, ' '));
                 reg1.Append("01".ToString().PadRight(2, ' '));
@@ -1476,9 +1476,9 @@ namespace Welralio.classes
             {
                 StringBuilder reg3 = new StringBuilder();
                 reg3.Append(configuracoes_banco.Banco_selecionado.ToString().PadRight(3, ' '));
-                reg3.Append("0".ToString().PadRight(4, ' '));
+                reg3.Append("0001");
                 reg3.Append("3");
-                reg3.Append(cont_registros.ToString().PadRight(5, ' '));
+                reg3.Append(cont_registros.ToString().PadLeft(5, '0'));
                 reg3.Append("Q");
                 reg3.Append("".PadRight(1, ' '));
                 reg3.Append(cstitulo.Tipo_ocorrencia.ToString().PadRight(2, ' '));
@@ -2646,7 +2646,7 @@ namespace Welralio.classes
             }
         }
 
-        public string trailer_itau_240()
+        public string trailer_itau_240(int cont_registros)
         {
             try
             {
@@ -2655,8 +2655,8 @@ namespace Welralio.classes
                 reg9.Append("9999");
                 reg9.Append("9");
                 reg9.Append("".PadRight(9, ' '));
-                reg9.Append("0".ToString().PadRight(6, ' '));
-                reg9.Append("0".ToString().PadRight(6, ' '));
+                reg9.Append("1".ToString().PadLeft(6, '0'));
+                reg9.Append((cont_registros + 3).ToString().PadLeft(6, '0'));
                 reg9.Append("0".PadLeft(6, ' '));
                 reg9.Append("0".PadLeft(205, ' '));
                 if (reg9.Length < 240)
@@ -2670,16 +2670,17 @@ namespace Welralio.classes
             }
         }
 
-        public string trailer_lote_itau_240()
+        public string trailer_lote_itau_240(int cont_registros)
         {
             try
             {
                 StringBuilder reg5 = new StringBuilder();
+                cont_registros++;
                 reg5.Append("341");
-                reg5.Append("0".ToString().PadRight(4, ' '));
+                reg5.Append("0001");
                 reg5.Append("5");
                 reg5.Append("".PadRight(9, ' '));
-                reg5.Append("0".ToString().PadLeft(6, '0'));
+                reg5.Append(cont_registros.ToString().PadLeft(6, '0'));
                 reg5.Append("0".ToString().PadLeft(6, '0'));
                 reg5.Append("0".ToString().PadLeft(17, '0'));
                 reg5.Append("0".ToString().PadLeft(6, '0'));
