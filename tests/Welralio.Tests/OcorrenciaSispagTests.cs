@@ -12,6 +12,7 @@ namespace Welralio.Tests
         [InlineData("341", "03", 1, "03ENTRADA REJEITADA", "03NÃO FOI POSSÍVEL ATRIBUIR A AGÊNCIA PELO CEP OU CEP INVÁLIDO")]
         [InlineData("237", "28", 2, "28Débito de Tarifas/Custas", "01Tarifa de Extrato de Posição")]
         [InlineData("104", "06", 1, "06 - Liquidação", "02 - Casas Lotéricas")]
+        [InlineData("104", "03", 1, "03 - Entrada Rejeitada", "01 - Código do banco inválido.")]
         [InlineData("104", "21", 2, "21Liquidação", null)]   // Caixa CNAB 400: a tabela de movimentos do 400
         public void Descricoes_do_movimento_e_dos_motivos(string banco, string ocorrencia, int layout, string movimento, string primeiro_motivo)
         {

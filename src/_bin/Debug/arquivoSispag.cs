@@ -898,7 +898,7 @@ namespace Welralio.classes
         {
             if (layout == 1)
             {
-                if (cod_movimento == "02" || cod_movimento == "26" || cod_movimento == "30")
+                if (cod_movimento == "03" || cod_movimento == "26" || cod_movimento == "30")
                 {
                     arr_ocorrencia.Add("01 - Código do banco inválido.");
                     arr_ocorrencia.Add("02 - Código do registro inválido.");
