@@ -207,12 +207,14 @@ namespace Welralio.Tests
         }
 
         [Fact]
-        public void Telefone_com_ddd_entre_parenteses_no_meio_separa_ddd_e_numero()
+        public void Telefone_com_ddd_entre_parenteses_separa_ddd_e_numero()
         {
             string[] partes = new e_frete_ciot().PegaTelefone("55 (48) 3333-4444").Split('|');
 
             Assert.Equal("48", partes[0]);
             Assert.Equal("33334444", partes[1].Trim());
+            // celular: o número começa pelo 9, sem o espaço depois do parêntese
+            Assert.Equal("48|998123456", new e_frete_ciot().PegaTelefone("(48) 99812-3456"));
         }
 
         [Fact]

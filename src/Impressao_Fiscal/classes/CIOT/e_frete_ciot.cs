@@ -37,7 +37,7 @@ namespace Welralio.classes.CIOT
                 int pontoF = telefone.IndexOf(')') - 1;
                 ddd = telefone.Substring(pontoI, pontoF - pontoI + 1).Trim();
                 pontoI = telefone.IndexOf(')') + 1;
-                numero = telefone.Substring(pontoI);
+                numero = telefone.Substring(pontoI).Trim();
             }
             else if (telefone.Contains(' '))
             {
