@@ -535,7 +535,7 @@ namespace Welralio.classes
             {
                 StringBuilder reg1 = new StringBuilder();
                 reg1.Append(configuracoes_banco.Banco_selecionado.PadLeft(3,'0'));
-                reg1.Append("0".ToString().PadRight(4, ' '));
+                reg1.Append("0001");
                 reg1.Append("1");
                 reg1.Append("R");
                 reg1.Append("01");
@@ -1054,7 +1054,7 @@ namespace Welralio.classes
                 reg1.Append(configuracoes_banco.Agencia_selecionada.Trim().PadLeft(5, '0'));
                 reg1.Append(configuracoes_banco.Especie_documento);
                 reg1.Append(configuracoes_banco.Aceite);
-                reg1.Append(cstitulo.Vencimento.ToString("ddMMyy"));
+                reg1.Append(cstitulo.Emissao.ToString("ddMMyy"));
                 reg1.Append(cstitulo.Cod_instrucao1);
                 reg1.Append(cstitulo.Cod_instrucao2);
                 reg1.Append(financ_cliente.Valor_juros.Replace(",", "").Replace(".", "").Trim().PadLeft(13, '0'));
@@ -1160,7 +1160,7 @@ namespace Welralio.classes
                 reg1.Append("0".PadLeft(13, '0'));//IOF
                 reg1.Append("0".PadLeft(13, '0'));//Abatimento
                 reg1.Append(Dados.Tipo_inscricao.ToString().PadRight(2, ' '));
-                reg1.Append(Dados.Cnpj_cliente.ToString().PadRight(14, ' '));
+                reg1.Append(Dados.Cnpj_cliente.ToString().PadLeft(14, '0'));
                 reg1.Append(Dados.Nome_cliente.Length > 37 ? padrao.utilitarios.RemoverAcentos(padrao.utilitarios.RemoverAcentos(Dados.Nome_cliente).Substring(0, 37)) : padrao.utilitarios.RemoverAcentos(Dados.Nome_cliente.PadRight(37, ' ')));
                 reg1.Append("".PadRight(3, ' '));
                 reg1.Append(Dados.Endereco_cliente.Length > 40 ? padrao.utilitarios.RemoverAcentos(Dados.Endereco_cliente).ToString().Substring(0, 40) : padrao.utilitarios.RemoverAcentos(Dados.Endereco_cliente).PadRight(40, ' '));
@@ -1384,8 +1384,8 @@ namespace Welralio.classes
                 reg1.Append(financ_cliente.Cod_desconto == "3" || financ_cliente.Cod_desconto == "4" || financ_cliente.Cod_desconto == "5" ? financ_cliente.Valor_desconto.Replace(",", "").Replace(".", "").Trim().PadLeft(13, '0') : "0".PadLeft(13, '0'));
                 reg1.Append("".PadLeft(13, ' '));
                 reg1.Append("0".PadLeft(13, '0'));
-                reg1.Append(tipo_inscricao_emitente.PadLeft(2, '0'));
-                reg1.Append(cnpj_emitente.PadLeft(14, '0'));
+                reg1.Append(dados.Tipo_inscricao.PadLeft(2, '0'));
+                reg1.Append(dados.Cnpj_cliente.PadLeft(14, '0'));
                 reg1.Append(dados.Nome_cliente.ToString().Length > 40 ? dados.Nome_cliente.ToString().Substring(0, 30) : padrao.utilitarios.RemoverAcentos(dados.Nome_cliente.PadRight(40, ' ').ToString()));
                 reg1.Append(dados.Endereco_cliente.Length > 40 ? padrao.utilitarios.RemoverAcentos(dados.Endereco_cliente.Substring(0, 40)) : padrao.utilitarios.RemoverAcentos(dados.Endereco_cliente).PadRight(40, ' '));
                 reg1.Append("".PadLeft(12, ' '));
@@ -1416,9 +1416,9 @@ namespace Welralio.classes
             {
                 StringBuilder reg1 = new StringBuilder();
                 reg1.Append(configuracoes_banco.Banco_selecionado);
-                reg1.Append("0000".ToString().PadRight(4, ' '));
+                reg1.Append("0001");
                 reg1.Append("3");
-                reg1.Append(cont_registros.ToString().PadRight(5, ' '));
+                reg1.Append(cont_registros.ToString().PadLeft(5, '0'));
                 reg1.Append("P");
                 reg1.Append("".PadRight(1, ' '));
                 reg1.Append("01".ToString().PadRight(2, ' '));
@@ -1476,9 +1476,9 @@ namespace Welralio.classes
             {
                 StringBuilder reg3 = new StringBuilder();
                 reg3.Append(configuracoes_banco.Banco_selecionado.ToString().PadRight(3, ' '));
-                reg3.Append("0".ToString().PadRight(4, ' '));
+                reg3.Append("0001");
                 reg3.Append("3");
-                reg3.Append(cont_registros.ToString().PadRight(5, ' '));
+                reg3.Append(cont_registros.ToString().PadLeft(5, '0'));
                 reg3.Append("Q");
                 reg3.Append("".PadRight(1, ' '));
                 reg3.Append(cstitulo.Tipo_ocorrencia.ToString().PadRight(2, ' '));
@@ -2646,7 +2646,7 @@ namespace Welralio.classes
             }
         }
 
-        public string trailer_itau_240()
+        public string trailer_itau_240(int cont_registros)
         {
             try
             {
@@ -2655,8 +2655,8 @@ namespace Welralio.classes
                 reg9.Append("9999");
                 reg9.Append("9");
                 reg9.Append("".PadRight(9, ' '));
-                reg9.Append("0".ToString().PadRight(6, ' '));
-                reg9.Append("0".ToString().PadRight(6, ' '));
+                reg9.Append("1".ToString().PadLeft(6, '0'));
+                reg9.Append((cont_registros + 3).ToString().PadLeft(6, '0'));
                 reg9.Append("0".PadLeft(6, ' '));
                 reg9.Append("0".PadLeft(205, ' '));
                 if (reg9.Length < 240)
@@ -2670,16 +2670,17 @@ namespace Welralio.classes
             }
         }
 
-        public string trailer_lote_itau_240()
+        public string trailer_lote_itau_240(int cont_registros)
         {
             try
             {
                 StringBuilder reg5 = new StringBuilder();
+                cont_registros++;
                 reg5.Append("341");
-                reg5.Append("0".ToString().PadRight(4, ' '));
+                reg5.Append("0001");
                 reg5.Append("5");
                 reg5.Append("".PadRight(9, ' '));
-                reg5.Append("0".ToString().PadLeft(6, '0'));
+                reg5.Append(cont_registros.ToString().PadLeft(6, '0'));
                 reg5.Append("0".ToString().PadLeft(6, '0'));
                 reg5.Append("0".ToString().PadLeft(17, '0'));
                 reg5.Append("0".ToString().PadLeft(6, '0'));
