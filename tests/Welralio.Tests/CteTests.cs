@@ -108,6 +108,24 @@ namespace Welralio.Tests
             Assert.Contains(f.dtErros.Rows.Cast<DataRow>(), r => r["descricao"].ToString().Contains("CFOP"));
         }
 
+        // O CT-e OS 4.00 e o CT-e 2.00 (gerador legado) também são conferidos pelo esquema
+        [Fact]
+        public void Falta_de_cfop_no_cte_os_e_no_2_00_aparece_em_dtErros()
+        {
+            var f = Preencher("67 - CT-e OS");
+            f.txtValPIS.Text = f.txtValCofins.Text = f.txtValIR.Text = f.txtValINSS.Text = f.txtValCSLL.Text = "0";
+            f.txtCFOP.Text = "";
+            f.dtNotas.Rows.Clear();
+            new conhecimento_eletronico().GeraXMLConhecimento400_servico(true);
+            Assert.Contains(f.dtErros.Rows.Cast<DataRow>(), r => r["descricao"].ToString().Contains("CFOP"));
+
+            f = Preencher();
+            f.cbVersaoCte.SelectedIndex = 0;
+            f.txtCFOP.Text = "";
+            new conhecimento_eletronico().GeraXMLConhecimento(true);
+            Assert.Contains(f.dtErros.Rows.Cast<DataRow>(), r => r["descricao"].ToString().Contains("CFOP"));
+        }
+
         [Fact]
         public void Assinatura_nao_confere_com_um_valor_alterado()
         {

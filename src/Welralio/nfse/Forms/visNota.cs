@@ -848,7 +848,7 @@ namespace Welralio.classes
             Cp_01_00.cp_01_00.dtErros.Rows.Clear();
             RetornoString = "";
             
-            ValidarXML(arquivo, AppDomain.CurrentDomain.BaseDirectory.ToString() + cam + @"\" + xsdMainFileUri);
+            ValidarXML(arquivo, AppDomain.CurrentDomain.BaseDirectory.ToString() + cam + @"/" + xsdMainFileUri);
 
             StreamReader Arquivo_XML = new StreamReader(arquivo);
             nota.Cp_01_00.cp_01_00.MeuXML = Arquivo_XML.ReadToEnd();
