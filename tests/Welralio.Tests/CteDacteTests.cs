@@ -76,6 +76,18 @@ namespace Welralio.Tests
             Assert.Equal(1234, d.dtNotas.Rows[0]["nota"]);   // o número da NF-e, tirado da sua chave
         }
 
+        [Fact]
+        public void Importa_cada_nfe_e_cada_quantidade_da_carga()
+        {
+            var f = CteTests.Preencher();
+            f.dtQtdCarga.Rows.Add("00 - M3", "VOLUME", "3,5");
+            f.dtNotas.Rows.Add("35260344555666000199550010000012351000012346", "");
+            DadosCTe d = new conhecimento_eletronico().ImportarXML(Autorizado(f));
+
+            Assert.Equal("1234|1235", string.Join("|", d.dtNotas.Rows.Cast<DataRow>().Select(r => r["nota"])));
+            Assert.Equal("01-KG 1200|00-M3 3,5", string.Join("|", d.dtQtdCarga.Rows.Cast<DataRow>().Select(r => r["cod_unid_medido"] + " " + r["qtd_carga"])));
+        }
+
         // Nota em papel (infNF) e outro documento (infOutros): o valor com casas decimais e o número como escritos no XML
         [Theory]
         [InlineData(1, "nota")]

@@ -611,7 +611,7 @@ namespace Welralio.classes
                     }
                     #endregion
                     #region informações da carga
-                    XmlNodeList nosinfcarga = element.GetElementsByTagName("infCarga");
+                    XmlNodeList nosinfcarga = element.GetElementsByTagName("infQ");
                     if (dados.dtQtdCarga == null)
                     {
                         dados.dtQtdCarga = new DataTable();
@@ -654,10 +654,10 @@ namespace Welralio.classes
                             row["unid_medida"] = elinfCarga.GetElementsByTagName("tpMed")[0].InnerText;
                             row["qtd_carga"] = elinfCarga.GetElementsByTagName("qCarga")[0].InnerText.Replace(".", ",");
                             dados.dtQtdCarga.Rows.Add(row);
-                            dados.valor_mercadoria = elinfCarga.GetElementsByTagName("vCarga")[0].InnerText.Replace(".", ",");
+                            dados.valor_mercadoria = element.GetElementsByTagName("vCarga")[0].InnerText.Replace(".", ",");
                             try
                             {
-                                dados.produto_predominante = elinfCarga.GetElementsByTagName("proPred")[0].InnerText;
+                                dados.produto_predominante = element.GetElementsByTagName("proPred")[0].InnerText;
                             }
                             catch {}
                         }
@@ -707,7 +707,7 @@ namespace Welralio.classes
                     }                   
                    try
                     {
-                        XmlNodeList nosinf = element.GetElementsByTagName("infDoc");
+                        XmlNodeList nosinf = element.GetElementsByTagName("infDoc")[0].ChildNodes;
                         string tipoInfomacao = element.GetElementsByTagName("infDoc")[0].FirstChild.Name;
                         foreach (XmlNode noinf in nosinf)
                         {
