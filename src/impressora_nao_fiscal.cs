@@ -310,12 +310,12 @@ namespace Welralio.classes
                     QRCode = nota.Nt_08_00.nt_08_00.MontaNFe.CriarQrCodeNFCe(nota.Nt_08_00.nt_08_00.chave_acesso,
                                                                     nota.Nt_08_00.nt_08_00.Configuracoes.Ambiente_nota,
                                                                     nota.Nt_08_00.nt_08_00.txtCNPJDestinatario.Text,
-                                                                    nota.Nt_08_00.nt_08_00.dtEmissao.Value.ToString(),
+                                                                    nota.Nt_08_00.nt_08_00.dtEmissao.Value.ToString("yyyy-MM-ddTHH:mm:sszzz"),
                                                                     Convert.ToDouble(nota.Nt_08_00.nt_08_00.txtTotalNota.Text),
                                                                     Convert.ToDouble(nota.Nt_08_00.nt_08_00.lblBaseICMS.Text),
                                                                     nota.Nt_08_00.nt_08_00.MontaNFe.digest_value,
                                                                     21,
-                                                                    "",
+                                                                    nota.Nt_08_00.nt_08_00.MontaNFe.UrlConsultaNFCe(nota.Nt_08_00.nt_08_00.chave_acesso, nota.Nt_08_00.nt_08_00.Configuracoes.Ambiente_nota),
                                                                     nota.Nt_08_00.nt_08_00.Configuracoes.CodigoSegurancaConsumidor);
                 }
                 if (!String.IsNullOrEmpty(QRCode)) retorno = BematechMP4200.ImprimeCodigoQRCODE(0, 5, 0, 10, 1, QRCode);

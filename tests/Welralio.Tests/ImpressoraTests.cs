@@ -4,6 +4,8 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Welralio.classes;
@@ -116,6 +118,7 @@ namespace Welralio.Tests
             Nt08.chave_acesso = chave;
             Nt08.Configuracoes.Ambiente_nota = 2;
             Nt08.Configuracoes.CodigoSegurancaConsumidor = "CSC-TESTE";
+            Nt08.dtEmissao.Value = new DateTime(2026, 12, 10, 14, 30, 0);
 
             string papel = Imprime(() => new impressoras_nao_fiscais().ImprimeNFCeBemaMP4200(), out bool aviso);
 
@@ -123,7 +126,10 @@ namespace Welralio.Tests
             Assert.Matches(@"Total R\$: +27,99\r\n", papel);
             Assert.Contains("DINHEIRO,CARTÃO\r\nTroco: 0,00\r\n", papel);
             Assert.Contains("Dest: MERCADO BOM PREÇO", papel);
-            Assert.Matches(@"\[QRCODE: \?chNFe=" + chave + @"&nVersao=100&tpAmb=2&cDest=61099008000141&dhEmi=[0-9a-f]+&vNF=27\.99&vICMS=0\.00&digVal=&cIdToken=000021&cHashQRCode=[0-9A-F]{40}\]", papel);
+            // a consulta da NFC-e de SP em homologação; dhEmi (em hexadecimal) no formato do XML
+            string dhEmi = Regex.Match(papel, @"\[QRCODE: https://www\.homologacao\.nfce\.fazenda\.sp\.gov\.br/NFCeConsultaPublica/Paginas/ConsultaQRCode\.aspx\?chNFe=" + chave +
+                @"&nVersao=100&tpAmb=2&cDest=61099008000141&dhEmi=([0-9a-f]+)&vNF=27\.99&vICMS=0\.00&digVal=&cIdToken=000021&cHashQRCode=[0-9A-F]{40}\]").Groups[1].Value;
+            Assert.Matches(@"^2026-12-10T14:30:00[+-]\d\d:\d\d$", Encoding.UTF8.GetString(Enumerable.Range(0, dhEmi.Length / 2).Select(i => Convert.ToByte(dhEmi.Substring(2 * i, 2), 16)).ToArray()));
         }
 
         [Fact]
