@@ -1,23 +1,16 @@
 using System;
-using System.IO;
-using System.Security.Cryptography.X509Certificates;
 using Welralio.classes;
 using Xunit;
 
 namespace Welralio.Tests
 {
-    // Consulta de GTIN por consultarGTIN, contra o substituto stubs/gtin_servidor.py, com o certificado de teste no repositório MY
+    // Consulta de GTIN por consultarGTIN, contra o substituto stubs/gtin_servidor.py, com o certificado do emitente (stubs/certificado_teste.sh, repositório My)
     public class GtinTests
     {
         static consultarGTIN Consulta()
         {
             Ambiente.Preparar();
-            var cert = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "certificado_teste.cer"));
-            var store = new X509Store("MY", StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadWrite);
-            store.Add(cert);
-            store.Close();
-            Properties.Settings.Default.certificado_nfe = cert.Subject;
+            Properties.Settings.Default.certificado_nfe = "CN=Welralio Teste CTe";
             return new consultarGTIN();
         }
 

@@ -109,7 +109,7 @@ namespace Welralio.classes
 
         public X509Certificate2 pega_certificado()
         {
-            X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
+            X509Store store = new X509Store("My", StoreLocation.CurrentUser);
             store.Open(OpenFlags.OpenExistingOnly);
             X509Certificate2Collection collection = store.Certificates;
             X509Certificate2Collection collection1 = collection.Find(X509FindType.FindBySubjectDistinguishedName, Welralio.Properties.Settings.Default.certificado_nfe, false);
