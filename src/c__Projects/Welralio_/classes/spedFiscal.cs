@@ -2207,32 +2207,35 @@ namespace Welralio.classes
                         qtd_bloco9 ++;
                         sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
 
-                        TMP_BLOCO_9900.Clear();
-                        TMP_BLOCO_9900.Add("");
-                        TMP_BLOCO_9900.Add("9900");
-                        TMP_BLOCO_9900.Add("H005");
-                        TMP_BLOCO_9900.Add("1");
-                        TMP_BLOCO_9900.Add("");
-                        qtd_bloco9 ++;
-                        sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
+                        if (padrao.Pa_26_00.pa_26_00.chBlocoH.Checked == true)
+                        {
+                            TMP_BLOCO_9900.Clear();
+                            TMP_BLOCO_9900.Add("");
+                            TMP_BLOCO_9900.Add("9900");
+                            TMP_BLOCO_9900.Add("H005");
+                            TMP_BLOCO_9900.Add("1");
+                            TMP_BLOCO_9900.Add("");
+                            qtd_bloco9 ++;
+                            sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
 
-                        TMP_BLOCO_9900.Clear();
-                        TMP_BLOCO_9900.Add("");
-                        TMP_BLOCO_9900.Add("9900");
-                        TMP_BLOCO_9900.Add("H010");
-                        TMP_BLOCO_9900.Add(qtd_registroH010.ToString());
-                        TMP_BLOCO_9900.Add("");
-                        qtd_bloco9 ++;
-                        sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
+                            TMP_BLOCO_9900.Clear();
+                            TMP_BLOCO_9900.Add("");
+                            TMP_BLOCO_9900.Add("9900");
+                            TMP_BLOCO_9900.Add("H010");
+                            TMP_BLOCO_9900.Add(qtd_registroH010.ToString());
+                            TMP_BLOCO_9900.Add("");
+                            qtd_bloco9 ++;
+                            sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
 
-                        TMP_BLOCO_9900.Clear();
-                        TMP_BLOCO_9900.Add("");
-                        TMP_BLOCO_9900.Add("9900");
-                        TMP_BLOCO_9900.Add("H020");
-                        TMP_BLOCO_9900.Add("1");
-                        TMP_BLOCO_9900.Add("");
-                        qtd_bloco9 ++;
-                        sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
+                            TMP_BLOCO_9900.Clear();
+                            TMP_BLOCO_9900.Add("");
+                            TMP_BLOCO_9900.Add("9900");
+                            TMP_BLOCO_9900.Add("H020");
+                            TMP_BLOCO_9900.Add("1");
+                            TMP_BLOCO_9900.Add("");
+                            qtd_bloco9 ++;
+                            sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
+                        }
 
                         TMP_BLOCO_9900.Clear();
                         TMP_BLOCO_9900.Add("");
@@ -2258,26 +2261,29 @@ namespace Welralio.classes
                                 qtd_bloco9 ++;
                                 sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
 
-                                TMP_BLOCO_9900.Clear();
-                                TMP_BLOCO_9900.Add("");
-                                TMP_BLOCO_9900.Add("9900");
-                                TMP_BLOCO_9900.Add("K010");
-                                TMP_BLOCO_9900.Add("1");
-                                TMP_BLOCO_9900.Add("");
-                                qtd_bloco9 ++;
-                                sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
+                                if (padrao.Pa_26_00.pa_26_00.chBlocoK.Checked == true)
+                                {
+                                    TMP_BLOCO_9900.Clear();
+                                    TMP_BLOCO_9900.Add("");
+                                    TMP_BLOCO_9900.Add("9900");
+                                    TMP_BLOCO_9900.Add("K010");
+                                    TMP_BLOCO_9900.Add("1");
+                                    TMP_BLOCO_9900.Add("");
+                                    qtd_bloco9 ++;
+                                    sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
 
-                                TMP_BLOCO_9900.Clear();
-                                TMP_BLOCO_9900.Add("");
-                                TMP_BLOCO_9900.Add("9900");
-                                TMP_BLOCO_9900.Add("K100");
-                                TMP_BLOCO_9900.Add("1");
-                                TMP_BLOCO_9900.Add("");
-                                qtd_bloco9 ++;
-                                sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
+                                    TMP_BLOCO_9900.Clear();
+                                    TMP_BLOCO_9900.Add("");
+                                    TMP_BLOCO_9900.Add("9900");
+                                    TMP_BLOCO_9900.Add("K100");
+                                    TMP_BLOCO_9900.Add("1");
+                                    TMP_BLOCO_9900.Add("");
+                                    qtd_bloco9 ++;
+                                    sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
+                                }
                             }
 
-                            if (blocoK.dtItens.Rows.Count > 0 )
+                            if (blocoK.dtItens.Rows.Count > 0 && padrao.Pa_26_00.pa_26_00.chBlocoK.Checked == true)
                             {
                                 TMP_BLOCO_9900.Clear();
                                 TMP_BLOCO_9900.Add("");
@@ -2291,9 +2297,9 @@ namespace Welralio.classes
 
                             }
 
-                            if ((blocoK.dtOrdemProducao.Rows.Count > 0) ||
+                            if (((blocoK.dtOrdemProducao.Rows.Count > 0) ||
                                 (blocoK.dtItens.Rows.Count > 0)
-                            )
+                            ) && padrao.Pa_26_00.pa_26_00.chBlocoK.Checked == true)
                             {
                                 TMP_BLOCO_9900.Clear();
                                 TMP_BLOCO_9900.Add("");
