@@ -119,7 +119,7 @@ namespace Welralio.Tests
         }
 
         [Fact]
-        public void Itau_240_numera_o_lote_e_a_sequencia_e_os_trailers_contam_os_registros()
+        public void Itau_e_HSBC_240_numeram_o_lote_e_a_sequencia_e_os_trailers_contam_os_registros()
         {
             var r = Remessa("341", "109", "123456"); var f = Financeiro(); var t1 = Titulo("12345678"); var t2 = Titulo("12345679");
             var lote = new List<string> { r.header_lote_itau_240(), r.segmento_p_itau_240(t1, f, 1), r.segmento_q_itau_240(t1, Pagador("02"), 2), r.segmento_r_itau_240(t1, f, 3),
@@ -129,6 +129,11 @@ namespace Welralio.Tests
             Assert.Equal("00001 00002 00003 00004 00005 00006", string.Join(" ", lote.Skip(1).Take(6).Select(l => l.Substring(8, 5))));   // sequência, posições 9-13
             Assert.Equal("000008", lote.Last().Substring(17, 6));                                            // registros do lote, posições 18-23
             Assert.Equal("000001000010", r.trailer_itau_240(7).Substring(17, 12));                           // lotes e registros do arquivo, posições 18-29
+
+            var h = Remessa("399", "1", "1234567"); t1 = Titulo("00001234567"); t2 = Titulo("00001234568");
+            var hsbc = new List<string> { h.segmento_p_hsbc_240(t1, f, 1), h.segmento_q_hsbc_240(t1, Pagador("2"), 2), h.segmento_r_hsbc_240(t1, f, 3),
+                h.segmento_p_hsbc_240(t2, f, 4), h.segmento_q_hsbc_240(t2, Pagador("1", "52998224725"), 5), h.segmento_r_hsbc_240(t2, f, 6), h.trailer_lote_hsbc_240(8) };
+            Assert.All(hsbc, l => Assert.Equal("0001", l.Substring(3, 4)));                                  // lote, posições 4-7
         }
 
         [Fact]

@@ -2067,7 +2067,7 @@ namespace Welralio.classes
             {
                 StringBuilder reg1 = new StringBuilder();
                 reg1.Append(configuracoes_banco.Banco_selecionado.ToString().PadLeft(3, '0'));
-                reg1.Append("0000");
+                reg1.Append("0001");
                 reg1.Append("3");
                 reg1.Append(cont_registros.ToString().PadLeft(5, '0'));
                 reg1.Append("P");
@@ -2124,7 +2124,7 @@ namespace Welralio.classes
             {
                 StringBuilder reg = new StringBuilder();
                 reg.Append(configuracoes_banco.Banco_selecionado.ToString().PadLeft(3, '0'));
-                reg.Append("0".ToString().PadRight(4, ' '));
+                reg.Append("0001");
                 reg.Append("3");
                 reg.Append(cont_registros.ToString().PadLeft(5, '0'));
                 reg.Append("Q");
