@@ -7,7 +7,7 @@ namespace Welralio.classes
         public estorno(string formulario, string numero, int tipo, int empresa, int id_caixa)
         {
             comandos_sql cmd = new comandos_sql();
-            string chave = " WHERE modelo_nota=" + tipo + " AND nota=" + numero + " AND empresa_id=" + empresa;
+            string chave = " WHERE modelo_nota=" + tipo + " AND nota=" + long.Parse(numero) + " AND empresa_id=" + empresa;
             cmd.RetornaUpdate("UPDATE nota SET status = false" + chave);
             cmd.RetornaUpdate("DELETE FROM corrente" + chave + " AND caixa_id=" + id_caixa);
         }
