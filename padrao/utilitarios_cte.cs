@@ -51,7 +51,11 @@ namespace padrao
         // Um valor discreto para ApplyCurrentValues
         public static ParameterValues DefinirParametros(object valor)
         {
-            return new ParameterValues { valor };
+            ParameterValues valores = new ParameterValues();
+            ParameterDiscreteValue discreto = new ParameterDiscreteValue();
+            discreto.Value = valor;
+            valores.Add(discreto);
+            return valores;
         }
     }
 }

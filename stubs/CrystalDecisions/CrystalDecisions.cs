@@ -6,6 +6,11 @@ using System.Data;
 namespace CrystalDecisions.Shared
 {
     public class ParameterValues : List<object> { }
+
+    public class ParameterDiscreteValue
+    {
+        public object Value { get; set; }
+    }
 }
 
 namespace CrystalDecisions.CrystalReports.Engine

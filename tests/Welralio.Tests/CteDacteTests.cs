@@ -43,7 +43,7 @@ namespace Welralio.Tests
 
         static DataTable Tabela(ReportDocument r, string nome) => r.Database.Tables[nome].Dados;
 
-        static object Parametro(ReportDocument r, string nome) => r.DataDefinition.ParameterFields[nome].CurrentValues[0];
+        static object Parametro(ReportDocument r, string nome) => ((CrystalDecisions.Shared.ParameterDiscreteValue)r.DataDefinition.ParameterFields[nome].CurrentValues[0]).Value;
 
         // O código de barras (Code-128C da fonte: início, pares de dígitos, verificador, fim) volta à chave; o QR é o da consulta
         // da SEFAZ-SP em homologação, na coluna logotipo da tabela dada

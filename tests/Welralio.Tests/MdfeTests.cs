@@ -266,7 +266,7 @@ namespace Welralio.Tests
             var docs = r.Database.Tables["nota_item"].Dados.Rows.Cast<DataRow>().ToList();
             Assert.Contains(docs, d => d["tipoDoc"].ToString() == "MDFe" && d["chave"].ToString() == "35260311222333000181580010000000301000012345");
             Assert.Contains(docs, d => d["tipoDoc"].ToString() == "CT-e" && (int)d["nDoc"] == 42);
-            Assert.Equal("", r.DataDefinition.ParameterFields["situacao_mdfe"].CurrentValues[0]);
+            Assert.Equal("", ((CrystalDecisions.Shared.ParameterDiscreteValue)r.DataDefinition.ParameterFields["situacao_mdfe"].CurrentValues[0]).Value);
             Assert.NotEmpty((byte[])r.Database.Tables["banco"].Dados.Rows[0]["logotipo"]);
         }
 

@@ -118,9 +118,9 @@ namespace Welralio.Tests
             ns_04_00.txtTotalServico.Text = ns_04_00.txtValorLiquido.Text = ns_04_00.txtBaseCalculo.Text = "200,00";
             new NFsePortoBelo().LeXML(Path.Combine(Pasta, "enviados", "nfe_1012.xml"));
             var campos = relatorios_crystal.ultimo.DataDefinition.ParameterFields;
-            Assert.Equal("1012", campos["nota"].CurrentValues[0]);
-            Assert.Equal("200,00", campos["total_servico"].CurrentValues[0]);
-            Assert.Equal(DateTime.Today.ToString("MM/yyyy"), campos["competencia"].CurrentValues[0]);
+            Assert.Equal("1012", ((CrystalDecisions.Shared.ParameterDiscreteValue)campos["nota"].CurrentValues[0]).Value);
+            Assert.Equal("200,00", ((CrystalDecisions.Shared.ParameterDiscreteValue)campos["total_servico"].CurrentValues[0]).Value);
+            Assert.Equal(DateTime.Today.ToString("MM/yyyy"), ((CrystalDecisions.Shared.ParameterDiscreteValue)campos["competencia"].CurrentValues[0]).Value);
         }
 
         [Fact]
