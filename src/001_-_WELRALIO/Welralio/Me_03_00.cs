@@ -342,6 +342,7 @@ namespace Welralio
                 long numAfetados = 0;
                 int forBonificacao = 1;
                 string sqlViewAccount = "";
+                bool cadastroNovo = (id_diversos == 0);
 
                 DataTable dt = Consulta_SQL.RetornaDataSet("SELECT CURRENT_TIMESTAMP AS HORA").Tables[0];
                 string dtHoraAtual = dt.Rows[0]["hora"].ToString();
@@ -471,7 +472,7 @@ namespace Welralio
                 }
                 catch (Exception ex)
                 {
-                    if (id_diversos > 0)
+                    if (cadastroNovo && id_diversos > 0)
                     {
                         try
                         {
@@ -662,7 +663,7 @@ namespace Welralio
 
 
                 //--Contas Analíticas
-                Consulta_SQL.RetornaUpdate("DELETE FROM contas WHERE empresa_id = " + id_diversos);
+                sql.Add("DELETE FROM contas WHERE empresa_id = " + id_diversos);
                 for (int i = 0; i < dtContasAnaliticas.Rows.Count; i++)
                 {
                     DataRow[] dr1 = dtContasSinteticas.Select("record_id = " + dtContasAnaliticas.Rows[i]["filho"]);
@@ -841,6 +842,7 @@ namespace Welralio
                 sql_padrao1 sql1 = new sql_padrao1();
                 sql1.relata_erros(this.Name, ex.Message, "btnSalvar_Click()", ex.StackTrace);
                 MessageBox.Show(ex.Message, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                throw;
             }
             return sql;
         }
