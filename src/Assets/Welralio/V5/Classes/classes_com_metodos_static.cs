@@ -135,6 +135,8 @@ namespace Welralio.classes
 
         public object RetornaPropriedade(string item)
         {
+            if (dsTelas.Tables[Tela].Rows.Count == 0 || !dsTelas.Tables[Tela].Columns.Contains(item))
+                return DBNull.Value;
             return dsTelas.Tables[Tela].Rows[0][item];
         }
     }
@@ -204,7 +206,7 @@ namespace Welralio.classes
                 }
                 else if (metodoDescompressao == 2)
                 {
-                    System.IO.File.Copy(System.IO.Path.Combine(path_arquivo, fileName), System.IO.Path.Combine(pasta_descompactar, fileName));
+                    System.IO.File.Copy(System.IO.Path.Combine(path_arquivo, fileName), System.IO.Path.Combine(pasta_descompactar, fileName), true);
                 }
 
 
