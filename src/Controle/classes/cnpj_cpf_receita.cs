@@ -29,9 +29,9 @@ namespace Welralio.classes
         string UrlPost = "";
         WebProxy myProxy = new WebProxy();
 
-        public string RetornoHtml = "";
+        public volatile string RetornoHtml = "";
         public System.Windows.Forms.WebBrowser webBrowser = new WebBrowser();
-        bool abertura_ = true;
+        volatile bool abertura_ = true;
 
         //Construtor
 
@@ -164,7 +164,9 @@ namespace Welralio.classes
                     "&submit1=Consultar&search_type=cnpj";
 
                 MyHttpGet("Cnpjreva_Solicitacao2.asp?cnpj=" + cnpj_cpf);
-                System.Threading.Thread.Sleep(1000);
+                var limiteAbertura = DateTime.Now.AddMilliseconds(20000);
+                while (abertura_ && string.IsNullOrEmpty(_erro) && DateTime.Now < limiteAbertura)
+                    System.Threading.Thread.Sleep(50);
                 try
                 {
                     MyHttpPost(postData);
@@ -177,10 +179,15 @@ namespace Welralio.classes
 
             if (string.IsNullOrEmpty(_erro))
             {
-                while (string.IsNullOrEmpty(RetornoHtml))
+                var limite = DateTime.Now.AddMilliseconds(20000);
+                while (string.IsNullOrEmpty(RetornoHtml) && string.IsNullOrEmpty(_erro) && DateTime.Now < limite)
                 {
+                    System.Threading.Thread.Sleep(50);
                 }
-                vincula_campos();
+                if (!string.IsNullOrEmpty(RetornoHtml))
+                    vincula_campos();
+                else if (string.IsNullOrEmpty(_erro))
+                    _erro = "Tempo esgotado ao consultar o site da Receita Federal";
             }
         }
 
@@ -244,6 +251,8 @@ namespace Welralio.classes
                     .FromAsync<WebResponse>(httpWebRequestGet.BeginGetResponse, httpWebRequestGet.EndGetResponse, this)
                     .ContinueWith((asyncResult) =>
                     {
+                        try
+                        {
                         var httpWebResponse = asyncResult.Result as HttpWebResponse;
                         string s = httpWebResponse.Headers["Location"];
                         if (httpWebResponse.StatusCode == HttpStatusCode.Found)
@@ -260,6 +269,11 @@ namespace Welralio.classes
                             }
                         }
                         httpWebResponse.Close();
+                        }
+                        catch (Exception ex)
+                        {
+                            _erro = ex.GetBaseException().Message;
+                        }
                     });
             }
             catch (Exception ex)
