@@ -225,7 +225,9 @@ namespace Welralio
 
                         fs.Position = 0;
                         GZipStream decompressionStream2 = new GZipStream(fs, CompressionMode.Decompress);
-                        decompressionStream2.Read(bytes, 0, bytes.Length);
+                        int lidos = 0, n;
+                        while (lidos < bytes.Length && (n = decompressionStream2.Read(bytes, lidos, bytes.Length - lidos)) > 0)
+                            lidos += n;
 
                         FileStream writeStream = File.Create(Path.Combine(registro[0]["pasta_descompactar"].ToString(), fileName.Replace(".ZIP", "")), bytes.Length);
                         writeStream.Write(bytes, 0, bytes.Length);
@@ -558,7 +560,8 @@ namespace Welralio
             #region copia o WelnozoNet.exe
             try
             {
-                file2.CopyTo(this.Pasta_Sistema + @"WelnozoNet.exe", true);
+                if (file2.Length > 0)
+                    file2.CopyTo(this.Pasta_Sistema + @"WelnozoNet.exe", true);
             }
             catch
             {
