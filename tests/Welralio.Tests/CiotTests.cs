@@ -126,6 +126,16 @@ namespace Welralio.Tests
             Assert.Equal(new[] { "Juridica" }, Valores(Enviado("Gravar"), "TipoPessoa"));
         }
 
+        // Com login por usuário e senha não há certificado: os demais serviços vão sem ele
+        [Fact]
+        public void Com_usuario_e_senha_grava_o_proprietario()
+        {
+            var ciot = Configurar(0);
+            Pessoa("11222333000181");
+            using (new Caixas()) Assert.True(ciot.Acessa_eFrete(2));
+            Assert.Equal(new[] { "Juridica" }, Valores(Enviado("Gravar"), "TipoPessoa"));
+        }
+
         [Fact]
         public void Grava_o_veiculo()
         {

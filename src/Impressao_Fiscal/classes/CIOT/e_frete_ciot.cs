@@ -78,6 +78,8 @@ namespace Welralio.classes.CIOT
 
                 if (colecaoFiltrada.Count == 0)
                 {
+                    MessageBox.Show("Certificado digital não encontrado! Entre no Conhecimento de Transporte, CIOT e configure na frete!", "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return false;
                 }
                 else
                 {
@@ -228,7 +230,8 @@ namespace Welralio.classes.CIOT
                 nota.wsEFreteProprietario.Telefone telefone = new nota.wsEFreteProprietario.Telefone();
                 nota.wsEFreteProprietario.Telefones telefones = new nota.wsEFreteProprietario.Telefones();
                 nota.wsEFreteProprietario.GravarResponse response;
-                service.ClientCertificates.Add(oCertificado);
+                if (tipo_login != 0)
+                    service.ClientCertificates.Add(oCertificado);
                 
                 if(homologacao)
                 {
@@ -314,7 +317,8 @@ namespace Welralio.classes.CIOT
                 nota.wsEFreteVeiculo.GravarResponse response;
                 nota.wsEFreteVeiculo.Veiculo veiculo = new nota.wsEFreteVeiculo.Veiculo();
 
-                service.ClientCertificates.Add(oCertificado);
+                if (tipo_login != 0)
+                    service.ClientCertificates.Add(oCertificado);
 
                 Gravar.Integrador = Integrador;
                 Gravar.Versao = 1;
@@ -412,7 +416,8 @@ namespace Welralio.classes.CIOT
                 nota.wsEFretePFServico.AdicionarOperacaoTransporteRequest request = new nota.wsEFretePFServico.AdicionarOperacaoTransporteRequest();
                 nota.wsEFretePFServico.AdicionarOperacaoTransporteResponse response = new nota.wsEFretePFServico.AdicionarOperacaoTransporteResponse();
                 
-                service.ClientCertificates.Add(oCertificado);
+                if (tipo_login != 0)
+                    service.ClientCertificates.Add(oCertificado);
 
                 if (homologacao)
                 {
@@ -1160,7 +1165,8 @@ namespace Welralio.classes.CIOT
                 request.Motivo = Ot_01_00.ot_01_00.txtMotivoCancelamento.Text.Trim();
                 request.Versao = 1;
 
-                service.ClientCertificates.Add(oCertificado);
+                if (tipo_login != 0)
+                    service.ClientCertificates.Add(oCertificado);
                 if(homologacao)
                 {
                     service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/PefService.asmx?WSDL");
@@ -1192,7 +1198,8 @@ namespace Welralio.classes.CIOT
                 request.CodigoIdentificacaoOperacao = Ot_01_00.ot_01_00.txtCIOT.Text;
                 request.Integrador = Integrador;
                 request.Versao = 1;
-                service.ClientCertificates.Add(oCertificado);
+                if (tipo_login != 0)
+                    service.ClientCertificates.Add(oCertificado);
                 if (homologacao)
                 {
                     service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/PefService.asmx?WSDL");
@@ -1330,7 +1337,8 @@ namespace Welralio.classes.CIOT
                 }
 
                 request.Pagamentos = pagamento3;
-                service.ClientCertificates.Add(oCertificado);
+                if (tipo_login != 0)
+                    service.ClientCertificates.Add(oCertificado);
                 response = service.AdicionarPagamento(request);
 
                 if (response.Sucesso)
@@ -1503,7 +1511,8 @@ namespace Welralio.classes.CIOT
                 request.Integrador = Integrador;
                 request.Viagens = viagem;
 
-                service.ClientCertificates.Add(oCertificado);
+                if (tipo_login != 0)
+                    service.ClientCertificates.Add(oCertificado);
                 if(homologacao)
                 {
                     service.Url = utilitarios.EnderecoServico("url_efrete", "https://dev.efrete.com/Services/PefService.asmx?WSDL");
