@@ -632,7 +632,7 @@ namespace Welralio.classes
 
                     if (Md_01_00.md_01_00.dtConhecimento.Rows.Count > 0 && Md_01_00.md_01_00.cbTipoEmitente.SelectedIndex == 0)
                     {
-                        DataRow[] Rows = Md_01_00.md_01_00.dtConhecimento.Select("cidade = '" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["cidade"].ToString() + "/" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["uf"].ToString()+ "'");
+                        DataRow[] Rows = Md_01_00.md_01_00.dtConhecimento.Select("cidade = '" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["cidade"].ToString().Replace("'", "''") + "/" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["uf"].ToString()+ "'");
                         for (int x = 0; x < Rows.Length; x++)
                         {
                             xml_objeto_local.WriteStartElement("infCTe");
@@ -661,7 +661,7 @@ namespace Welralio.classes
                     if (Md_01_00.md_01_00.dtNF.Rows.Count > 0 && (Md_01_00.md_01_00.cbTipoEmitente.SelectedIndex == 1 || Md_01_00.md_01_00.cbTipoEmitente.SelectedIndex == 2))
                     {
                         string cidade = Md_01_00.md_01_00.dtLocDesc.Rows[i]["cidade"].ToString() + "/" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["uf"].ToString();
-                        DataRow[] Rows = Md_01_00.md_01_00.dtNF.Select("cidade = '" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["cidade"].ToString() + "/" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["uf"].ToString() + "'");
+                        DataRow[] Rows = Md_01_00.md_01_00.dtNF.Select("cidade = '" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["cidade"].ToString().Replace("'", "''") + "/" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["uf"].ToString() + "'");
 
                         for (int x = 0; x < Rows.Length; x++)
                         {
@@ -674,7 +674,7 @@ namespace Welralio.classes
                     }
 
 
-                    DataRow[] Rows3 = Md_01_00.md_01_00.dtMDFeDocs.Select("cidade = '" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["cidade"].ToString() + "/" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["uf"].ToString() + "'");
+                    DataRow[] Rows3 = Md_01_00.md_01_00.dtMDFeDocs.Select("cidade = '" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["cidade"].ToString().Replace("'", "''") + "/" + Md_01_00.md_01_00.dtLocDesc.Rows[i]["uf"].ToString() + "'");
                     for (int x = 0; x < Rows3.Length; x++)
                     {
                         xml_objeto_local.WriteStartElement("infMDFeTransp");
@@ -1940,7 +1940,7 @@ namespace Welralio.classes
                 }
             }
 
-            catch { }
+            catch { throw; }
         }
         #endregion      
 

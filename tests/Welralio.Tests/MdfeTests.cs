@@ -68,6 +68,20 @@ namespace Welralio.Tests
             Assert.True(CteTests.Verifica(doc));
         }
 
+        // Município de descarga com apóstrofo: o CT-e dele vai no seu infMunDescarga
+        [Fact]
+        public void Municipio_de_descarga_com_apostrofo_leva_o_seu_cte()
+        {
+            var f = Preencher();
+            f.dtLocDesc.Rows[0].ItemArray = new object[] { "RS", "4317103", "SANT'ANA DO LIVRAMENTO" };
+            f.dtConhecimento.Rows[0]["cidade"] = "SANT'ANA DO LIVRAMENTO/RS";
+            f.cbUFEncerramento.Text = "RS";
+            new mdfe("SP").CriaXML(true);
+            var doc = new XmlDocument();
+            doc.LoadXml(f.MeuXML);
+            Assert.Equal("35260311222333000181570010000000421000012345", doc.GetElementsByTagName("chCTe")[0].InnerText);
+        }
+
         [Fact]
         public void Placa_fora_do_padrao_aparece_em_dtErros()
         {
