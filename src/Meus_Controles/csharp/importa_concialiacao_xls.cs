@@ -81,6 +81,8 @@ namespace Welralio.classes
                 }
                 catch (Exception)
                 {
+                    LimparExcel();
+                    throw;
                 }
                 LimparExcel();
             }
