@@ -805,15 +805,6 @@ namespace Welralio.classes
             webRequest.Method = "POST";
             webRequest.ContentType = "application/soap+xml; charset=utf-8";
 
-            if (tipoAmbiente == 1)
-            {
-                webRequest.Host = "nfe.fazenda.sp.gov.br";
-            }
-            else
-            {
-                webRequest.Host = "homologacao.nfe.fazenda.sp.gov.br";
-            }
-
             try
             {
                 var data = xml;
@@ -836,7 +827,7 @@ namespace Welralio.classes
             }
             catch (Exception e)
             {
-                return e.Message;
+                return "<erro>" + System.Security.SecurityElement.Escape(e.Message) + "</erro>";
             }
         }
 
@@ -1059,6 +1050,11 @@ namespace Welralio.classes
                     }
                 }
             }
+            else
+            {
+                sucesso = false;
+                MessageBox.Show(respostaWsCte, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
 
             string sXml = Path.Combine(vPastaXMLEnvio, NomeArqXml + ".xml");
             string sCTe = Path.Combine(vPastaXMLEnvio, NomeArqXml + "_cte.xml");
@@ -1130,6 +1126,7 @@ namespace Welralio.classes
             }
             catch
             {
+                throw;
             }
             return "";
         }
@@ -1212,7 +1209,10 @@ namespace Welralio.classes
                         Cp_01_00.cp_01_00.txtCTe_PreviewKeyDown(Cp_01_00.cp_01_00.txtCTe, new PreviewKeyDownEventArgs(Keys.Return));
                         Cp_02_00.cp_02_00.CarregarArquivos(2);
                     }
-                    catch { }
+                    catch (Exception erro)
+                    {
+                        MessageBox.Show((msg + "\n" + erro.Message).Trim(), "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
                 else if (myDSetC.Tables["infEvento"].Rows[0]["cStat"].ToString() == "573" || myDSetC.Tables["infEvento"].Rows[0]["cStat"].ToString() == "631")
                 {
