@@ -83,7 +83,7 @@ namespace Welralio.Tests
             l.criaTabela();
             var t = l.criaTabela();
             Assert.Equal(180, t.Rows.Count);
-            Assert.Single(t.Select("codigo_moeda = '986' and descricao = 'BRL'"));
+            Assert.Single(t.Select("codigo_moeda = '986' and descricao = 'Real'"));
         }
 
         [Fact]

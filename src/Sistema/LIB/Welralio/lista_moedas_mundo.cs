@@ -207,7 +207,7 @@ namespace Welralio.classes
                 String[] moedas = lista_moedas[i].Split('-');
                 DataRow row = dtMoedas.NewRow();
                 row["codigo_moeda"] = moedas[0].Trim();
-                row["descricao"] = moedas[1].Trim();
+                row["descricao"] = moedas[2].Trim();
                 dtMoedas.Rows.Add(row);
             }
 
