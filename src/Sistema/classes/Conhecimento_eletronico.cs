@@ -71,6 +71,10 @@ namespace Welralio.classes
                 dtEmit.Rows[0]["cep"] = utilitarios.RetornaMascaraCep(dtEmit.Rows[0]["cep"].ToString());
                 dtEmit.Rows[0]["endereco"] = dtEmit.Rows[0]["endereco"] + ", " + dtEmit.Rows[0]["numero_imovel"];
             }
+            else
+            {
+                dtEmit.Rows.Add(dtEmit.NewRow());
+            }
             dtCabeca.Rows[0]["tipoCTe"] = dadosCTe.finalidade;
             dtCabeca.Rows[0]["tipo_servico"] = dadosCTe.tipo_servico;
             dtCabeca.Rows[0]["tomador_servico"] = dadosCTe.nome_tomador;
@@ -194,7 +198,7 @@ namespace Welralio.classes
             reportServico.Database.Tables["centro_custo_m"].SetDataSource(dtRecebedor);
             reportServico.Database.Tables["empresa_parametro"].SetDataSource(dtLogo);
 
-            reportServico.DataDefinition.ParameterFields["nome_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtEmit.Rows[0]["nome"]));
+            reportServico.DataDefinition.ParameterFields["nome_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtEmit.Rows[0]["nome"].ToString()));
             reportServico.DataDefinition.ParameterFields["endereco_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtEmit.Rows[0]["endereco"] + " CEP: " + utilitarios.RetornaMascaraCep(dtEmit.Rows[0]["cep"].ToString())));
             reportServico.DataDefinition.ParameterFields["cidade_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtEmit.Rows[0]["cidade"] + "-" + dtEmit.Rows[0]["estado"] + " - " + utilitarios.RetornaMascaraCep(dtEmit.Rows[0]["bairro"].ToString()) + " Telefone: " + dtEmit.Rows[0]["fone"]));
             reportServico.DataDefinition.ParameterFields["chave_acesso_barra"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(!String.IsNullOrEmpty(dadosCTe.chave_acesso) ? monta_codigo_barras(dadosCTe.chave_acesso) : ""));
