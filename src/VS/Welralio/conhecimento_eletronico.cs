@@ -72,6 +72,9 @@ namespace Welralio.classes
                 case "PR":
                     qrcode = "http://www.fazenda.pr.gov.br/cte/qrcode";
                     break;
+                case "AP":
+                case "PE":
+                case "RR":
                 case "SP":
 
                     if (ambiente == "1")
@@ -106,6 +109,7 @@ namespace Welralio.classes
                 case "RN":
                 case "RO":
                 case "SC":
+                case "SE":
                 case "TO":
                 case "RS":
                     qrcode = "https://dfe-portal.svrs.rs.gov.br/cte/qrCode";
