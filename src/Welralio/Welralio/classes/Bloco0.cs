@@ -48,6 +48,7 @@ namespace Welralio.classes
             dtUtilizacaoAtivo = dtUtilizacaoAtivo_;
             dtCFOPs = dtCFOPs_;
             dtInfoComplementares = dtInfoComplementares_;
+            dtLivroFiscal = dtLivroFiscal_;
             dtContas = dtContas_;
             dtCentrosCusto = dtCentrosCusto_;
             crcContabilista = crcContabilista_;
