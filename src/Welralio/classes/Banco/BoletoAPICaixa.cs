@@ -57,7 +57,7 @@ namespace Welralio.classes.Banco
                 dtTituto.ImportRow(drTitulo);
 
                 dtTituto.Rows[0]["codigo_barra_num"] = dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["CODIGO_BARRAS"].ToString();
-                dtTituto.Rows[0]["codigo_barra"] = intercalado_25(dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["CODIGO_BARRAS"].ToString()).Replace("'", "''");
+                dtTituto.Rows[0]["codigo_barra"] = intercalado_25(dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["CODIGO_BARRAS"].ToString());
                 dtTituto.Rows[0]["nosso_numero"] = dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["NOSSO_NUMERO"].ToString();
                 dtTituto.Rows[0]["linha_digitavel"] = dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(0, 5) + "." + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(5, 5) + " " + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(10, 5) + "." + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(15, 6) + " " + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(21, 5) + "." + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(26, 6) + " " + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(32, 1) + " " + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Substring(33);
                 dtTituto.Rows[0]["ag_codcedente"] = configuracoes_banco.Agencia_selecionada + "/" + configuracoes_banco.Codigo_convenio;
@@ -142,6 +142,9 @@ namespace Welralio.classes.Banco
             int recepcao_inicio = resultado_http.IndexOf("<DADOS>");
             int recepcao_fim = resultado_http.IndexOf("</DADOS>");
 
+            if (recepcao_inicio < 0 || recepcao_fim < 0)
+                return dsRetornoBoleto;
+
             string meu_xml = resultado_http.Substring(recepcao_inicio, (recepcao_fim - recepcao_inicio)+8);
 
             XmlTextReader xmlLeituraBoleto = new XmlTextReader(new StringReader(meu_xml));
@@ -201,7 +204,7 @@ namespace Welralio.classes.Banco
                                  "false",
                                  "'" + string.Join(Environment.NewLine, new object[] { drBoleto["instrucoes1"] }).Replace("'", "''") + "'",
                                  string.IsNullOrEmpty(drBoleto["seu_numero"].ToString()) ? "0" : NumeroSql(drBoleto["seu_numero"].ToString()),
-                                 NumeroSql(drBoleto["diversos_id"].ToString()),
+                                 string.IsNullOrEmpty(drBoleto["diversos_id"].ToString()) ? "0" : NumeroSql(drBoleto["diversos_id"].ToString()),
                                  string.IsNullOrEmpty(dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["NOSSO_NUMERO"].ToString()) ? "''" : "'" + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["NOSSO_NUMERO"].ToString().Replace("'", "''") + "'",
                                  string.IsNullOrEmpty(dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString()) ? "''" : "'" + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["LINHA_DIGITAVEL"].ToString().Replace("'", "''") + "'",
                                  string.IsNullOrEmpty(dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["CODIGO_BARRAS"].ToString()) ? "''" : "'" + codigo_barra_i25 + "'",
@@ -209,7 +212,7 @@ namespace Welralio.classes.Banco
                                  "'" + (configuracoes_banco.Agencia_selecionada + "/" + configuracoes_banco.Codigo_convenio).Replace("'", "''") + "'",
                                  string.IsNullOrEmpty(dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["CODIGO_BARRAS"].ToString()) ? "''" : "'" + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["CODIGO_BARRAS"].ToString().Replace("'", "''") + "'", // CODIGO_BARRAS NUMERICO
                                  "0",
-                                 NumeroSql(drBoleto["nota"].ToString()),
+                                 string.IsNullOrEmpty(drBoleto["nota"].ToString()) ? "0" : NumeroSql(drBoleto["nota"].ToString()),
                                  string.IsNullOrEmpty(dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["QRCODE"].ToString()) ? "''" : "'" + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["QRCODE"].ToString().Replace("'", "''") + "'",
                                  string.IsNullOrEmpty(dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["URL_QRCODE"].ToString()) ? "''" : "'" + dsBoletoResposta.Tables["INCLUI_BOLETO"].Rows[0]["URL_QRCODE"].ToString().Replace("'", "''") + "'"
                         ) + ")");
