@@ -229,7 +229,7 @@ namespace Welralio.classes
                             };
                 var content = new FormUrlEncodedContent(pairs);
 
-                var response = client.PostAsync(new Uri("http://localhost:5000/imagens/Produtos"), content);
+                var response = client.PostAsync(new Uri(servidor + "/imagens/Produtos"), content);
                
                 
                 if (response.Result.StatusCode == System.Net.HttpStatusCode.OK)
@@ -299,6 +299,15 @@ namespace Welralio.classes
                 
                 if (response.Result.StatusCode == System.Net.HttpStatusCode.OK)
                 {
+                    string msg = response.Result.Content.ReadAsStringAsync().Result;
+
+                    //Ocorreu algum erro no WS
+                    if (msg.StartsWith("**"))
+                    {
+                        MessageBox.Show(msg, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return null;
+                    }
+
                     return newPictureBox.Image;
                 }
                 else
