@@ -18,9 +18,9 @@ namespace Welralio.classes
         public static extern IntPtr TesteFimAFim(int numeroSessao, string codigoDeAtivacao, string xmlDadosVenda);
         [DllImport(@"cfe\SAT\DLL\DIMEP\DSAT\dllsat64bits.dll", CallingConvention = CallingConvention.StdCall)]
         public static extern IntPtr CancelarUltimaVenda(int numeroSessao, string codigoDeAtivacao, string chave, string xmlDadosVenda);
-        [DllImport(@"cfe\SAT\DLL\DIMEP\DSAT\dllsat32.dll", CallingConvention = CallingConvention.StdCall)]
+        [DllImport(@"cfe\SAT\DLL\DIMEP\DSAT\dllsat64bits.dll", CallingConvention = CallingConvention.StdCall)]
         public static extern IntPtr ConsultarNumeroSessao(int numeroSessao, string codigoDeAtivacao, int cNumeroDeSessao);
-        [DllImport(@"cfe\SAT\DLL\DIMEP\DSAT\dllsat32.dll", CallingConvention = CallingConvention.StdCall)]
+        [DllImport(@"cfe\SAT\DLL\DIMEP\DSAT\dllsat64bits.dll", CallingConvention = CallingConvention.StdCall)]
         public static extern IntPtr ExtrairLogs(int numeroSessao, string codigoDeAtivacao);
 
         public string TestarSAT(string codigo_ativacao) {
