@@ -248,8 +248,8 @@ namespace Welralio.classes
                 {
                     DataRow dr = dtDetalhe.NewRow();
                     dr["tipo"] = dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Length == 44 ? "NF-e" : "NF";
-                    dr["cnpj"] = utilitarios.RetornaMascaraCPFCNPJ(dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(6, 14));
-                    dr["nrodoc"] = dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(22, 3) + " / " + dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(25, 9);
+                    dr["cnpj"] = dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Length == 44 ? utilitarios.RetornaMascaraCPFCNPJ(dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(6, 14)) : "";
+                    dr["nrodoc"] = dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Length == 44 ? dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(22, 3) + " / " + dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(25, 9) : dadosCTe.dtNotas.Rows[i]["nota"].ToString();
                     dtDetalhe.Rows.Add(dr);
                 }
                 else
