@@ -724,7 +724,7 @@ namespace Welralio.classes
                                 //nota que gerou recibo de frete
                                 case ("infNF"):
                                     DataRow row = dados.dtNotas.NewRow();
-                                    row["pedido"] = elinf.GetElementsByTagName("nPed")[0].InnerText;
+                                    try { row["pedido"] = elinf.GetElementsByTagName("nPed")[0].InnerText; } catch { }
                                     switch (elinf.GetElementsByTagName("mod")[0].InnerText)
                                     {
                                         case ("01"):
