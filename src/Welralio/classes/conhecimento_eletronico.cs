@@ -72,7 +72,7 @@ namespace Welralio.classes
             // 09 - SE FOR CRIAR O ARQUIVO, CRIA A CHAVE DE ACESSO PARA GERAR O XML. 
             if (string.IsNullOrEmpty(chave_acesso) || chave_acesso.Substring(29, 5) == "99999")
             {
-                chave_acesso = gerar_chave_acesso(nota.Cp_01_00.cp_01_00.dtEmissao.Value.Date, nota.Cp_01_00.cp_01_00.txtSerie.Text.Trim(), conhecimento_gerando, 1, nota.Cp_01_00.cp_01_00.drEmitente["estado"].ToString());
+                chave_acesso = gerar_chave_acesso(nota.Cp_01_00.cp_01_00.dtEmissao.Value.Date, nota.Cp_01_00.cp_01_00.txtSerie.Text.Trim(), conhecimento_gerando, Convert.ToInt32(nota.Cp_01_00.cp_01_00.cbFormaEmissao.Text.Substring(0, 1)), nota.Cp_01_00.cp_01_00.drEmitente["estado"].ToString());
                 nota.Cp_01_00.cp_01_00.chave_cte = chave_acesso;
                 nota.Cp_01_00.cp_01_00.txtChave.Text = chave_acesso;
             }
@@ -579,7 +579,7 @@ namespace Welralio.classes
                 objxml.WriteEndElement();
 
             }
-            if (nota.Cp_01_00.cp_01_00.ckCalculaIBsCBs.Checked || nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows.Count > 0)
+            if (nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows.Count > 0)
             {
                 DataRow[] result = nota.Cp_01_00.cp_01_00.dtDadosIBSCBS.Select("codigo='" + nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cClassTrib"].ToString().Substring(0, 6) + "'");
                 objxml.WriteStartElement("IBSCBS");
@@ -631,7 +631,7 @@ namespace Welralio.classes
                 objxml.WriteElementString("pIBSMun", (Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["pIBSMun"])).ToString("####0.00").Replace(',', '.'));
 
 
-                if (nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cst"].ToString() == "510")
+                if (nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cst"].ToString().Substring(0, 3) == "510")
                 {
                     objxml.WriteStartElement("gDif");
                     objxml.WriteElementString("pDif", (Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["pDifIBSCBS"])).ToString("####0.00").Replace(',', '.'));
@@ -669,7 +669,7 @@ namespace Welralio.classes
                     if (Convert.ToInt32(result[0]["ind_credito_presumido"]) == 1)
                     {
                         objxml.WriteStartElement("gCBSCredPres");
-                        objxml.WriteElementString("cCredPres", (Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cCredPres"])).ToString("####0.00").Replace(',', '.'));
+                        objxml.WriteElementString("cCredPres", nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cCredPres"].ToString().Trim());
                         objxml.WriteElementString("pCredPres", (Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["pCredPres"])).ToString("####0.00").Replace(',', '.'));
                         objxml.WriteElementString("vCredPres", (Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["vCredPres"])).ToString("####0.00").Replace(',', '.'));
                         objxml.WriteElementString("vCredPresCondSus", (Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["vCredPresCondSus"])).ToString("####0.00").Replace(',', '.'));
@@ -1037,7 +1037,7 @@ namespace Welralio.classes
                         {
                             objxml.WriteStartElement("veic");
                             objxml.WriteElementString("placa", nota.Cp_01_00.cp_01_00.txtPlacaRodOS.Text.Trim());
-                            if (!string.IsNullOrEmpty(nota.Cp_01_00.cp_01_00.txtNumRegEst.Text.Trim()))
+                            if (!string.IsNullOrEmpty(nota.Cp_01_00.cp_01_00.txtRenavamRodOS.Text.Trim()))
                                 objxml.WriteElementString("RENAVAM", nota.Cp_01_00.cp_01_00.txtRenavamRodOS.Text.Trim());
                             objxml.WriteEndElement();
                         }
