@@ -185,7 +185,7 @@ namespace Welralio.classes.cte
             if (string.IsNullOrEmpty(chave_acesso) || (chave_acesso.Substring(29, 5) == "99999"))
             {
                 chave_acesso = gerar_chave_acesso(Cp_06_00.cp_06_00.dtEmissao.Value.Date, Cp_06_00.cp_06_00.txtSerie.Text.Trim(),
-                    conhecimento_gerando, 1, Cp_06_00.cp_06_00.drEmitente["estado"].ToString());
+                    conhecimento_gerando, Convert.ToInt32(Cp_06_00.cp_06_00.cbTipoEmissao.Text.Substring(0, 1)), Cp_06_00.cp_06_00.drEmitente["estado"].ToString());
                 Cp_06_00.cp_06_00.chave_cte = chave_acesso;
                 Cp_06_00.cp_06_00.txtChaveAcesso.Text = chave_acesso;
             }
@@ -501,7 +501,7 @@ namespace Welralio.classes.cte
                     writer.WriteStartElement("aquav");
                     writer.WriteElementString("vPrest", Formata(Cp_06_00.cp_06_00.txtValorPrestacaoAqua.Text, 2));
                     writer.WriteElementString("vAFRMM", Formata(Cp_06_00.cp_06_00.txtAdicionalFrete.Text, 2));
-                    writer.WriteElementString("nCtrl", Formata(Cp_06_00.cp_06_00.txtNroControleAqua.Text.Trim(), 2));
+                    writer.WriteElementString("nCtrl", Cp_06_00.cp_06_00.txtNroControleAqua.Text.Trim());
                     writer.WriteElementString("xNavio", Cp_06_00.cp_06_00.txtIdNavio.Text.Trim());
                     writer.WriteEndElement();
                     break;
@@ -1001,6 +1001,9 @@ namespace Welralio.classes.cte
                         codigoqrcode = "http://www.fazenda.pr.gov.br/cte/qrcode";
                         break;
                     }
+                case "AP":
+                case "PE":
+                case "RR":
                 case "SP":
                     {
                         if (ambiente == "1")
@@ -1029,6 +1032,7 @@ namespace Welralio.classes.cte
                 case "RN":
                 case "RO":
                 case "SC":
+                case "SE":
                 case "TO":
                 case "RS":
                     {
@@ -1145,15 +1149,6 @@ namespace Welralio.classes.cte
             objRequest.Method = "POST";
             objRequest.ContentType = "application/soap+xml; charset=utf-8";
 
-            if (ambiente_cte == 1)
-            {
-                objRequest.Host = "nfe.fazenda.sp.gov.br";
-            }
-            else
-            {
-                objRequest.Host = "homologacao.nfe.fazenda.sp.gov.br";
-            }
-
             try
             {
                 //solicita dados enviados pelo webservice
@@ -1178,7 +1173,7 @@ namespace Welralio.classes.cte
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                return "<erro>" + System.Security.SecurityElement.Escape(ex.Message) + "</erro>";
             }
         }
 
@@ -1656,6 +1651,10 @@ namespace Welralio.classes.cte
                 dtemitente.Rows[0]["cep"] = utilitarios.RetornaMascaraCep(dtemitente.Rows[0]["cep"].ToString());
                 dtemitente.Rows[0]["endereco"] = dtemitente.Rows[0]["endereco"].ToString() + ", " + dtemitente.Rows[0]["numero_imovel"].ToString();
             }
+            else
+            {
+                dtemitente.Rows.Add(dtemitente.NewRow());
+            }
 
             //Cria Linha dtCabeca
             dtCabeca.Rows[0]["tipoCTe"] = dadosCTe.finalidade;
@@ -1789,7 +1788,7 @@ namespace Welralio.classes.cte
 
             report.DataDefinition.ParameterFields["cnpj_ie_emit"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(
                "CNPJ: " + utilitarios.RetornaMascaraCPFCNPJ(dtemitente.Rows[0]["cgc_cic"].ToString()) + " IE: " + dtemitente.Rows[0]["inscricao_estadual"].ToString()));
-            report.DataDefinition.ParameterFields["nome_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtemitente.Rows[0]["nome"]));
+            report.DataDefinition.ParameterFields["nome_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtemitente.Rows[0]["nome"].ToString()));
             report.DataDefinition.ParameterFields["endereco_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(
                 dtemitente.Rows[0]["endereco"].ToString() + " CEP: " + utilitarios.RetornaMascaraCep(dtemitente.Rows[0]["cep"].ToString())));
             report.DataDefinition.ParameterFields["cidade_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(
@@ -1945,10 +1944,11 @@ namespace Welralio.classes.cte
                     if (dadosCTe.dtNotas.Rows[i]["tipoDoc"].ToString() != "2")
                     {
                         DataRow dt_row = dt_tipo_doc_fiscal.NewRow();
-                        dt_row["tipo"] = dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Length == 44 ? "NF-e" : "NF";
-                        dt_row["cnpj"] = utilitarios.RetornaMascaraCPFCNPJ(dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(6, 14));
-                        dt_row["nrodoc"] = dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(22, 3) + " / " +
-                                            dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(25, 9);
+                        bool chave_nfe = dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Length == 44;
+                        dt_row["tipo"] = chave_nfe ? "NF-e" : "NF";
+                        dt_row["cnpj"] = chave_nfe ? utilitarios.RetornaMascaraCPFCNPJ(dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(6, 14)) : "";
+                        dt_row["nrodoc"] = chave_nfe ? dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(22, 3) + " / " +
+                                            dadosCTe.dtNotas.Rows[i]["chave_acesso"].ToString().Substring(25, 9) : dadosCTe.dtNotas.Rows[i]["nota"].ToString();
 
                         dt_tipo_doc_fiscal.Rows.Add(dt_row);
                     }
@@ -2210,6 +2210,11 @@ namespace Welralio.classes.cte
                         }
                     }
                 }
+                else
+                {
+                    MessageBox.Show(result_XmlTodos, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return false;
+                }
 
                 var arquivoenvio = Path.Combine(vPastaXMLEnvio, _Chave + ".xml");
                 var arquivoenvioconselho = Path.Combine(vPastaXMLEnvio, _Chave + "_cte.xml");
@@ -2308,7 +2313,7 @@ namespace Welralio.classes.cte
             }
             catch
             {
-
+                throw;
             }
             return "";
         }
@@ -2397,8 +2402,9 @@ namespace Welralio.classes.cte
 
                         Cp_06_02.cp_06_02.CarregarArquivos(2);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("Erro ao tentar cancelar no banco de dados o CT-e!\n" + retorno + "\n" + ex.Message, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                     #endregion
 
