@@ -286,7 +286,7 @@ namespace Welralio.classes
                             dt.Rows[indiceRow][h[0].Trim()] = 0;
 
                         dtVal = (Convert.ToDouble(dt.Rows[indiceRow][h[0].Trim()])).ToString("n2").Replace(".", "").Replace(",", ".");
-                        sqlVal = Convert.ToDouble(sqlVal.Replace(".", ",")).ToString("n2").Replace(",", ".");
+                        sqlVal = Convert.ToDouble(sqlVal.Replace(".", ",")).ToString("n2").Replace(".", "").Replace(",", ".");
                     }
                     else
                         dtVal = dt.Rows[indiceRow][h[0].Trim()].ToString();
@@ -304,6 +304,7 @@ namespace Welralio.classes
 
         public string RetornaCamposInsert(string consulta)
         {
+            consulta = RemoveInc(consulta);
             string consulta2 = consulta.Substring(consulta.ToUpper().IndexOf("(") + 1, (consulta.ToUpper().IndexOf(")") - consulta.ToUpper().IndexOf("(") - 1)).Trim();
             string consulta3 = consulta.Substring(consulta.IndexOf("VALUES")).Trim();
             consulta3 = consulta3.Substring(consulta3.IndexOf("(") + 1, (consulta3.LastIndexOf(")") - consulta3.IndexOf("(") - 1)).ToString().Replace("'", "");
@@ -313,7 +314,7 @@ namespace Welralio.classes
 
             for (int i = 0; i < l.Length; i++)
             {
-                sb.Append(l[i] + "=>" + c[i] + " | ");
+                sb.Append(l[i] + "=>" + c[i].Replace("±", ",").Replace("¶", "=") + " | ");
             }
 
             return sb.ToString();
