@@ -53,11 +53,11 @@ namespace Welralio.classes
                        String.Join(",",
                         string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["empresa_id"].ToString()) ? "0" : datasetEstoque_venda.Rows[i]["empresa_id"].ToString(),
                         string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["unidade"].ToString()) ? "0" : datasetEstoque_venda.Rows[i]["unidade"].ToString(),
-                        string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["data"].ToString()) ? "Now()" : "'" + datasetEstoque_venda.Rows[i]["data"].ToString() + "'",
+                        string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["data"].ToString()) ? "Now()" : "'" + Convert.ToDateTime(datasetEstoque_venda.Rows[i]["data"]).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'",
                         string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["codigo"].ToString()) ? "''" : "'" + datasetEstoque_venda.Rows[i]["codigo"].ToString().Replace("'", "''") + "'",
                         string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["tabela"].ToString()) ? "1" : datasetEstoque_venda.Rows[i]["tabela"].ToString(),
                         string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["valor"].ToString()) ? "0" : datasetEstoque_venda.Rows[i]["valor"].ToString().Replace(".", "").Replace(",", "."),
-                        string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["data_final"].ToString()) ? "Now()" : "'" + datasetEstoque_venda.Rows[i]["data_final"].ToString() + "'"
+                        string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["data_final"].ToString()) ? "Now()" : "'" + Convert.ToDateTime(datasetEstoque_venda.Rows[i]["data_final"]).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'"
                     ) +
                     ")";
                     query.Add(queryString);
@@ -70,11 +70,11 @@ namespace Welralio.classes
                     " SET " +
                     "empresa_id = " + (string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["empresa_id"].ToString()) ? "0" : datasetEstoque_venda.Rows[i]["empresa_id"].ToString()) + ", " +
                     "unidade = " + (string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["unidade"].ToString()) ? "0" : datasetEstoque_venda.Rows[i]["unidade"].ToString()) + ", " +
-                    "data = " + (string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["data"].ToString()) ? "Now()" : "'" + datasetEstoque_venda.Rows[i]["data"].ToString() + "'") + ", " +
+                    "data = " + (string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["data"].ToString()) ? "Now()" : "'" + Convert.ToDateTime(datasetEstoque_venda.Rows[i]["data"]).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'") + ", " +
                     "codigo = " + (string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["codigo"].ToString()) ? "''" : "'" + datasetEstoque_venda.Rows[i]["codigo"].ToString().Replace("'", "''") + "'") + ", " +
                     "tabela = " + (string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["tabela"].ToString()) ? "1" : datasetEstoque_venda.Rows[i]["tabela"].ToString()) + ", " +
                     "valor = " + (string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["valor"].ToString()) ? "0" : datasetEstoque_venda.Rows[i]["valor"].ToString().Replace(".", "").Replace(",", ".")) + ", " +
-                    "data_final =" + (string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["data_final"].ToString()) ? "Now()" : "'" + datasetEstoque_venda.Rows[i]["data_final"].ToString() + "'") +
+                    "data_final =" + (string.IsNullOrEmpty(datasetEstoque_venda.Rows[i]["data_final"].ToString()) ? "Now()" : "'" + Convert.ToDateTime(datasetEstoque_venda.Rows[i]["data_final"]).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'") +
                     " WHERE record_id = " + datasetEstoque_venda.Rows[i]["record_id"].ToString();
                     query.Add(queryString);
                 }
