@@ -54,7 +54,7 @@ namespace Welralio.classes
 
             if (string.IsNullOrEmpty(chave_acesso) || chave_acesso.Substring(29, 5) == "99999")
             {
-                chave_acesso = gerar_chave_acesso(DateTime.Now.Date, Cp_01_00.cp_01_00.txtSerie.Text.Trim(), conhecimento_gerando, 1, Cp_01_00.cp_01_00.drEmitente["estado"].ToString());
+                chave_acesso = gerar_chave_acesso(Cp_01_00.cp_01_00.dtEmissao.Value.Date, Cp_01_00.cp_01_00.txtSerie.Text.Trim(), conhecimento_gerando, Convert.ToInt32(Cp_01_00.cp_01_00.cbFormaEmissao.Text.Substring(0, 1)), Cp_01_00.cp_01_00.drEmitente["estado"].ToString());
                 nota.Cp_01_00.cp_01_00.chave_cte = chave_acesso;
                 nota.Cp_01_00.cp_01_00.txtChave.Text = chave_acesso;
             }
@@ -483,12 +483,11 @@ namespace Welralio.classes
                         {
                             textWritter.WriteStartElement("infNF");
 
-                            textWritter.WriteElementString("nRoma", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["nota"].ToString());
                             textWritter.WriteElementString("nPed", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["pedido"].ToString());
                             textWritter.WriteElementString("mod", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["pedido"].ToString().Substring(0, 2));
                             textWritter.WriteElementString("serie", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["serie"].ToString());
-                            textWritter.WriteElementString("nDoc", "");
-                            textWritter.WriteElementString("dEmi", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["data_emissao"].ToString());
+                            textWritter.WriteElementString("nDoc", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["nota"].ToString());
+                            textWritter.WriteElementString("dEmi", Convert.ToDateTime(nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["data_emissao"].ToString()).ToString("yyyy-MM-dd"));
                             textWritter.WriteElementString("vBC", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["base_icms"].ToString());
                             textWritter.WriteElementString("vICMS", Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["icms"].ToString()).ToString("n2").Replace(".", "").Replace(",", "."));
                             textWritter.WriteElementString("vST", Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["icms_s"].ToString()).ToString("n2").Replace(".", "").Replace(",", "."));
@@ -621,7 +620,7 @@ namespace Welralio.classes
                             textWritter.WriteStartElement("aquav");
                             textWritter.WriteElementString("vPrest", Formata(nota.Cp_01_00.cp_01_00.txtValorPrestacaoAqua.Text, 2));
                             textWritter.WriteElementString("vAFRMM", Formata(nota.Cp_01_00.cp_01_00.txtAdicionalFrete.Text, 2));
-                            textWritter.WriteElementString("nCtrl", Formata(nota.Cp_01_00.cp_01_00.txtNroControleAqua.Text.Trim(), 2));
+                            textWritter.WriteElementString("nCtrl", nota.Cp_01_00.cp_01_00.txtNroControleAqua.Text.Trim());
                             textWritter.WriteElementString("xNavio", nota.Cp_01_00.cp_01_00.txtIdNavio.Text.Trim());
                             textWritter.WriteEndElement();
                             break;
@@ -742,14 +741,16 @@ namespace Welralio.classes
                     // nao tributada 
                     case 3:
                         {
-                            textWritter.WriteStartElement("ICMS41");
+                            textWritter.WriteStartElement("ICMS45");
+                            textWritter.WriteElementString("CST", "41");
                             textWritter.WriteEndElement();
                             break;
                         }
                     // suspensao
                     case 4:
                         {
-                            textWritter.WriteStartElement("ICMS51");
+                            textWritter.WriteStartElement("ICMS45");
+                            textWritter.WriteElementString("CST", "51");
                             textWritter.WriteEndElement();
                             break;
                         }
@@ -758,9 +759,9 @@ namespace Welralio.classes
                         {
                             textWritter.WriteStartElement("ICMS60");
                             textWritter.WriteElementString("CST", "60");
-                            textWritter.WriteElementString("vBC", Formata(Cp_01_00.cp_01_00.txtBase2.Text, 2));
-                            textWritter.WriteElementString("pICMS", Formata(Cp_01_00.cp_01_00.txtAliqICMS2.Text, 2));
-                            textWritter.WriteElementString("vICMS", Formata(Cp_01_00.cp_01_00.txtValICMS2.Text, 2));
+                            textWritter.WriteElementString("vBCSTRet", Formata(Cp_01_00.cp_01_00.txtBase2.Text, 2));
+                            textWritter.WriteElementString("vICMSSTRet", Formata(Cp_01_00.cp_01_00.txtValICMS2.Text, 2));
+                            textWritter.WriteElementString("pICMSSTRet", Formata(Cp_01_00.cp_01_00.txtAliqICMS2.Text, 2));
                             if (Convert.ToDouble(Cp_01_00.cp_01_00.txtValCred2.Text) > 0)
                                 textWritter.WriteElementString("vCred", Formata(Cp_01_00.cp_01_00.txtValCred2.Text, 2));
                             textWritter.WriteEndElement();
