@@ -115,7 +115,8 @@ namespace Welralio.classes
             lista_servicos("108", "Planejamento, confecção, manutenção e atualização de páginas eletrônicas");
             lista_servicos("109", "Disponibilização, sem cessão definitiva, de conteúdos de áudio, vídeo, imagem e texto por meio da internet, respeitada a imunidade de livros, jornais e periódicos(exceto a distribuição de conteúdos pelas prestadoras de Serviço de Acesso Condicionado,de que trata a Lei nº 12.485, de 12 de setembro de 2011, sujeita ao ICMS)");
             lista_servicos("201", "Serviços de pesquisas e desenvolvimento de qualquer natureza");
-            lista_servicos("301", "(VETADO) 302 – Cessão de direito de uso de marcas e de sinais de propaganda");
+            lista_servicos("301", "(VETADO)");
+            lista_servicos("302", "Cessão de direito de uso de marcas e de sinais de propaganda");
             lista_servicos("303", "Exploração de salões de festas, centro de convenções, escritórios virtuais, stands, quadras esportivas, estádios, ginásios, auditórios, casas de espetáculos, parques de diversões, canchas e congêneres, para realização de eventos ou negócios de qualquer natureza");
             lista_servicos("304", "Locação, sublocação, arrendamento, direito de passagem ou permissão de uso, compartilhado ou não, de ferrovia, rodovia, postes, cabos, dutos e condutos de qualquer natureza");
             lista_servicos("305", "Cessão de andaimes, palcos, coberturas e outras estruturas de uso temporário");
@@ -170,7 +171,8 @@ namespace Welralio.classes
             lista_servicos("711", "Decoração e jardinagem, inclusive corte e poda de árvores");
             lista_servicos("712", "Controle e tratamento de efluentes de qualquer natureza e de agentes físicos, químicos e biológicos");
             lista_servicos("713", "Dedetização, desinfecção, desinsetização, imunização, higienização, desratização, pulverização e congêneres");
-            lista_servicos("714", "(VETADO) 715 – (VETADO) 716 – Florestamento, reflorestamento, semeadura, adubação e congêneres");
+            lista_servicos("714", "(VETADO)");
+            lista_servicos("715", "(VETADO)");
             lista_servicos("716", "Florestamento, reflorestamento, semeadura, adubação e congêneres");
             lista_servicos("717", "Escoramento, contenção de encostas e serviços congêneres");
             lista_servicos("718", "Limpeza e dragagem de rios, portos, canais, baías, lagos, lagoas, represas, açudes e congêneres");
@@ -214,7 +216,8 @@ namespace Welralio.classes
             lista_servicos("1215", "Desfiles de blocos carnavalescos ou folclóricos, trios elétricos e congêneres");
             lista_servicos("1216", "Exibição de filmes, entrevistas, musicais, espetáculos, shows, concertos, desfiles, óperas, competições esportivas, de destreza intelectual ou congêneres");
             lista_servicos("1217", "Recreação e animação, inclusive em festas e eventos de qualquer natureza");
-            lista_servicos("1301", "(VETADO) 1302 – Fonografia ou gravação de sons, inclusive trucagem, dublagem, mixagem e congêneres");
+            lista_servicos("1301", "(VETADO)");
+            lista_servicos("1302", "Fonografia ou gravação de sons, inclusive trucagem, dublagem, mixagem e congêneres");
             lista_servicos("1303", "Fotografia e cinematografia, inclusive revelação, ampliação, cópia, reprodução, trucagem e congêneres");
             lista_servicos("1304", "Reprografia, microfilmagem e digitalização");
             lista_servicos("1305", "Composição gráfica, fotocomposição, clicheria, zincografia, litografia, fotolitografia");
@@ -258,7 +261,8 @@ namespace Welralio.classes
             lista_servicos("1704", "Recrutamento, agenciamento, seleção e colocação de mão-de-obra");
             lista_servicos("1705", "Fornecimento de mão-de-obra, mesmo em caráter temporário, inclusive de empregados ou trabalhadores, avulsos ou temporários, contratados pelo prestador de serviço");
             lista_servicos("1706", "Propaganda e publicidade, inclusive promoção de vendas, planejamento de campanhas ou sistemas de publicidade, elaboração de desenhos, textos e demais materiais publicitários");
-            lista_servicos("1707", "(VETADO) 1708 – Franquia (franchising)");
+            lista_servicos("1707", "(VETADO)");
+            lista_servicos("1708", "Franquia (franchising)");
             lista_servicos("1709", "Perícias, laudos, exames técnicos e análises técnicas");
             lista_servicos("1710", "Planejamento, organização e administração de feiras, exposições, congressos e congêneres");
             lista_servicos("1711", "Organização de festas e recepções; bufê (exceto o fornecimento de alimentação e bebidas, que fica sujeito ao ICMS)");
