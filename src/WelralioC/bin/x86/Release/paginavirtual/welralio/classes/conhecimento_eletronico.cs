@@ -147,6 +147,8 @@ namespace Welralio.classes
             }
             catch (Exception c_b)
             {
+                if (tipo == "E")
+                    vXmlNfeDadosMsg = arquivoXML_saida;
                 GravarArqErroServico(cFinalArqEnvio + ".xml", cFinalArqRetorno + ".err", c_b.ToString());
                 Sucesso = false;
                 ErroRetorno = c_b.Message.ToString();
@@ -252,6 +254,7 @@ namespace Welralio.classes
                                     arquivo.Delete();
                                 break;
                             case "CONSULTA":
+                                if (arquivo.Name.Length >= 52)
                                 if (nome_arq.Substring(0, 4) == arquivo.Name.Substring(44, 4) || nome_arq.Substring(5, 8) == arquivo.Name.Substring(44, 8))
                                     arquivo.Delete();
                                 break;
@@ -271,7 +274,7 @@ namespace Welralio.classes
         public void GravarArqErroServico(string pFinalArqEnvio, string pFinalArqErro, string cErro)
         {
             MoveArqErro(vXmlNfeDadosMsg);
-            string arquivoxml = path_ + @"cte/erros/" + System.IO.Path.GetFileName(vXmlNfeDadosMsg);
+            string arquivoxml = path_ + @"cte/erros/" + System.IO.Path.GetFileNameWithoutExtension(vXmlNfeDadosMsg) + pFinalArqErro;
             StreamWriter sw = File.CreateText(arquivoxml);
             sw.Write(cErro);
             sw.Close();
@@ -391,6 +394,7 @@ namespace Welralio.classes
             }
             else
             {
+                if (File.Exists(vXmlNfeDadosMsg))
                 MoveArqErro(vXmlNfeDadosMsg);
             }
         }
