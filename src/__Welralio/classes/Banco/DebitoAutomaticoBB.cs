@@ -136,7 +136,7 @@ namespace Welralio.classes.Banco
                 {
                     StringBuilder blocoE_ = new StringBuilder();
                     blocoE_.Append("E");
-                    blocoE_.Append(blocoE[i].identific_cliente_empresa.Length > 25 ? utilitarios.RemoverCaracteresEspeciais(utilitarios.RemoverAcentos(blocoE[i].identific_cliente_empresa.Substring(0, 25))) : utilitarios.RemoverCaracteresEspeciais(utilitarios.RemoverAcentos(blocoE[i].identific_cliente_empresa.PadRight(25, ' '))));
+                    blocoE_.Append(utilitarios.RemoverCaracteresEspeciais(utilitarios.RemoverAcentos(blocoE[i].identific_cliente_empresa)).PadRight(25, ' ').Substring(0, 25));
                     blocoE_.Append(blocoE[i].ag_debito.PadRight(4, ' '));
                     blocoE_.Append(blocoE[i].identific_cliente_banco.Length > 14 ? blocoE[i].identific_cliente_banco.Substring(0, 14) : blocoE[i].identific_cliente_banco.PadRight(14, ' '));
                     blocoE_.Append(Convert.ToDateTime(blocoE[i].data_venc).ToString("yyyyMMdd"));
