@@ -10,6 +10,7 @@ namespace Welralio.Tests
     {
         [Theory]
         [InlineData("341", "03", 1, "03ENTRADA REJEITADA", "03NÃO FOI POSSÍVEL ATRIBUIR A AGÊNCIA PELO CEP OU CEP INVÁLIDO")]
+        [InlineData("341", "16", 1, "16INSTRUÇÕES REJEITADAS", "01INSTRUÇÃO/OCORRÊNCIA NÃO EXISTENTE")]
         [InlineData("237", "28", 2, "28Débito de Tarifas/Custas", "01Tarifa de Extrato de Posição")]
         [InlineData("104", "06", 1, "06 - Liquidação", "02 - Casas Lotéricas")]
         [InlineData("104", "03", 1, "03 - Entrada Rejeitada", "01 - Código do banco inválido.")]

@@ -265,19 +265,19 @@ namespace Welralio.classes
                 case "03":
                     return "03";
                 case "15":
-                    return "04";
+                    return "15";
                 case "16":
-                    return "03";
+                    return "16";
                 case "17":
-                    return "02";
+                    return "17";
                 case "18":
-                    return "05";
+                    return "18";
                 case "25":
-                    return "06";
+                    return "25";
                 case "57":
-                    return "08";
+                    return "57";
                 case "69":
-                    return "09";
+                    return "69";
                 default:
                     return "";
             }
