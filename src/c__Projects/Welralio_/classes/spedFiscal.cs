@@ -895,9 +895,9 @@ namespace Welralio.classes
                         {
                          
                                 linhaRegistroC101.Add("|C101");
-                                if (Convert.ToDouble(blocoC.dtNotasFiscais.Rows[i]["valor_fcp"]) > 0) { linhaRegistroC101.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["valor_fcp"]).ToString("n2").Replace(".", "")); }
-                                if (Convert.ToDouble(blocoC.dtNotasFiscais.Rows[i]["valor_icms_uf_dest"]) > 0) { linhaRegistroC101.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["valor_icms_uf_dest"]).ToString("n2").Replace(".", "")); }
-                                if (Convert.ToDouble(blocoC.dtNotasFiscais.Rows[i]["valor_icms_uf_rem"]) > 0) { linhaRegistroC101.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["valor_icms_uf_rem"]).ToString("n2").Replace(".", "")); }
+                                linhaRegistroC101.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["valor_fcp"]).ToString("n2").Replace(".", ""));
+                                linhaRegistroC101.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["valor_icms_uf_dest"]).ToString("n2").Replace(".", ""));
+                                linhaRegistroC101.Add(Convert.ToDecimal(blocoC.dtNotasFiscais.Rows[i]["valor_icms_uf_rem"]).ToString("n2").Replace(".", ""));
                                 linhaRegistroC101.Add(""); 
                                 qtd_blocoC++;
                                 contador += 1;
@@ -2381,7 +2381,7 @@ namespace Welralio.classes
                             TMP_BLOCO_9900.Clear();
                             TMP_BLOCO_9900.Add("");
                             TMP_BLOCO_9900.Add("9900");
-                            TMP_BLOCO_9900.Add("k001");
+                            TMP_BLOCO_9900.Add("K001");
                             TMP_BLOCO_9900.Add("1");
                             TMP_BLOCO_9900.Add("");
                             qtd_bloco9 ++;
@@ -2390,10 +2390,11 @@ namespace Welralio.classes
                             TMP_BLOCO_9900.Clear();
                             TMP_BLOCO_9900.Add("");
                             TMP_BLOCO_9900.Add("9900");
-                            TMP_BLOCO_9900.Add("k990");
+                            TMP_BLOCO_9900.Add("K990");
                             TMP_BLOCO_9900.Add("1");
                             TMP_BLOCO_9900.Add("");
                             qtd_bloco9 ++;
+                            sb.AppendLine(string.Join("|", TMP_BLOCO_9900.ToArray()));
                         }
 
                         TMP_BLOCO_9900.Clear();
