@@ -60,7 +60,7 @@ namespace Welralio.classes
 
             if ((string.IsNullOrEmpty(chave_acesso)) || (chave_acesso.Substring(29, 5) == "99999"))
             {
-                chave_acesso = this.gerar_chave_acesso(DateTime.Now.Date, nota.Cp_01_00.cp_01_00.txtSerie.Text.Trim(), conhecimento_gerando, 1, nota.Cp_01_00.cp_01_00.drEmitente["estado"].ToString());
+                chave_acesso = this.gerar_chave_acesso(DateTime.Now.Date, nota.Cp_01_00.cp_01_00.txtSerie.Text.Trim(), conhecimento_gerando, Convert.ToInt32(nota.Cp_01_00.cp_01_00.cbFormaEmissao.Text.Substring(0, 1)), nota.Cp_01_00.cp_01_00.drEmitente["estado"].ToString());
                 nota.Cp_01_00.cp_01_00.chave_cte = chave_acesso;
                 nota.Cp_01_00.cp_01_00.txtChave.Text = chave_acesso;
             }
@@ -293,7 +293,7 @@ namespace Welralio.classes
                     textWritter.WriteEndElement();
                 }
 
-                if ((nota.Cp_01_00.cp_01_00.ckCalculaIBsCBs.Checked) || ((nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows.Count > 0)))
+                if (nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows.Count > 0)
                 {
 
                     DataRow[] dtRows = nota.Cp_01_00.cp_01_00.dtDadosIBSCBS.Select("codigo='" + nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cClassTrib"].ToString().Substring(0, 6) + "'");
@@ -332,7 +332,7 @@ namespace Welralio.classes
                         textWritter.WriteEndElement();
                         textWritter.WriteStartElement("gIBSMun");
                         textWritter.WriteElementString("pIBSMun", Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["pIBSMun"]).ToString("####0.00").Replace(',', '.'));
-                        if (nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cst"].ToString() == "510")
+                        if (nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cst"].ToString().Substring(0, 3) == "510")
                         {
                             textWritter.WriteStartElement("gDif");
                             textWritter.WriteElementString("pDif", Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["pDifIBSCBS"]).ToString("####0.00").Replace(',', '.'));
@@ -363,7 +363,7 @@ namespace Welralio.classes
                         if (Convert.ToInt32(dtRows[0]["ind_credito_presumido"]) == 1)
                         {
                             textWritter.WriteStartElement("gCBSCredPres");
-                                textWritter.WriteElementString("cCredPres", Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cCredPres"]).ToString("####0.00").Replace(',', '.')); // cCredPres
+                                textWritter.WriteElementString("cCredPres", nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["cCredPres"].ToString().Trim()); // cCredPres
                                 textWritter.WriteElementString("pCredPres", Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["pCredPres"]).ToString("####0.00").Replace(',', '.'));
                                 textWritter.WriteElementString("vCredPres", Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["vCredPres"]).ToString("####0.00").Replace(',', '.'));
                                 textWritter.WriteElementString("vCredPresCondSus", Convert.ToDouble(nota.Cp_01_00.cp_01_00.dtIBSCBS.Rows[0]["vCredPresCondSus"]).ToString("####0.00").Replace(',', '.'));
