@@ -173,6 +173,7 @@ namespace Welralio.classes
                     BematechMP4200.FechaPorta();
                 }
                 catch { }
+                porta_aberta = false;
             }
         }
 
@@ -336,6 +337,7 @@ namespace Welralio.classes
                     BematechMP4200.FechaPorta();
                 }
                 catch { }
+                porta_aberta = false;
             }
         }
 
