@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace Welralio.classes {
     public partial class sql_padrao1 {
@@ -24,8 +25,8 @@ namespace Welralio.classes {
                                 string.IsNullOrEmpty(datasetPedido.Rows[i]["itens"].ToString()) ? "0" :   datasetPedido.Rows[i]["itens"].ToString(), // itens
                                 string.IsNullOrEmpty(datasetPedido.Rows[i]["cliente_id"].ToString()) ? "0" :   datasetPedido.Rows[i]["cliente_id"].ToString(), // cliente_id
                                 string.IsNullOrEmpty(datasetPedido.Rows[i]["situacao"].ToString()) ? "False" :   datasetPedido.Rows[i]["situacao"].ToString(), // situacao
-                                string.IsNullOrEmpty(datasetPedido.Rows[i]["emissao"].ToString()) ? "Now()" : "'" +    datasetPedido.Rows[i]["emissao"].ToString() + "'", // emissao
-                                string.IsNullOrEmpty(datasetPedido.Rows[i]["entrega"].ToString()) ? "Now()" : "'" +    datasetPedido.Rows[i]["entrega"].ToString() + "'", // entrega
+                                string.IsNullOrEmpty(datasetPedido.Rows[i]["emissao"].ToString()) ? "Now()" : "'" +    Convert.ToDateTime(datasetPedido.Rows[i]["emissao"]).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'", // emissao
+                                string.IsNullOrEmpty(datasetPedido.Rows[i]["entrega"].ToString()) ? "Now()" : "'" +    Convert.ToDateTime(datasetPedido.Rows[i]["entrega"]).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'", // entrega
                                 string.IsNullOrEmpty(datasetPedido.Rows[i]["vendedor"].ToString()) ? "0" :   datasetPedido.Rows[i]["vendedor"].ToString(), // vendedor
                                 string.IsNullOrEmpty(datasetPedido.Rows[i]["em_uso"].ToString()) ? "False" :   datasetPedido.Rows[i]["em_uso"].ToString(), // em_uso
                                 string.IsNullOrEmpty(datasetPedido.Rows[i]["pedido_original"].ToString()) ?"''" : "'" +   datasetPedido.Rows[i]["pedido_original"].ToString().Replace("'", "''") + "'", // pedido_original
@@ -58,8 +59,8 @@ namespace Welralio.classes {
 + ", itens = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["itens"].ToString()) ? "0" :   datasetPedido.Rows[i]["itens"].ToString()) // itens
 + ", cliente_id = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["cliente_id"].ToString()) ? "0" :   datasetPedido.Rows[i]["cliente_id"].ToString()) // cliente_id
 + ", situacao = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["situacao"].ToString()) ? "False" :   datasetPedido.Rows[i]["situacao"].ToString()) // situacao
-+ ", emissao = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["emissao"].ToString()) ? "Now()" : "'" +    datasetPedido.Rows[i]["emissao"].ToString() + "'") // emissao
-+ ", entrega = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["entrega"].ToString()) ? "Now()" : "'" +    datasetPedido.Rows[i]["entrega"].ToString() + "'") // entrega
++ ", emissao = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["emissao"].ToString()) ? "Now()" : "'" +    Convert.ToDateTime(datasetPedido.Rows[i]["emissao"]).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'") // emissao
++ ", entrega = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["entrega"].ToString()) ? "Now()" : "'" +    Convert.ToDateTime(datasetPedido.Rows[i]["entrega"]).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'") // entrega
 + ", vendedor = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["vendedor"].ToString()) ? "0" :   datasetPedido.Rows[i]["vendedor"].ToString()) // vendedor
 + ", em_uso = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["em_uso"].ToString()) ? "False" :   datasetPedido.Rows[i]["em_uso"].ToString()) // em_uso
 + ", pedido_original = " + (string.IsNullOrEmpty(datasetPedido.Rows[i]["pedido_original"].ToString()) ? "''" : "'" +   datasetPedido.Rows[i]["pedido_original"].ToString().Replace("'", "''") + "'") // pedido_original
