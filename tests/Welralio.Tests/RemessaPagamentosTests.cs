@@ -99,5 +99,35 @@ namespace Welralio.Tests
             string lote = Remessa().header_do_lote_banco_do_brasil(Dados("EMPRESA TESTE LTDA"), Conta("001", "1234", "12345"), Conta("001", "4321", "98765"), t, 1);
             Assert.Equal("C20" + forma, lote.Substring(8, 5));
         }
+
+        // Empresa com CPF: o número de inscrição no header do lote vai com zeros à esquerda, posições 19-32
+        [Theory]
+        [InlineData("341")]
+        [InlineData("001")]
+        public void Lote_de_empresa_com_CPF_leva_o_numero_com_zeros_a_esquerda(string banco)
+        {
+            var r = Remessa();
+            var empresa = Dados("EMPRESA TESTE LTDA");
+            empresa.Tipo_inscricao = "1"; empresa.Cnpj_cliente = "12345678909";
+            var conta = Conta(banco, "1234", "12345"); var favorecido = Conta("033", "4321", "98765");
+            string lote = banco == "341" ? r.header_lote_240_itau(empresa, conta, favorecido, Titulo(16))
+                                         : r.header_do_lote_banco_do_brasil(empresa, conta, favorecido, Titulo(16), 1);
+            Assert.Equal("100012345678909", lote.Substring(17, 15));
+        }
+
+        // Boleto pago pela linha digitável (17): o segmento J do Itaú leva o código de barras de 44 dígitos (o campo livre sem os
+        // dígitos dos campos) e o detalhe do Bradesco, o fator de vencimento e o valor
+        [Fact]
+        public void Boleto_pela_linha_digitavel_leva_o_codigo_de_barras_e_o_fator()
+        {
+            var r = Remessa();
+            var t = Titulo(17);
+            t.Cod_instrucao1 = "10492746482596010004500000119271691650000015862"; t.Valor = 158.62;
+            var fornecedor = Dados("FORNECEDOR DE PECAS LTDA"); var favorecido = Conta("104", "4321", "98765");
+            var financeiro = new cs_Financeiro_cliente { Valor_juros = "0,00" };
+            Assert.Equal("10496916500000158622746425960100040000011927", r.segmento_a_e_j_itau(t, financeiro, fornecedor, favorecido, 1).Substring(17, 44));
+            r.configuracoes_banco = Conta("237", "1234", "12345");
+            Assert.Equal("91650000015862", r.detalhe_bradesco_500(t, financeiro, fornecedor, favorecido, 2).Substring(190, 14));
+        }
     }
 }

@@ -178,7 +178,7 @@ namespace Welralio.classes
                 cabecalho_lote.Append((cs_titulo.Tipo_Pagamento == 17 ? "030" : "031"));
                 cabecalho_lote.Append(" ");
                 cabecalho_lote.Append(dadosCliente.Tipo_inscricao.ToString());
-                cabecalho_lote.Append(dadosCliente.Cnpj_cliente.PadRight(14, '0'));
+                cabecalho_lote.Append(dadosCliente.Cnpj_cliente.PadLeft(14, '0'));
                 cabecalho_lote.Append("".PadRight(20, ' '));
                 cabecalho_lote.Append(BancoCliente.Agencia_selecionada.PadRight(5, ' '));
                 cabecalho_lote.Append("".PadRight(1, ' '));
@@ -269,7 +269,7 @@ namespace Welralio.classes
 
                 if (tipo_servico == "03")
                 {
-                    cabecalho_lote.Append(dadosCliente.Cnpj_cliente.PadRight(15, '0'));
+                    cabecalho_lote.Append(dadosCliente.Cnpj_cliente.PadLeft(15, '0'));
                     cabecalho_lote.Append(BancoCliente.Codigo_convenio.ToString().PadRight(20, ' '));
                     cabecalho_lote.Append(BancoCliente.Agencia_selecionada.ToString().PadLeft(5, '0'));
                     cabecalho_lote.Append(BancoCliente.Dac_agencia_selecionada.ToString().PadRight(1, ' '));
@@ -281,7 +281,7 @@ namespace Welralio.classes
                 }
                 else
                 {
-                    cabecalho_lote.Append(dadosCliente.Cnpj_cliente.PadRight(14, '0'));
+                    cabecalho_lote.Append(dadosCliente.Cnpj_cliente.PadLeft(14, '0'));
                     cabecalho_lote.Append(BancoCliente.Codigo_convenio.ToString().PadRight(20, ' '));
                     cabecalho_lote.Append(BancoCliente.Agencia_selecionada.ToString().PadLeft(5, '0'));
                     cabecalho_lote.Append(BancoCliente.Dac_agencia_selecionada.ToString().PadRight(1, ' '));
@@ -371,7 +371,7 @@ namespace Welralio.classes
                     dig_verificador_barras_funcionalidade = cod_barras_completo_doc_funcionalidade.Substring(3, 1);
                     vencimento_funcionalidade = cod_barras_completo_doc_funcionalidade.Substring(32, 1);
                     multi_valor_bloquet = cod_barras_completo_doc_funcionalidade.Substring(33, 4);
-                    cod_barras_bloquet = cod_barras_completo_doc_funcionalidade.Substring(4, 25);
+                    cod_barras_bloquet = cod_barras_completo_doc_funcionalidade.Substring(4, 5) + cod_barras_completo_doc_funcionalidade.Substring(10, 10) + cod_barras_completo_doc_funcionalidade.Substring(21, 10);
                     tipo_segmento = "J";
                     valor_cobrado_por_fora_do_titulo = "0".ToString().PadRight(15, '0');
                 }
@@ -406,7 +406,7 @@ namespace Welralio.classes
                     segmento_a_e.Append("".ToString().PadRight(18, ' '));
                     segmento_a_e.Append("".ToString().PadRight(2, ' '));
                     segmento_a_e.Append("0".PadRight(6, '0'));
-                    segmento_a_e.Append(dados.Cnpj_cliente.ToString().PadRight(14, ' '));
+                    segmento_a_e.Append(dados.Cnpj_cliente.ToString().PadLeft(14, '0'));
                     segmento_a_e.Append("".ToString().PadRight(12, ' '));
                     segmento_a_e.Append("".ToString().PadRight(1, ' '));
                     segmento_a_e.Append("".PadRight(10, ' '));
@@ -470,7 +470,7 @@ namespace Welralio.classes
                     dig_verificador_barras_funcionalidade = cod_barras_completo_doc_funcionalidade.Substring(3, 1);
                     vencimento_funcionalidade = cod_barras_completo_doc_funcionalidade.Substring(32, 1);
                     multi_valor_bloquet = cod_barras_completo_doc_funcionalidade.Substring(33, 4);
-                    cod_barras_bloquet = cod_barras_completo_doc_funcionalidade.Substring(4, 25);
+                    cod_barras_bloquet = cod_barras_completo_doc_funcionalidade.Substring(4, 5) + cod_barras_completo_doc_funcionalidade.Substring(10, 10) + cod_barras_completo_doc_funcionalidade.Substring(21, 10);
                     tipo_segmento = "G";
                     valor_cobrado_por_fora_do_titulo = "0".ToString().PadRight(15, '0');
                 }
@@ -583,7 +583,7 @@ namespace Welralio.classes
                         break;
                     case 15:
                         codigo_forma = "02";
-                        instrucao = cstitulo.Cod_instrucao2.ToString().Trim().Length > 40 ? cstitulo.Cod_instrucao2.Substring(0, 40) : cstitulo.Cod_instrucao1.ToString().PadRight(40, ' ');
+                        instrucao = cstitulo.Cod_instrucao2.ToString().Trim().Length > 40 ? cstitulo.Cod_instrucao2.Substring(0, 40) : cstitulo.Cod_instrucao2.ToString().PadRight(40, ' ');
                         break;
                     case 16:
                         codigo_forma = "03";
@@ -619,7 +619,7 @@ namespace Welralio.classes
                 detalhe_desconto_cpf_dois.Append(cstitulo.Emissao.ToString("yyyyMMdd"));
                 detalhe_desconto_cpf_dois.Append("0".PadLeft(8, '0'));
                 detalhe_desconto_cpf_dois.Append("0");
-                detalhe_desconto_cpf_dois.Append((cstitulo.Tipo_Pagamento == 17 ? cstitulo.Cod_instrucao1.Substring(5, 4) : "0000"));
+                detalhe_desconto_cpf_dois.Append((cstitulo.Tipo_Pagamento == 17 ? cstitulo.Cod_instrucao1.Substring(33, 4) : "0000"));
                 detalhe_desconto_cpf_dois.Append((cstitulo.Tipo_Pagamento == 17 ? cstitulo.Cod_instrucao1.Substring(37, 10) : System.Convert.ToDouble(cstitulo.Valor).ToString("N2").Replace(",", "").Replace(".", "").PadLeft(10, '0')));
                 detalhe_desconto_cpf_dois.Append(System.Convert.ToDouble(cstitulo.Valor).ToString("N2").Replace(",", "").Replace(".", "").PadLeft(15, '0'));
                 detalhe_desconto_cpf_dois.Append(System.Convert.ToDouble(financ_cliente.Valor_juros) < 0 ? System.Convert.ToDouble(financ_cliente.Valor_juros).ToString("N2").Replace(",", "").Replace("-", "").Replace(".", "").PadLeft(15, '0') : "0".PadLeft(15, '0'));
