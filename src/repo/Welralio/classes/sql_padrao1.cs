@@ -18,8 +18,8 @@ namespace Welralio.classes {
                                     String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["componente"].ToString()) ? "''" : "'" + datasetProdutos_receita.Rows[i]["componente"].ToString().Replace("'", "''") + "'",
                                     String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["unidade"].ToString()) ? "0" : datasetProdutos_receita.Rows[i]["unidade"].ToString(),
                                     String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["tipo"].ToString()) ? "1" : datasetProdutos_receita.Rows[i]["tipo"].ToString(),
-                                    String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["quantidade"].ToString()) ? "0" : datasetProdutos_receita.Rows[i]["quantidade"].ToString().Replace(".", "").Replace(",", "."),
-                                    String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["custo"].ToString()) ? "0" : datasetProdutos_receita.Rows[i]["custo"].ToString().Replace(".", "").Replace(",", "."),
+                                    String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["quantidade"].ToString()) ? "0" : DecimalInvarianteSql(datasetProdutos_receita.Rows[i]["quantidade"]),
+                                    String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["custo"].ToString()) ? "0" : DecimalInvarianteSql(datasetProdutos_receita.Rows[i]["custo"]),
                                     String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["observacao"].ToString()) ? "''" : "'" + datasetProdutos_receita.Rows[i]["observacao"].ToString().Replace("'", "''") + "'" }) +
                                 ")";
                             lista1.Add(comandoINSERT);
@@ -31,8 +31,8 @@ namespace Welralio.classes {
                                 ", componente = " + ( String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["componente"].ToString()) ? "''" : "'" + datasetProdutos_receita.Rows[i]["componente"].ToString().Replace("'", "''") + "'" ) +
                                 ", unidade = " + ( String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["unidade"].ToString()) ? "0" : datasetProdutos_receita.Rows[i]["unidade"].ToString() ) +
                                 ", tipo = " + ( String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["tipo"].ToString()) ? "1" : datasetProdutos_receita.Rows[i]["tipo"].ToString() ) +
-                                ", quantidade = " + ( String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["quantidade"].ToString()) ? "0" : datasetProdutos_receita.Rows[i]["quantidade"].ToString().Replace(".", "").Replace(",", ".") ) +
-                                ", custo = " + ( String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["custo"].ToString()) ? "0" : datasetProdutos_receita.Rows[i]["custo"].ToString().Replace(".", "").Replace(",", ".") ) +
+                                ", quantidade = " + ( String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["quantidade"].ToString()) ? "0" : DecimalInvarianteSql(datasetProdutos_receita.Rows[i]["quantidade"]) ) +
+                                ", custo = " + ( String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["custo"].ToString()) ? "0" : DecimalInvarianteSql(datasetProdutos_receita.Rows[i]["custo"]) ) +
                                 ", observacao = " + ( String.IsNullOrEmpty(datasetProdutos_receita.Rows[i]["observacao"].ToString()) ? "''" : "'" + datasetProdutos_receita.Rows[i]["observacao"].ToString().Replace("'", "''") + "'" ) +
                                 " WHERE " + "record_id = " + datasetProdutos_receita.Rows[i]["record_id"].ToString();
                             lista1.Add(updatestring);
@@ -64,7 +64,7 @@ namespace Welralio.classes {
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["empresa_id"].ToString()) ? "0" : datasetSispag.Rows[i]["empresa_id"].ToString(),
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["nome"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["nome"].ToString().Replace("'", "''") + "'",
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["vencimento"].ToString()) ? "Now()" : "'" + datasetSispag.Rows[i]["vencimento"].ToString() + "'",
-                                    String.IsNullOrEmpty(datasetSispag.Rows[i]["valor"].ToString()) ? "0" : datasetSispag.Rows[i]["valor"].ToString().Replace(".", "").Replace(",", "."),
+                                    String.IsNullOrEmpty(datasetSispag.Rows[i]["valor"].ToString()) ? "0" : DecimalInvarianteSql(datasetSispag.Rows[i]["valor"]),
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["remessa"].ToString()) ? "0" : datasetSispag.Rows[i]["remessa"].ToString(),
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["data"].ToString()) ? "Now()" : "'" + datasetSispag.Rows[i]["data"].ToString() + "'",
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["tipo"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["tipo"].ToString().Replace("'", "''") + "'",
@@ -72,9 +72,9 @@ namespace Welralio.classes {
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["banco"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["banco"].ToString().Replace("'", "''") + "'",
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["agencia"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["agencia"].ToString().Replace("'", "''") + "'",
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["conta"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["conta"].ToString().Replace("'", "''") + "'",
-                                    String.IsNullOrEmpty(datasetSispag.Rows[i]["acrescimo"].ToString()) ? "0" : datasetSispag.Rows[i]["acrescimo"].ToString().Replace(".", "").Replace(",", "."),
-                                    String.IsNullOrEmpty(datasetSispag.Rows[i]["desconto"].ToString()) ? "0" : datasetSispag.Rows[i]["desconto"].ToString().Replace(".", "").Replace(",", "."),
-                                    String.IsNullOrEmpty(datasetSispag.Rows[i]["valor_pago"].ToString()) ? "0" : datasetSispag.Rows[i]["valor_pago"].ToString().Replace(".", "").Replace(",", "."),
+                                    String.IsNullOrEmpty(datasetSispag.Rows[i]["acrescimo"].ToString()) ? "0" : DecimalInvarianteSql(datasetSispag.Rows[i]["acrescimo"]),
+                                    String.IsNullOrEmpty(datasetSispag.Rows[i]["desconto"].ToString()) ? "0" : DecimalInvarianteSql(datasetSispag.Rows[i]["desconto"]),
+                                    String.IsNullOrEmpty(datasetSispag.Rows[i]["valor_pago"].ToString()) ? "0" : DecimalInvarianteSql(datasetSispag.Rows[i]["valor_pago"]),
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["pendente"].ToString()) ? "False" : datasetSispag.Rows[i]["pendente"].ToString(),
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["retorno_erro"].ToString()) ? "False" : datasetSispag.Rows[i]["retorno_erro"].ToString(),
                                     String.IsNullOrEmpty(datasetSispag.Rows[i]["baixado"].ToString()) ? "False" : datasetSispag.Rows[i]["baixado"].ToString(),
@@ -95,7 +95,7 @@ namespace Welralio.classes {
                                 "empresa_id = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["empresa_id"].ToString())) ? "0" : datasetSispag.Rows[i]["empresa_id"].ToString() ) +
                                 ", nome = " + ( string.IsNullOrEmpty(datasetSispag.Rows[i]["nome"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["nome"].ToString().Replace("'", "''") + "'" ) +
                                 ", vencimento = " + ( string.IsNullOrEmpty(datasetSispag.Rows[i]["vencimento"].ToString()) ? Convert.ToString("Now()") : "'" + datasetSispag.Rows[i]["vencimento"].ToString() + "'" ) +
-                                ", valor = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["valor"].ToString())) ? "0" : datasetSispag.Rows[i]["valor"].ToString().Replace(".", "").Replace(",", ".") ) +
+                                ", valor = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["valor"].ToString())) ? "0" : DecimalInvarianteSql(datasetSispag.Rows[i]["valor"]) ) +
                                 ", remessa = " + ( string.IsNullOrEmpty(datasetSispag.Rows[i]["remessa"].ToString()) ? "0" : datasetSispag.Rows[i]["remessa"].ToString() ) +
                                 ", data = " + ( string.IsNullOrEmpty(datasetSispag.Rows[i]["data"].ToString()) ? Convert.ToString("Now()") : "'" + datasetSispag.Rows[i]["data"].ToString() + "'" ) +
                                 ", tipo = " + ( string.IsNullOrEmpty(datasetSispag.Rows[i]["tipo"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["tipo"].ToString().Replace("'", "''") + "'" ) +
@@ -103,9 +103,9 @@ namespace Welralio.classes {
                                 ", banco = " + ( string.IsNullOrEmpty(datasetSispag.Rows[i]["banco"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["banco"].ToString().Replace("'", "''") + "'" ) +
                                 ", agencia = " + ( string.IsNullOrEmpty(datasetSispag.Rows[i]["agencia"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["agencia"].ToString().Replace("'", "''") + "'" ) +
                                 ", conta = " + ( string.IsNullOrEmpty(datasetSispag.Rows[i]["conta"].ToString()) ? "''" : "'" + datasetSispag.Rows[i]["conta"].ToString().Replace("'", "''") + "'" ) +
-                                ", acrescimo = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["acrescimo"].ToString())) ? "0" : datasetSispag.Rows[i]["acrescimo"].ToString().Replace(".", "").Replace(",", ".") ) +
-                                ", desconto = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["desconto"].ToString())) ? "0" : datasetSispag.Rows[i]["desconto"].ToString().Replace(".", "").Replace(",", ".") ) +
-                                ", valor_pago = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["valor_pago"].ToString())) ? "0" : datasetSispag.Rows[i]["valor_pago"].ToString().Replace(".", "").Replace(",", ".") ) +
+                                ", acrescimo = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["acrescimo"].ToString())) ? "0" : DecimalInvarianteSql(datasetSispag.Rows[i]["acrescimo"]) ) +
+                                ", desconto = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["desconto"].ToString())) ? "0" : DecimalInvarianteSql(datasetSispag.Rows[i]["desconto"]) ) +
+                                ", valor_pago = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["valor_pago"].ToString())) ? "0" : DecimalInvarianteSql(datasetSispag.Rows[i]["valor_pago"]) ) +
                                 ", pendente = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["pendente"].ToString())) ? Convert.ToString("False") : datasetSispag.Rows[i]["pendente"].ToString() ) +
                                 ", retorno_erro = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["retorno_erro"].ToString())) ? Convert.ToString("False") : datasetSispag.Rows[i]["retorno_erro"].ToString() ) +
                                 ", baixado = " + ( (string.IsNullOrEmpty(datasetSispag.Rows[i]["baixado"].ToString())) ? Convert.ToString("False") : datasetSispag.Rows[i]["baixado"].ToString() ) +
@@ -131,6 +131,10 @@ namespace Welralio.classes {
                 }
             }
             return lista1;
+        }
+
+        private static string DecimalInvarianteSql(object valor) {
+            return Convert.ToDecimal(valor).ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
