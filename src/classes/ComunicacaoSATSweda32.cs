@@ -28,7 +28,7 @@ namespace Welralio.classes
             List<string> items = new List<string>();
 
             IntPtr retornos = ConsultarSAT(GetRandomNumber(1, 999999));
-            string[] res = Marshal.PtrToStringAnsi(retornos).Split('|');
+            string[] res = (Marshal.PtrToStringAnsi(retornos) ?? "").Split('|');
             if (res.Length > 2)
                 items.Add("Consulta ao SAT: " + res[2]);
             else if (res.Length == 1)
@@ -37,7 +37,7 @@ namespace Welralio.classes
                 items.Add("Consulta ao SAT: " + res[1]);
 
             IntPtr retornos2 = ConsultarStatusOperacional(GetRandomNumber(1, 999999), codigo_ativacao);
-            res = Marshal.PtrToStringAnsi(retornos2).Split('|');
+            res = (Marshal.PtrToStringAnsi(retornos2) ?? "").Split('|');
             if (res.Length > 2)
                 items.Add("Funcionamento do SAT: " + res[2]);
             else if (res.Length == 1)

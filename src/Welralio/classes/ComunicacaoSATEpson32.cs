@@ -26,7 +26,7 @@ namespace Welralio.classes
         {
             List<string> ret = new List<string>();
             IntPtr pos = ConsultarSAT(GetRandomNumber(1, 999999));
-            string[] retorno = Marshal.PtrToStringAnsi(pos).Split('|');
+            string[] retorno = (Marshal.PtrToStringAnsi(pos) ?? "").Split('|');
             if (retorno.Length > 2)
                 ret.Add("Consulta ao SAT: " + retorno[2]);
             else if (retorno.Length == 1)

@@ -42,7 +42,7 @@ namespace Welralio.classes
 
             //Consultar SAT
             IntPtr ptrStringConsulta = ConsultarSAT(GetRandomNumber(1, 999999));
-            string[] retorno = Marshal.PtrToStringAnsi(ptrStringConsulta).Split('|');
+            string[] retorno = (Marshal.PtrToStringAnsi(ptrStringConsulta) ?? "").Split('|');
             if (retorno.Length > 2)
                 lista.Add("Consulta ao SAT: " + retorno[2]);
             else if (retorno.Length == 1)

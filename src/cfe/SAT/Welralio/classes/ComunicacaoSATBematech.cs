@@ -183,7 +183,7 @@ namespace Welralio.classes
 
 
             IntPtr ptResult = ConsultarSAT(GetRandomNumber(1, 999999));
-            var result = Marshal.PtrToStringAnsi(ptResult).Split('|');
+            var result = (Marshal.PtrToStringAnsi(ptResult) ?? "").Split('|');
             if (result.Length > 2)
                 lista.Add("Consulta ao SAT: " + result[2]);
             else if (result.Length == 1)
@@ -191,7 +191,7 @@ namespace Welralio.classes
             else
                 lista.Add("Consulta ao SAT: " + result[1]);
             IntPtr ptResult1 = ConsultarStatusOperacional(GetRandomNumber(1, 999999), codigo_ativacao);
-            result = Marshal.PtrToStringAnsi(ptResult1).Split('|');
+            result = (Marshal.PtrToStringAnsi(ptResult1) ?? "").Split('|');
             if (result.Length > 2)
                 lista.Add("Funcionamento do SAT: " + result[2]);
             else if (result.Length == 1)
