@@ -118,6 +118,10 @@ namespace Welralio.classes
                 dtEmit.Rows[0]["cep"] = padrao.utilitarios.RetornaMascaraCep(dtEmit.Rows[0]["cep"].ToString());
                 dtEmit.Rows[0]["endereco"] = dtEmit.Rows[0]["endereco"].ToString() + ", " + dtEmit.Rows[0]["numero_imovel"].ToString();
             }
+            else
+            {
+                dtEmit.Rows.Add(dtEmit.NewRow());
+            }
 
             dv.RowFilter = "record_id = " + dadosCTe.id_recebedor;
             dtMotorista.Merge(dv.ToTable(), true, MissingSchemaAction.Add);
@@ -307,7 +311,7 @@ namespace Welralio.classes
 
 
 
-            report.DataDefinition.ParameterFields["nome_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtEmit.Rows[0]["nome"]));
+            report.DataDefinition.ParameterFields["nome_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtEmit.Rows[0]["nome"].ToString()));
             report.DataDefinition.ParameterFields["endereco_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtEmit.Rows[0]["endereco"].ToString() + " CEP: " + padrao.utilitarios.RetornaMascaraCep(dtEmit.Rows[0]["cep"].ToString())));
             report.DataDefinition.ParameterFields["cidade_empresa"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(dtEmit.Rows[0]["cidade"].ToString() + "-" + dtEmit.Rows[0]["estado"].ToString() + " - " + padrao.utilitarios.RetornaMascaraCep(dtEmit.Rows[0]["bairro"].ToString()) + " Telefone: " + dtEmit.Rows[0]["fone"].ToString()));
             report.DataDefinition.ParameterFields["chave_acesso_barra"].ApplyCurrentValues(CrystalFuncoes.DefinirParametros(!string.IsNullOrEmpty(dadosCTe.chave_acesso) ? monta_codigo_barras(dadosCTe.chave_acesso) : ""));
