@@ -105,6 +105,21 @@ namespace Welralio.Tests
             Assert.Equal("555", r[coluna_numero].ToString());
         }
 
+        // Nota em papel sem número de pedido: a importação a guarda e o DACTE a mostra como NF com o seu número
+        [Fact]
+        public void Dacte_da_nota_em_papel_sem_pedido_traz_o_seu_numero()
+        {
+            var f = CteTests.Preencher();
+            f.cbTipoDoc.SelectedIndex = 1;
+            f.dtNotas.Rows.Clear();
+            f.dtNotas.Rows.Add("", "", "", "01 - NF", "1", "555", "10/03/2026", "1000,50", "120,06", "0", "0", "1000,50", "1000,50", "5102", "1200",
+                "99 - Outros", "MANIFESTO", "555");
+            var ce = new conhecimento_eletronico();
+            var r = (Cp_01_11)ce.MontaDacteXML(1, false, ce.ImportarXML(Autorizado(f)));
+            DataRow nf = Tabela(r, "comissao").Rows[0];
+            Assert.Equal("NF|555", nf["tipo"] + "|" + nf["nrodoc"]);
+        }
+
         [Fact]
         public void Dacte_do_xml_tem_as_partes_os_valores_a_chave_e_o_qr()
         {
@@ -165,6 +180,9 @@ namespace Welralio.Tests
             DataRow cabeca = Tabela(r, "nota").Rows[0];
             Assert.Equal("43|800|800", string.Join("|", cabeca["nota"], cabeca["valor_servico"], cabeca["valor_receber"]));
             ChaveEQr(r, d.chave_acesso, "banco");
+
+            d.id_emitente = "0";   // emitente que não está no banco: o quadro fica em branco
+            Assert.Equal("", Parametro((Cp_01_12)ce.MontaDanfeServico(1, false, d), "nome_empresa"));
         }
 
         // CT-e Simplificado: o DACTE pelos participantes do banco (MontaDacte) e pelo emitente do XML (MontaDacteXML); o quadro do

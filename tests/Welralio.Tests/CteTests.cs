@@ -98,6 +98,26 @@ namespace Welralio.Tests
             Assert.True(Verifica(doc));
         }
 
+        // Cálculo de IBS/CBS marcado sem linhas na tabela: o grupo fica de fora e o CT-e e o CT-e OS são gerados
+        [Fact]
+        public void Ibs_cbs_marcado_sem_tabela_gera_o_cte_e_o_cte_os()
+        {
+            var f = Preencher();
+            f.ckCalculaIBsCBs.Checked = true;
+            f.txtTotalDFe.Text = "1500,50";
+            new conhecimento_eletronico().GeraXMLConhecimento400(true);
+            Assert.True(File.Exists(f.caminho_xml));
+            Assert.Empty(f.dtErros.Rows);
+
+            f = Preencher("67 - CT-e OS");
+            f.txtValPIS.Text = f.txtValCofins.Text = f.txtValIR.Text = f.txtValINSS.Text = f.txtValCSLL.Text = "0";
+            f.dtNotas.Rows.Clear();
+            f.ckCalculaIBsCBs.Checked = true;
+            f.txtTotalDFe.Text = "800,00";
+            new conhecimento_eletronico().GeraXMLConhecimento400_servico(true);
+            Assert.True(File.Exists(f.caminho_xml));
+        }
+
         [Fact]
         public void Falta_de_cfop_aparece_em_dtErros()
         {
