@@ -1,8 +1,5 @@
 using System;
-using System.IO;
-using System.IO.Compression;
 using System.Linq;
-using System.Text;
 
 namespace padrao
 {
@@ -26,20 +23,6 @@ namespace padrao
         public static string RemoverCaracteresEspeciais2(string texto)
         {
             return new string((texto ?? "").Where(c => char.IsLetterOrDigit(c) || c == ' ').ToArray());
-        }
-
-        // Compacta o texto em GZip (UTF-8) e o devolve em base64, como pede a recepção síncrona da SEFAZ
-        public static string CompressGZip(string texto, object opcoes = null)
-        {
-            using (var saida = new MemoryStream())
-            {
-                using (var gz = new GZipStream(saida, CompressionMode.Compress))
-                {
-                    byte[] bytes = Encoding.UTF8.GetBytes(texto);
-                    gz.Write(bytes, 0, bytes.Length);
-                }
-                return Convert.ToBase64String(saida.ToArray());
-            }
         }
     }
 }
