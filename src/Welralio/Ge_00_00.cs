@@ -329,10 +329,10 @@ namespace Welralio
                     MessageBox.Show("Parâmetro 48 não localizado!", "Atenção...", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
 
-                DataRow[] drxxx = dt_parametro.Select("item = 77");
-                if (drxxx.Length > 0)
+                DataRow[] drEmailLog = dt_parametro.Select("item = 77");
+                if (drEmailLog.Length > 0)
                 {
-                    txtEmailLog.Text = drxxx[0]["campo_string"].ToString();
+                    txtEmailLog.Text = drEmailLog[0]["campo_string"].ToString();
                 }
 
                 txtLocaliza.AutoCompleteCustomSource = autocollection;

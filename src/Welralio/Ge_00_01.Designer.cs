@@ -859,8 +859,8 @@ namespace Welralio
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Shown += new System.EventHandler(this.Ge_00_01_Shown);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.Ge_00_01_Paint);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Form3_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Form3_MouseMove);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Ge_00_01_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Ge_00_01_MouseMove);
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).EndInit();
             this.panel_senha_autorizacao.ResumeLayout(false);
             this.panel_senha_autorizacao.PerformLayout();

@@ -462,14 +462,14 @@ namespace Welralio
             this.TransparencyKey = Color.LightBlue;
             this.BackColor = Color.LightBlue;
         }
-        private void Form3_MouseDown(object sender, MouseEventArgs e)
+        private void Ge_00_01_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
             //distancia do mouse até a borda
             X = this.Left - Control.MousePosition.X ;
             Y = this.Top - Control.MousePosition.Y;
         }
-        private void Form3_MouseMove(object sender, MouseEventArgs e)
+        private void Ge_00_01_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
             //posição do form = distancia + current mouse position 
