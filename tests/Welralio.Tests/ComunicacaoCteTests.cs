@@ -40,7 +40,7 @@ namespace Welralio.Tests
         {
             var ce = new conhecimento_eletronico();
             if (os) ce.GeraXMLConhecimento400_servico(true); else ce.GeraXMLConhecimento400(true);
-            Linhas(992, 11, 14, f.numero_cte);
+            Linhas(CteTests.Marca, 11, 14, f.numero_cte);
             f.dtCTeXML.Rows.Add(f.MeuXML);
             f.dtCTe.Rows.Add(f.numero_cte, 7, true);
             var com = new comunicacao_cte(2, "4.00");
@@ -74,8 +74,8 @@ namespace Welralio.Tests
                 Assert.Equal("CTe", proc.FirstChild.Name);
                 Assert.Equal("100", proc.GetElementsByTagName("cStat")[0].InnerText);
                 string nProt = proc.GetElementsByTagName("nProt")[0].InnerText;
-                Assert.Equal(nProt, Protocolo(992, 11, 42));
-                var calculos = Linha("SELECT percentual, descricao FROM nota_calculos WHERE empresa_id = 992 AND tipo_nota = 14 AND numero = 42");
+                Assert.Equal(nProt, Protocolo(CteTests.Marca, 11, 42));
+                var calculos = Linha("SELECT percentual, descricao FROM nota_calculos WHERE empresa_id = " + CteTests.Marca + " AND tipo_nota = 14 AND numero = 42");
                 Assert.Equal(2, Convert.ToInt32(calculos["percentual"]));
                 Assert.Contains("<nProt>" + nProt + "</nProt>", calculos["descricao"].ToString());
                 Assert.Empty(caixas.Mensagens);
@@ -95,7 +95,7 @@ namespace Welralio.Tests
                 var proc = Arquivo(Path.Combine(com.vPastaXMLEnviados, DateTime.Now.ToString("yyyyMM"), f.chave_cte + "-procCTe.xml"));
                 Assert.Equal("CTeOS", proc.FirstChild.Name);
                 Assert.Equal("100", proc.GetElementsByTagName("cStat")[0].InnerText);
-                Assert.NotEqual("", Protocolo(992, 11, f.numero_cte));
+                Assert.NotEqual("", Protocolo(CteTests.Marca, 11, f.numero_cte));
                 Assert.Empty(caixas.Mensagens);
             }
         }
@@ -107,11 +107,11 @@ namespace Welralio.Tests
             using (var caixas = new Caixas())
             {
                 Autorizar(f);
-                string nProt = Protocolo(992, 11, 42);
-                cs.RetornaUpdate("UPDATE nota SET protocolo_nfe = NULL WHERE empresa_id = 992");
+                string nProt = Protocolo(CteTests.Marca, 11, 42);
+                cs.RetornaUpdate("UPDATE nota SET protocolo_nfe = NULL WHERE empresa_id = " + CteTests.Marca);
 
                 Assert.True(new comunicacao_cte(2, "4.00").EnviaCTeSefaz());
-                Assert.Equal(nProt, Protocolo(992, 11, 42));
+                Assert.Equal(nProt, Protocolo(CteTests.Marca, 11, 42));
                 Assert.Empty(caixas.Mensagens);
             }
         }
@@ -123,21 +123,21 @@ namespace Welralio.Tests
             using (var caixas = new Caixas())
             {
                 var com = Autorizar(f);
-                string nProt = Protocolo(992, 11, 42);
+                string nProt = Protocolo(CteTests.Marca, 11, 42);
                 com.CancelarCTe(f.chave_cte, "Cancelado por erro de digitacao", nProt, "2");
 
                 var proc = Arquivo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cte", "enviados", DateTime.Now.ToString("yyyyMM"), "110111" + f.chave_cte + "-canc.xml"));
                 Assert.Equal("retEventoCTe", proc.LastChild.Name);
                 Assert.Equal("infEvento", proc.LastChild.FirstChild.Name);
                 Assert.Equal("135", proc.GetElementsByTagName("cStat")[0].InnerText);
-                var nota = Linha("SELECT status, motivo_cancelamento FROM nota WHERE empresa_id = 992 AND uso = 11 AND nota = 42");
+                var nota = Linha("SELECT status, motivo_cancelamento FROM nota WHERE empresa_id = " + CteTests.Marca + " AND uso = 11 AND nota = 42");
                 Assert.False((bool)nota["status"]);
                 Assert.Equal("Cancelado por erro de digitacao", nota["motivo_cancelamento"]);
-                Assert.Equal(3, Convert.ToInt32(Linha("SELECT percentual FROM nota_calculos WHERE empresa_id = 992 AND tipo_nota = 14 AND numero = 42")[0]));
+                Assert.Equal(3, Convert.ToInt32(Linha("SELECT percentual FROM nota_calculos WHERE empresa_id = " + CteTests.Marca + " AND tipo_nota = 14 AND numero = 42")[0]));
 
-                cs.RetornaUpdate("UPDATE nota SET status = true WHERE empresa_id = 992");
+                cs.RetornaUpdate("UPDATE nota SET status = true WHERE empresa_id = " + CteTests.Marca);
                 com.CancelarCTe(f.chave_cte, "Cancelado por erro de digitacao", nProt, "2");
-                Assert.False((bool)Linha("SELECT status FROM nota WHERE empresa_id = 992 AND uso = 11 AND nota = 42")[0]);
+                Assert.False((bool)Linha("SELECT status FROM nota WHERE empresa_id = " + CteTests.Marca + " AND uso = 11 AND nota = 42")[0]);
                 Assert.Empty(caixas.Mensagens);
             }
         }

@@ -38,7 +38,7 @@ namespace Welralio.Tests
         [Fact]
         public void Status_da_sefaz_em_operacao()
         {
-            CteTests.Emitente(992, 34, 41);
+            CteTests.Emitente(CteTests.Marca, 34, 41);
             using (var caixas = new Caixas())
             {
                 Assert.Equal("Serviço em Operação", new conhecimento_eletronico().consulta_status(1, 2, 35));
@@ -97,15 +97,15 @@ namespace Welralio.Tests
         {
             var f = CteTests.Preencher();
             var cs = new comandos_sql();
-            cs.RetornaUpdate("DELETE FROM nota WHERE empresa_id = 992");
-            cs.RetornaUpdate("INSERT INTO nota (empresa_id, uso, modelo_nota, nota, status) VALUES (992, 11, 11, 42, true)");
+            cs.RetornaUpdate("DELETE FROM nota WHERE empresa_id = " + CteTests.Marca);
+            cs.RetornaUpdate("INSERT INTO nota (empresa_id, uso, modelo_nota, nota, status) VALUES (" + CteTests.Marca + ", 11, 11, 42, true)");
             f.dtCTe.Rows.Add(42, 7, true);
             using (var caixas = new Caixas())
             {
                 var ce = new conhecimento_eletronico();
                 string nProt = Valor(Enviar(ce, f), "nProt");
                 ce.evento(f.chave_cte, 1, "110111", "Cancelado por erro de digitação", Cnpj, nProt);
-                ce.retorno_evento("992", 42);
+                ce.retorno_evento(CteTests.Marca.ToString(), 42);
 
                 Assert.True(ce.sucesso_cancelamento_eventos);
                 var proc = Arquivo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cte", "enviados", DateTime.Now.ToString("yyyyMM"), "110111" + f.chave_cte + "-canc.xml"));
@@ -114,11 +114,11 @@ namespace Welralio.Tests
                 Assert.Equal("135", Valor(proc, "cStat"));
 
                 ce.evento(f.chave_cte, 1, "110111", "Cancelado por erro de digitação", Cnpj, nProt);
-                ce.retorno_evento("992", 42);
+                ce.retorno_evento(CteTests.Marca.ToString(), 42);
 
                 Assert.False(ce.sucesso_cancelamento_eventos);
                 Assert.Equal("CT-e já cancelado pelo SEFAZ!", ce.ErroRetorno);
-                Assert.False((bool)cs.RetornaDataSet("SELECT status FROM nota WHERE empresa_id = 992 AND nota = 42").Tables[0].Rows[0][0]);
+                Assert.False((bool)cs.RetornaDataSet("SELECT status FROM nota WHERE empresa_id = " + CteTests.Marca + " AND nota = 42").Tables[0].Rows[0][0]);
                 Assert.Empty(caixas.Mensagens);
             }
         }

@@ -14,7 +14,7 @@ namespace Welralio.Tests
     // CT-e: o XML gerado do formulário Cp_01_00, a assinatura, a SEFAZ (substituto), a importação e o DACTE
     public class CteTests
     {
-        const int Marca = 992;   // empresa_id das linhas de teste
+        internal const int Marca = 992;   // empresa_id das linhas de teste
         const string Cnpj = "11222333000181";
 
         internal static DataRow Parte(string nome, string cnpj, string cidade, string codigo, string uf)
