@@ -254,8 +254,7 @@ namespace Welralio.classes
                                     arquivo.Delete();
                                 break;
                             case "CONSULTA":
-                                if (arquivo.Name.Length >= 52)
-                                if (nome_arq.Substring(0, 4) == arquivo.Name.Substring(44, 4) || nome_arq.Substring(5, 8) == arquivo.Name.Substring(44, 8))
+                                if (arquivo.Name.Length >= 52 && (nome_arq.Substring(0, 4) == arquivo.Name.Substring(44, 4) || nome_arq.Substring(5, 8) == arquivo.Name.Substring(44, 8)))
                                     arquivo.Delete();
                                 break;
                         }
@@ -395,7 +394,7 @@ namespace Welralio.classes
             else
             {
                 if (File.Exists(vXmlNfeDadosMsg))
-                MoveArqErro(vXmlNfeDadosMsg);
+                    MoveArqErro(vXmlNfeDadosMsg);
             }
         }
 
