@@ -237,7 +237,7 @@ namespace Welralio
                 }
                 else if (registro[0]["metodo_descompressao"].ToString() == "2")
                 {
-                    System.IO.File.Copy(path_arquivo + fileName, Path.Combine(registro[0]["pasta_descompactar"].ToString(), fileName));
+                    System.IO.File.Copy(path_arquivo + fileName, Path.Combine(registro[0]["pasta_descompactar"].ToString(), fileName), true);
                 }
                 File.Delete(path_arquivo + fileName);
             }
