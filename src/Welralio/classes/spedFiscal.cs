@@ -962,15 +962,15 @@ namespace Welralio.classes
 
                 // '- Coloca aqui registro C116
                 List<String> linhaRegistroC116 = new List<String>();
-                for (int i = 0; i <= blocoC.dtCupomRef.Rows.Count - 1; i++)
+                for (int i = 0; i <= blocoC.dtCFe.Rows.Count - 1; i++)
                 {
                     linhaRegistroC116.Clear();
                     linhaRegistroC116.Add("|C116");
                     linhaRegistroC116.Add("59");
-                    linhaRegistroC116.Add(blocoC.dtCupomRef.Rows[i]["serie"].ToString());
-                    linhaRegistroC116.Add(blocoC.dtCupomRef.Rows[i]["nfe_chave_acesso"].ToString());
-                    linhaRegistroC116.Add(blocoC.dtCupomRef.Rows[i]["nota"].ToString());
-                    linhaRegistroC116.Add(Convert.ToDateTime(blocoC.dtCupomRef.Rows[i]["data_emissao"]).ToString("ddMMyyyy"));
+                    linhaRegistroC116.Add(blocoC.dtCFe.Rows[i]["serie"].ToString());
+                    linhaRegistroC116.Add(blocoC.dtCFe.Rows[i]["nfe_chave_acesso"].ToString());
+                    linhaRegistroC116.Add(blocoC.dtCFe.Rows[i]["nota"].ToString());
+                    linhaRegistroC116.Add(Convert.ToDateTime(blocoC.dtCFe.Rows[i]["data_emissao"]).ToString("ddMMyyyy"));
                     qtd_blocoC++;
                     sb.AppendLine(string.Join("|", linhaRegistroC116.ToArray()) + "|");
                 }
