@@ -5,6 +5,7 @@ using System.Xml;
 using nota;
 using Welralio.classes;
 using Welralio.classes.cte;
+using Welralio.Properties;
 using Xunit;
 
 namespace Welralio.Tests
@@ -59,6 +60,25 @@ namespace Welralio.Tests
             CteTests.Preencher();
             using (new Caixas())
                 Assert.Equal("Serviço em Operação", new comunicacao_cte(2, "4.00").ConsultaStatus(35, "4.00", "2"));
+        }
+
+        // Sem o certificado configurado no repositório: avisa e devolve o erro, sem chamar a SEFAZ
+        [Fact]
+        public void Sem_certificado_o_status_devolve_o_erro()
+        {
+            CteTests.Preencher();
+            CteSimplificadoTests.Preencher();
+            Settings.Default.certificado_nfe = "CN=Outro Certificado";
+            try
+            {
+                using (var caixas = new Caixas())
+                {
+                    Assert.Equal("<erro>Certificado não localizado!</erro>", new comunicacao_cte(2, "4.00").ConsultaStatus(35, "4.00", "2"));
+                    Assert.Equal("<erro>Certificado não localizado!</erro>", new cte_simplificado(2, "4.00").ConsultaStatus(35, "4.00", "2"));
+                    Assert.Contains("Certificado não localizado!", caixas.Mensagens);
+                }
+            }
+            finally { Settings.Default.certificado_nfe = "CN=Welralio Teste CTe"; }
         }
 
         [Fact]

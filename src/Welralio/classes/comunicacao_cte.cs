@@ -794,6 +794,8 @@ namespace Welralio.classes
         public string ConectaWebServiceNacional(string url, string xml)
         {
             localiza_certificado();
+            if (oCertificado == null)
+                return "<erro>Certificado não localizado!</erro>";
             versao_xml = Cp_01_00.cp_01_00.cbVersaoCte.Text;
             tipoAmbiente = Cp_01_00.cp_01_00.rbHomo.Checked ? 2 : 1;
 

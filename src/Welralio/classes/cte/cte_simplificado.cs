@@ -1136,6 +1136,8 @@ namespace Welralio.classes.cte
         public string ConectaWebServiceNacional(string url, string xml)
         {
             localiza_certificado();
+            if (oCertificado == null)
+                return "<erro>Certificado não localizado!</erro>";
 
             versao_xml = Cp_06_00.cp_06_00.cbVersaoCte.Text;
 
