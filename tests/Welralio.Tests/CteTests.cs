@@ -146,6 +146,20 @@ namespace Welralio.Tests
             Assert.Contains(f.dtErros.Rows.Cast<DataRow>(), r => r["descricao"].ToString().Contains("CFOP"));
         }
 
+        // Nota em papel no CT-e 2.00: o modelo vem da coluna do modelo, não do número do pedido
+        [Fact]
+        public void Nota_em_papel_no_2_00_leva_o_modelo_da_nota()
+        {
+            var f = Preencher();
+            f.cbVersaoCte.SelectedIndex = 0;
+            f.cbTipoDoc.SelectedIndex = 1;
+            f.dtNotas.Rows.Clear();
+            f.dtNotas.Rows.Add("", "", "7", "01 - NF", "1", "555", "10/03/2026", "1000,50", "120,06", "0", "0", "1000,50", "1000,50", "5102", "1200",
+                "", "", "", "1000,50", "120,06", "0", "1000,50", "5102", "1200");
+            new conhecimento_eletronico().GeraXMLConhecimento(true);
+            Assert.Contains("<nPed>7</nPed><mod>01</mod>", f.MeuXML);
+        }
+
         [Fact]
         public void Assinatura_nao_confere_com_um_valor_alterado()
         {

@@ -484,7 +484,7 @@ namespace Welralio.classes
                             textWritter.WriteStartElement("infNF");
 
                             textWritter.WriteElementString("nPed", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["pedido"].ToString());
-                            textWritter.WriteElementString("mod", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["pedido"].ToString().Substring(0, 2));
+                            textWritter.WriteElementString("mod", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["mod"].ToString().Substring(0, 2));
                             textWritter.WriteElementString("serie", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["serie"].ToString());
                             textWritter.WriteElementString("nDoc", nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["nota"].ToString());
                             textWritter.WriteElementString("dEmi", Convert.ToDateTime(nota.Cp_01_00.cp_01_00.dtNotas.Rows[i]["data_emissao"].ToString()).ToString("yyyy-MM-dd"));
