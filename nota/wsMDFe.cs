@@ -12,14 +12,24 @@ namespace nota.wsRecSincrona
     [WebServiceBinding(Name = "MDFeRecepcaoSincSoap12", Namespace = "http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeRecepcaoSinc")]
     public class MDFeRecepcaoSinc : SoapHttpClientProtocol
     {
+        public mdfeCabecMsg mdfeCabecMsgValue;
+
         public MDFeRecepcaoSinc() { SoapVersion = SoapProtocolVersion.Soap12; }
 
+        [SoapHeader("mdfeCabecMsgValue", Direction = SoapHeaderDirection.InOut)]
         [SoapDocumentMethod("http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeRecepcaoSinc/mdfeRecepcao", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElement("mdfeRecepcaoResult", Namespace = "http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeRecepcaoSinc")]
         public XmlNode mdfeRecepcao([XmlElement(Namespace = "http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeRecepcaoSinc")] string mdfeDadosMsg)
         {
             return (XmlNode)Invoke("mdfeRecepcao", new object[] { mdfeDadosMsg })[0];
         }
+    }
+
+    [XmlRoot(Namespace = "http://www.portalfiscal.inf.br/mdfe/wsdl/MDFeRecepcaoSinc", IsNullable = false)]
+    public class mdfeCabecMsg : SoapHeader
+    {
+        public string cUF;
+        public string versaoDados;
     }
 }
 

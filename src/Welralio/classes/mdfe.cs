@@ -2130,6 +2130,9 @@ namespace Welralio.classes
         public void EnvioSincrono(string string_xml, string form)
         {
             wsRecSincrona = new nota.wsRecSincrona.MDFeRecepcaoSinc();
+            wsRecSincrona.mdfeCabecMsgValue = new nota.wsRecSincrona.mdfeCabecMsg();
+            wsRecSincrona.mdfeCabecMsgValue.cUF = vUF.ToString();
+            wsRecSincrona.mdfeCabecMsgValue.versaoDados = cVersaoDados;
 
             vXmlNfeDadosMsg = string_xml;
 
