@@ -3,7 +3,8 @@
 Recepção síncrona (MDF-e em GZip base64) e em lote, consulta do recibo, status, consulta pela chave e eventos
 (cancelamento 110111, encerramento 110112). Confere a chave (dígito do módulo 11) e a assinatura (digest de infMDFe ou
 infEvento e RSA-SHA1 do SignedInfo com o certificado que veio no XML); autoriza, cancela e encerra guardando a situação
-de cada chave; recusa o que não confere, a recepção síncrona sem o cabeçalho mdfeCabecMsg, o MDF-e repetido (204 com o recibo), o evento sobre MDF-e encerrado ou cancelado.
+de cada chave; recusa o que não confere, a recepção síncrona sem o cabeçalho mdfeCabecMsg, o MDF-e repetido (204 com
+o recibo), o evento sobre MDF-e encerrado ou cancelado.
 Uso: python3 mdfe_servidor.py [porta]   (padrão 8797; o programa chega aqui pela chave url_mdfe do Welralio.exe.config)"""
 import base64
 import gzip
